@@ -38,6 +38,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.Helpers
         void LogDebug(string textFormat, params object[] args);
         DialogResult LogByShowMessage(string messageText, string messageCaption, MessageBoxIcon icon);
         DialogResult ShowMessage(string messageText, string messageCaption, MessageBoxButtons buttons, MessageBoxIcon icon);
+        DialogResult ShowMessage(string messageText);
 
         /// <summary>
         /// Opcje wyjściowe dla logów.
