@@ -79,7 +79,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 				{
 					string captionText = String.IsNullOrEmpty(errorCaption) ? "Błąd wykonania skryptu" : errorCaption;
 					string messageText = String.Format("Podczas wykonania skryptu SQL wystąpił błąd.{0}{0}{0}Komunikat wyjątku:{0}{1}{0}Nazwa skryptu:{2}",
-						 Environment.NewLine, ex.Message, scriptName.Split('\\')[1]);
+						 Environment.NewLine, ex.Message, PathHelper.GetFileName(scriptName));
 
 					HandleShowErrorMessage(messageText, captionText);
 
@@ -139,9 +139,9 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 			Int32 count = dt.Rows.Count;
 
 			List<String> serverNames = new List<string>(count);
-			// Reads the rows in their stored order, not through DefaultView, so the sort set below
-			// does not affect this list.
-			if (count > 0) foreach (DataRow row in dt.Rows) serverNames.Add(GetClassValue<string>(row[SqlServersFieldNames.FullName]));
+			// Reads the rows through DefaultView, so the sort set below (local first, default
+			// instance first) gives the order of this list.
+			if (count > 0) foreach (DataRowView row in dt.DefaultView) serverNames.Add(GetClassValue<string>(row[SqlServersFieldNames.FullName]));
 
 			// A failed or empty network enumeration falls back to localhost so the caller always
 			// has at least one entry to offer.
@@ -187,8 +187,15 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 		protected DataTable GetAvailbleSqlServersTable()
 		{
 			// Broadcasts on the network to find servers. It can take several seconds and may miss
-			// servers behind firewalls or with the Browser service stopped.
-			return SqlDataSourceEnumerator.Instance.GetDataSources();
+			// servers behind firewalls or with the Browser service stopped. Where enumeration is
+			// not available (Mono throws NotImplementedException) or fails, the error is logged
+			// and an empty table is returned, so callers fall back to localhost.
+			try { return SqlDataSourceEnumerator.Instance.GetDataSources(); }
+			catch (Exception ex)
+			{
+				Log.WriteError(ex);
+				return new DataTable();
+			}
 		}
 
 		#endregion
@@ -227,7 +234,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 		{
 			// This is the only argument check. The database name, user and password go into the
 			// string even when they are null or empty.
-			if (String.IsNullOrEmpty(serverName)) throw new ArgumentNullException("Argument serverName jest wymagany. Nie można utworzyć connection string.");
+			if (String.IsNullOrEmpty(serverName)) throw new ArgumentNullException("serverName", "Argument serverName jest wymagany. Nie można utworzyć connection string.");
 
 			Int32? tcpPort = null;
 			// Splits a trailing ":port" or ",port" off the server name, e.g. "srv,1433" gives
@@ -595,7 +602,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 					{
 						// The length is checked after trimming. A maxLength of 0 or less disables
 						// both the check and the wrapping.
-						if (result.Length > maxLength) throw new ArgumentOutOfRangeException(String.Format("Długość tekstu ({0}) poza zakresem (maksymalna długość to {1}).", result.Length, maxLength));
+						if (result.Length > maxLength) throw new ArgumentOutOfRangeException("value", String.Format("Długość tekstu ({0}) poza zakresem (maksymalna długość to {1}).", result.Length, maxLength));
 					}
 
 					// A value that already contains '%' is taken as a pattern written by the

@@ -82,8 +82,9 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
         }
 
         /// <summary>
-        /// Returns true only for the copy that creates the named event. If the event already
-        /// exists, this call stays false and signals the existing copy to show its window.
+        /// Returns true only in the copy that created the named event (also on later calls there).
+        /// If another copy owns the event, this call is false and signals that copy to show its
+        /// window.
         /// </summary>
         bool CanApplicationLaunchEx(EnumApplicationKind applicationKind, bool preventMultipuleInstances, bool silent, out string errorMessage)
         {
@@ -93,12 +94,11 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
 
             if (result && preventMultipuleInstances)
             {
-                result = false;
-
-                // Only the first call creates the event. A second call on the same instance skips
-                // this block and returns false, even in the copy that owns the event.
+                // The event is kept only by the copy that created it, so a second call in that
+                // copy skips this block and stays true.
                 if (preventMultipleInstacesEvent == null)
                 {
+                    result = false;
                     bool createdNew;
                     // The "Global\" prefix makes the name visible across all sessions, so a second
                     // copy started by another user is also refused. The application kind is part
@@ -117,6 +117,8 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
                     {
                         // Wakes the listener in the copy that is already running.
                         preventMultipleInstacesEvent.Set();
+                        preventMultipleInstacesEvent.Close();
+                        preventMultipleInstacesEvent = null;
 
                         if (!silent)
                         {

@@ -131,7 +131,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.BO
                 }
                 else
                 {
-                    throw new ArgumentNullException("Pusta pozycja nie może być dodana do listy.");
+                    throw new ArgumentNullException("item", "Pusta pozycja nie może być dodana do listy.");
                 }
             }
         }
@@ -223,6 +223,13 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.BO
             {
                 if (item != null)
                 {
+                    // The item must first be removed from its old list, which resets ParentList.
+                    // This check runs before tracking, so a refused item is not recorded.
+                    if (item.ParentList != null && item.ParentList.Contains(item))
+                    {
+                        throw new ArgumentException("Pozycja nie może być dodana do listy, bo nie usunięto informacji o poprzedniej liście, do której należała.");
+                    }
+
                     // Re-inserting an item that was previously removed cancels the recorded
                     // removal, so the item does not appear in both lists.
                     if (TrackMovedItems)
@@ -237,13 +244,6 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.BO
                         }
                     }
 
-                    // The item must first be removed from its old list, which resets ParentList.
-                    // This check runs after tracking has already been updated, so a refused item
-                    // can stay recorded as inserted.
-                    if (item.ParentList != null && item.ParentList.Contains(item))
-                    {
-                        throw new ArgumentException("Pozycja nie może być dodana do listy, bo nie usunięto informacji o poprzedniej liście, do której należała.");
-                    }
                     item.ParentList = this;
                 }
 
