@@ -59,7 +59,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 			if (!canceled)
 			{
 				System.Text.Encoding encoding = null;
-				result = PELSANIA.RALSAVEL.OMS.Common.Helpers.FileHelper.GetFileContentEncodedString(filePath, false, defaultEncodingForTryGetFileContentEncodedString, true, null, true, ref encoding);
+				result = PELSANIA.RALSAVEL.OMS.Common.Helpers.FileHelper.GetFileContentEncodedString(filePath, false, defaultEncodingForTryGetFileContentEncodedString, true, null, true, out encoding);
 			}
 			return result;
 		}
