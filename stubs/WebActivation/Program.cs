@@ -1,8 +1,9 @@
 // Stand-in for the maker's activation web service (SOAP 1.1 operation checkProgVer at the parameter
 // WebActivationUrl), used by 002 LicenseStatusWebServiceHandler: the licence check before each transfer
 // (LicenseStatusMessages), the test-licence button and the SFTP configuration read "from the web service"
-// (SFTPConfigurationMessages). As a licence server it ALWAYS refuses. What it answers for a configuration
-// comes from its data file (configurations.xml, keyed by the NIP asked), read again on every request.
+// (SFTPConfigurationMessages), which send the same request. Every answer is a KOMUNIKAT that ALWAYS refuses the
+// licence (STATUS 0 with OPIS) and carries the KONFIGURACJA elements of the NIP asked, taken from the data file
+// (configurations.xml), read again on every request.
 // Usage: WebActivation [port] [data file]   (defaults: $WEBACTIVATION_PORT or 8077, configurations.xml beside the program)
 using System;
 using System.IO;
