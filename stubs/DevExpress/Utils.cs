@@ -1,0 +1,271 @@
+// Stand-in for DevExpress WinForms (DevExpress.Utils, .Data, .Skins, .LookAndFeel, .XtraPrinting) used by
+// 004 Presentation.Core and 001 BOK.Presentation; written from their callers, on plain Windows Forms.
+// Appearances, skins and tooltips are stored only.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { True, False, Default }
+    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum VertAlignment { Default, Top, Center, Bottom }
+    public enum Locations { Default, Left, Top, Right, Bottom }
+    public enum FormatType { None, Numeric, DateTime, Custom }
+
+    /// <summary>Display format of a column or editor: a .NET format string.</summary>
+    public class FormatInfo
+    {
+        public string FormatString { get; set; } = "";
+        public FormatType FormatType { get; set; }
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseBackColor { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseFont { get; set; }
+        public bool UseTextOptions { get; set; }
+        public bool UseImage { get; set; }
+        public bool UseBorderColor { get; set; }
+    }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+        public VertAlignment VAlignment { get; set; }
+        public WordWrap WordWrap { get; set; }
+    }
+
+    public enum WordWrap { Default, Wrap, NoWrap }
+
+    public class AppearanceObject
+    {
+        public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
+        public Color ForeColor { get; set; }
+        public Color BorderColor { get; set; }
+        public Font Font { get; set; }
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public TextOptions TextOptions { get; } = new TextOptions();
+    }
+
+    public class AppearanceObjectEx : AppearanceObject { }
+
+    /// <summary>Images of an <see cref="ImageCollection"/>, by index and by key.</summary>
+    public class Images : IEnumerable
+    {
+        private readonly List<Image> images = new List<Image>();
+        private readonly List<string> keys = new List<string>();
+        public int Count => images.Count;
+        public Image this[int index] => index >= 0 && index < images.Count ? images[index] : null;
+        public Image this[string key] => this[keys.IndexOf(key)];
+        public IEnumerable<string> Keys => keys;
+        public void Add(Image image) { Add(image, ""); }
+        public void Add(Image image, string key) { images.Add(image); keys.Add(key ?? ""); }
+        public void Insert(int index, Image image, string key)
+        {
+            index = Math.Max(0, Math.Min(index, images.Count));
+            images.Insert(index, image);
+            keys.Insert(index, key ?? "");
+        }
+        public void SetKeyName(int index, string key)
+        {
+            while (keys.Count <= index) { images.Add(null); keys.Add(""); }
+            keys[index] = key;
+        }
+        public void Clear() { images.Clear(); keys.Clear(); }
+        public IEnumerator GetEnumerator() => images.GetEnumerator();
+    }
+
+    /// <summary>Serialized image list from designer resources (no content in this stand-in).</summary>
+    [Serializable]
+    public class ImageCollectionStreamer { }
+
+    public class ImageCollection : Component, ISupportInitialize
+    {
+        public ImageCollection() { }
+        public ImageCollection(IContainer container) { container?.Add(this); }
+        public Images Images { get; } = new Images();
+        public Size ImageSize { get; set; } = new Size(16, 16);
+        public ImageCollectionStreamer ImageStream { get; set; }
+        public void InsertImage(Image image, string name, Type resourceType, int index) { Images.Insert(index, image, name); }
+        public void AddImage(Image image) { Images.Add(image); }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class BaseToolTipItem
+    {
+        public string Text { get; set; }
+        public override string ToString() => Text;
+    }
+    public class ToolTipItem : BaseToolTipItem { }
+    public class ToolTipTitleItem : BaseToolTipItem { }
+    public class ToolTipSeparatorItem : BaseToolTipItem { }
+
+    public class ToolTipItemCollection : List<BaseToolTipItem> { }
+
+    /// <summary>A tooltip made of a title and lines; shown as plain text.</summary>
+    public class SuperToolTip
+    {
+        public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
+        public override string ToString() => string.Join(Environment.NewLine, Items.Where(i => !string.IsNullOrEmpty(i.Text)).Select(i => i.Text));
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    public class GraphicsCache : IDisposable
+    {
+        public GraphicsCache(Graphics graphics) { Graphics = graphics; }
+        public Graphics Graphics { get; private set; }
+        public void Dispose() { Graphics = null; }
+    }
+
+    public class ObjectInfoArgs
+    {
+        public Rectangle Bounds { get; set; }
+        public GraphicsCache Cache { get; set; }
+        public Graphics Graphics => Cache?.Graphics;
+    }
+
+    /// <summary>Paints one element; the grid header painter fills the background.</summary>
+    public class ObjectPainter
+    {
+        public virtual void DrawObject(ObjectInfoArgs e)
+        {
+            if (e?.Graphics == null) return;
+            var a = (e as DevExpress.XtraGrid.Drawing.GridColumnInfoArgs)?.Appearance;
+            using (var b = new SolidBrush(a != null && a.BackColor != Color.Empty ? a.BackColor : SystemColors.Control))
+                e.Graphics.FillRectangle(b, e.Bounds);
+        }
+    }
+}
+
+namespace DevExpress.Utils.Menu
+{
+    public class DXMenuItemCollection : List<DXMenuItem> { }
+
+    /// <summary>A context-menu entry; shown through a ToolStripMenuItem.</summary>
+    public class DXMenuItem
+    {
+        public DXMenuItem() { }
+        public DXMenuItem(string caption) { Caption = caption; }
+        public DXMenuItem(string caption, EventHandler click) : this(caption) { if (click != null) Click += click; }
+        public DXMenuItem(string caption, EventHandler click, Image image) : this(caption, click) { Image = image; }
+        public string Caption { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Enabled { get; set; } = true;
+        public bool BeginGroup { get; set; }
+        public object Tag { get; set; }
+        public Image Image { get; set; }
+        public event EventHandler Click;
+        public void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
+
+        internal virtual ToolStripItem ToToolStripItem()
+        {
+            var item = new ToolStripMenuItem(Caption, Image, (s, e) => OnClick()) { Enabled = Enabled };
+            return item;
+        }
+    }
+
+    public class DXMenuCheckItem : DXMenuItem
+    {
+        private bool isChecked;
+        public DXMenuCheckItem() { }
+        public DXMenuCheckItem(string caption, bool check, Image image, EventHandler checkedChanged) : base(caption, null, image)
+        {
+            isChecked = check;
+            if (checkedChanged != null) CheckedChanged += checkedChanged;
+        }
+        public bool Checked
+        {
+            get => isChecked;
+            set { if (isChecked != value) { isChecked = value; CheckedChanged?.Invoke(this, EventArgs.Empty); } }
+        }
+        public event EventHandler CheckedChanged;
+        internal override ToolStripItem ToToolStripItem()
+        {
+            var item = new ToolStripMenuItem(Caption, Image) { Checked = Checked, Enabled = Enabled };
+            item.Click += (s, e) => { Checked = !Checked; OnClick(); };
+            return item;
+        }
+    }
+
+    /// <summary>A popup menu; <see cref="ShowPopup"/> shows its visible items.</summary>
+    public class DXPopupMenu : DXMenuItem
+    {
+        public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
+
+        public void ShowPopup(Control control, Point pos)
+        {
+            var strip = new ContextMenuStrip();
+            foreach (var item in Items.Where(i => i.Visible))
+            {
+                if (item.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
+                strip.Items.Add(item.ToToolStripItem());
+            }
+            if (strip.Items.Count > 0) strip.Show(control, pos);
+        }
+    }
+}
+
+namespace DevExpress.Data
+{
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+}
+
+namespace DevExpress.LookAndFeel
+{
+    /// <summary>The application's look and feel: a skin name only.</summary>
+    public class UserLookAndFeel
+    {
+        public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
+        public string SkinName { get; private set; } = "DevExpress Style";
+        public void SetSkinStyle(string skinName) { if (!string.IsNullOrEmpty(skinName)) SkinName = skinName; }
+    }
+}
+
+namespace DevExpress.Skins
+{
+    using DevExpress.LookAndFeel;
+
+    /// <summary>Named colours of a skin, taken from the system colours.</summary>
+    public class SkinColors
+    {
+        public bool Contains(string name) => GetColor(name) != Color.Empty;
+        public Color GetColor(string name)
+        {
+            var p = typeof(SystemColors).GetProperty(name ?? "");
+            return p != null ? (Color)p.GetValue(null) : Color.Empty;
+        }
+    }
+
+    public class Skin
+    {
+        public SkinColors Colors { get; } = new SkinColors();
+    }
+
+    public static class CommonSkins
+    {
+        private static readonly Skin skin = new Skin();
+        public static Skin GetSkin(UserLookAndFeel lookAndFeel) => skin;
+    }
+
+    public static class SkinManager
+    {
+        public static bool FormSkinsEnabled { get; private set; }
+        public static void EnableFormSkins() { FormSkinsEnabled = true; }
+    }
+}
+
+namespace DevExpress.XtraPrinting
+{
+    /// <summary>A control that can be printed.</summary>
+    public interface IPrintable { }
+}

@@ -1,0 +1,496 @@
+// Stand-in for the DevExpress bars and ribbon (DevExpress.XtraBars and its sub-namespaces) used by
+// 004 Presentation.Core and 001 BOK.Presentation; written from their callers, on Windows Forms tool strips.
+// The ribbon shows its application menu, the item links of its visible pages and its page-header links in a
+// tool strip, and runs an item's click when its shortcut is pressed on the form.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraBars.Ribbon;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+
+    public class ItemClickEventArgs : EventArgs
+    {
+        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        public BarItem Item { get; }
+        public BarItemLink Link { get; }
+    }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+
+    /// <summary>A key (with modifiers) or a two-key chord that runs an item.</summary>
+    public class BarShortcut
+    {
+        public static readonly BarShortcut Empty = new BarShortcut(Keys.None);
+        public BarShortcut(Keys key) { Key = key; }
+        public BarShortcut(Keys key, Keys secondKey) { Key = key; SecondKey = secondKey; }
+        public BarShortcut(Shortcut shortcut) : this((Keys)shortcut) { }
+        public Keys Key { get; }
+        public Keys SecondKey { get; }
+        public bool IsExist => Key != Keys.None;
+        public string DisplayString { get; set; }
+
+        public override string ToString()
+        {
+            var conv = new KeysConverter();
+            string text = Key == Keys.None ? "" : conv.ConvertToString(Key);
+            return SecondKey == Keys.None ? text : text + ", " + conv.ConvertToString(SecondKey);
+        }
+    }
+
+    public class BarItemAppearances
+    {
+        public AppearanceObject Normal { get; } = new AppearanceObject();
+        public AppearanceObject Hovered { get; } = new AppearanceObject();
+        public AppearanceObject Pressed { get; } = new AppearanceObject();
+        public AppearanceObject Disabled { get; } = new AppearanceObject();
+    }
+
+    /// <summary>An item of a ribbon, bar or status bar.</summary>
+    public class BarItem : Component
+    {
+        private string caption;
+        private bool enabled = true;
+        private BarItemVisibility visibility;
+        private SuperToolTip superTip;
+        internal event Action Changed;
+
+        public string Caption { get => caption; set { caption = value; OnChanged(); } }
+        public bool Enabled { get => enabled; set { enabled = value; OnChanged(); } }
+        public BarItemVisibility Visibility { get => visibility; set { visibility = value; OnChanged(); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; OnChanged(); } }
+        public string Hint { get; set; }
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public int Id { get; set; }
+        public int ImageIndex { get; set; } = -1;
+        public int LargeImageIndex { get; set; } = -1;
+        public Image Glyph { get; set; }
+        public Image LargeGlyph { get; set; }
+        public BarShortcut ItemShortcut { get; set; } = BarShortcut.Empty;
+        public BarItemAppearances ItemAppearance { get; } = new BarItemAppearances();
+        public AppearanceObject Appearance => ItemAppearance.Normal;
+        public object Manager { get; set; }
+        public BarItemLinkAlignment Alignment { get; set; }
+
+        public event ItemClickEventHandler ItemClick;
+
+        public void PerformClick() { if (Enabled) ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
+        protected void OnChanged() { Changed?.Invoke(); }
+    }
+
+    public enum BarItemLinkAlignment { Default, Left, Right }
+
+    public class BarButtonItem : BarItem
+    {
+        public BarButtonItem() { }
+        public BarButtonItem(object manager, string caption) { Manager = manager; Caption = caption; }
+        public BarButtonStyle ButtonStyle { get; set; }
+        public bool Down { get; set; }
+    }
+
+    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
+
+    /// <summary>A text item (status bars).</summary>
+    public class BarStaticItem : BarItem
+    {
+        public StringAlignment TextAlignment { get; set; }
+        public bool AutoSize { get; set; } = true;
+    }
+
+    public class BarHeaderItem : BarItem { }
+
+    /// <summary>A skin gallery item (skins are looks only, so it lists nothing).</summary>
+    public class RibbonGalleryBarItem : BarItem { }
+
+    public class BarItemLink
+    {
+        internal BarItemLink(BarItem item) { Item = item; }
+        public BarItem Item { get; }
+        public bool BeginGroup { get; set; }
+    }
+
+    /// <summary>Links to items, shown by their owner (menu, page group, header, status bar).</summary>
+    public class BarItemLinkCollection : List<BarItemLink>
+    {
+        internal event Action Changed;
+        public BarItemLink Add(BarItem item) { var link = new BarItemLink(item); base.Add(link); item.Changed += () => Changed?.Invoke(); Changed?.Invoke(); return link; }
+        public BarItemLink Add(BarItem item, bool beginGroup) { var link = Add(item); link.BeginGroup = beginGroup; return link; }
+        public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
+        public void Remove(BarItem item) { RemoveAll(l => l.Item == item); Changed?.Invoke(); }
+    }
+
+    public class BarItems : List<BarItem>
+    {
+        public void AddRange(BarItem[] items) { base.AddRange(items); }
+    }
+
+    public class BarDockControls : List<BarDockControl> { }
+
+    /// <summary>A docking area of a bar manager (an empty docked control).</summary>
+    public class BarDockControl : Control
+    {
+        public BarDockControl() { Size = Size.Empty; }
+        public BarManager Manager { get; set; }
+    }
+
+    /// <summary>The bar manager of a form or control (its bars are not used here).</summary>
+    public class BarManager : Component, ISupportInitialize
+    {
+        public BarManager() { }
+        public BarManager(IContainer container) { container?.Add(this); }
+        public BarDockControls DockControls { get; } = new BarDockControls();
+        public Control Form { get; set; }
+        public int MaxItemId { get; set; }
+        public BarItems Items { get; } = new BarItems();
+        public object Images { get; set; }
+        public object LargeImages { get; set; }
+        public bool UseF10KeyForMenu { get; set; } = true;
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.XtraBars.Helpers
+{
+    public static class SkinHelper
+    {
+        /// <summary>Fills a gallery with the skins: skins are looks here, so there are none to list.</summary>
+        public static void InitSkinGallery(RibbonGalleryBarItem galleryItem, bool useDefaultCustomization) { }
+        public static void InitSkinGallery(RibbonGalleryBarItem galleryItem) { }
+    }
+}
+
+namespace DevExpress.XtraBars.Ribbon.ViewInfo
+{
+    public class RibbonPageGroupViewInfo
+    {
+        public Rectangle Bounds { get; internal set; }
+    }
+
+    public class RibbonPageGroupViewInfoCollection : List<RibbonPageGroupViewInfo> { }
+
+    public class RibbonPanelViewInfo
+    {
+        public Rectangle Bounds { get; internal set; }
+        public RibbonPageGroupViewInfoCollection Groups { get; } = new RibbonPageGroupViewInfoCollection();
+    }
+
+    /// <summary>Where the ribbon's parts are: the panel is the ribbon's client area, one group per shown item.</summary>
+    public class RibbonViewInfo
+    {
+        public RibbonPanelViewInfo Panel { get; internal set; }
+    }
+}
+
+namespace DevExpress.XtraBars.Ribbon
+{
+    using DevExpress.XtraBars.Ribbon.ViewInfo;
+
+    public enum RibbonControlStyle { Default, Office2007, Office2010, Office2013, MacOffice, Office2019 }
+    public enum RibbonQuickAccessToolbarLocation { Default, Above, Below, Hidden }
+    public enum ShowPageHeadersMode { Default, Show, Hide, ShowOnMultiplePages }
+
+    public class RibbonBarManager : BarManager { }
+
+    public class RibbonExpandCollapseItem : BarButtonItem { }
+
+    public class RibbonQuickAccessToolbar
+    {
+        public bool ShowCustomizeItem { get; set; } = true;
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+    }
+
+    public class RibbonBarItems : BarItems
+    {
+        public new void Add(BarItem item) { base.Add(item); }
+    }
+
+    public class RibbonPageGroup : Component
+    {
+        public RibbonPageGroup() { }
+        public RibbonPageGroup(string text) { Text = text; }
+        public string Text { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool ShowCaptionButton { get; set; }
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+        public RibbonPage Page { get; internal set; }
+        public RibbonControl Ribbon => Page?.Ribbon;
+    }
+
+    public class RibbonPageGroupCollection : List<RibbonPageGroup>
+    {
+        internal RibbonPage page;
+        public new void Add(RibbonPageGroup group) { AddRange(new[] { group }); }
+        public void AddRange(RibbonPageGroup[] groups)
+        {
+            base.AddRange(groups);
+            foreach (var g in groups) { g.Page = page; g.ItemLinks.Changed += () => page.Ribbon?.Rebuild(); }
+            page.Ribbon?.Rebuild();
+        }
+    }
+
+    public class RibbonPage : Component
+    {
+        private bool visible = true;
+        public RibbonPage() { Groups = new RibbonPageGroupCollection { page = this }; }
+        public RibbonPage(string text) : this() { Text = text; }
+        public string Text { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get => visible; set { visible = value; Ribbon?.Rebuild(); } }
+        public RibbonPageGroupCollection Groups { get; }
+        public RibbonControl Ribbon { get; internal set; }
+    }
+
+    public class RibbonPageCollection : List<RibbonPage>
+    {
+        internal RibbonControl ribbon;
+        public new void Add(RibbonPage page) { AddRange(new[] { page }); }
+        public void AddRange(RibbonPage[] pages) { base.AddRange(pages); foreach (var p in pages) p.Ribbon = ribbon; ribbon.Rebuild(); }
+    }
+
+    /// <summary>The application menu: its item links drop down from the ribbon's application button.</summary>
+    public class ApplicationMenu : Component, ISupportInitialize
+    {
+        private RibbonControl ribbon;
+        public ApplicationMenu() { ItemLinks.Changed += () => ribbon?.Rebuild(); }
+        public ApplicationMenu(IContainer container) : this() { container?.Add(this); }
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+        public string Name { get; set; }
+        public RibbonControl Ribbon { get => ribbon; set { ribbon = value; if (ribbon != null) ribbon.ApplicationButtonDropDownControl = this; } }
+        public bool ShowRightPane { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>The ribbon: a tool strip at the top of the form with the application menu, the item links of
+    /// the visible pages' groups and the page-header links; also runs the items' shortcuts on the form.</summary>
+    public class RibbonControl : Control, ISupportInitialize
+    {
+        private readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
+        private ApplicationMenu applicationMenu;
+        private Form form;
+        private bool initializing;
+
+        public RibbonControl()
+        {
+            Dock = DockStyle.Top;
+            Height = 28;
+            Pages = new RibbonPageCollection { ribbon = this };
+            PageHeaderItemLinks.Changed += Rebuild;
+            Controls.Add(strip);
+        }
+
+        public RibbonBarItems Items { get; } = new RibbonBarItems();
+        public RibbonPageCollection Pages { get; }
+        public BarItemLinkCollection PageHeaderItemLinks { get; } = new BarItemLinkCollection();
+        public RibbonQuickAccessToolbar Toolbar { get; } = new RibbonQuickAccessToolbar();
+        public RibbonBarManager Manager { get; } = new RibbonBarManager();
+        public RibbonExpandCollapseItem ExpandCollapseItem { get; } = new RibbonExpandCollapseItem();
+        public RibbonStatusBar StatusBar { get; set; }
+        public string ApplicationButtonText { get; set; }
+        public string ApplicationCaption { get; set; }
+        public object Images { get; set; }
+        public object LargeImages { get; set; }
+        public int MaxItemId { get; set; }
+        public RibbonControlStyle RibbonStyle { get; set; }
+        public DefaultBoolean ShowApplicationButton { get; set; }
+        public DefaultBoolean ShowExpandCollapseButton { get; set; }
+        public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
+        public bool ShowToolbarCustomizeItem { get; set; }
+        public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
+        public bool Minimized { get; set; }
+        public RibbonPage SelectedPage { get => Pages.FirstOrDefault(p => p.Visible); set { } }
+
+        /// <summary>The application menu shown by the application button.</summary>
+        public object ApplicationButtonDropDownControl
+        {
+            get => applicationMenu;
+            set { applicationMenu = value as ApplicationMenu; Rebuild(); }
+        }
+
+        public RibbonViewInfo ViewInfo
+        {
+            get
+            {
+                var panel = new RibbonPanelViewInfo { Bounds = ClientRectangle };
+                foreach (ToolStripItem i in strip.Items) if (i.Visible && i.Alignment == ToolStripItemAlignment.Left) panel.Groups.Add(new RibbonPageGroupViewInfo { Bounds = i.Bounds });
+                return new RibbonViewInfo { Panel = panel };
+            }
+        }
+
+        internal void Rebuild()
+        {
+            if (initializing) return;
+            strip.SuspendLayout();
+            strip.Items.Clear();
+            if (applicationMenu != null && applicationMenu.ItemLinks.Count > 0 && ShowApplicationButton != DefaultBoolean.False)
+            {
+                var menu = new ToolStripDropDownButton(string.IsNullOrEmpty(ApplicationButtonText) ? "Menu" : ApplicationButtonText);
+                foreach (var link in applicationMenu.ItemLinks) menu.DropDownItems.Add(MakeItem(link.Item, () => new ToolStripMenuItem()));
+                strip.Items.Add(menu);
+            }
+            foreach (var page in Pages.Where(p => p.Visible))
+                foreach (var group in page.Groups.Where(g => g.Visible))
+                {
+                    if (strip.Items.Count > 0 && group.ItemLinks.Count > 0) strip.Items.Add(new ToolStripSeparator());
+                    foreach (var link in group.ItemLinks) strip.Items.Add(MakeItem(link.Item, () => new ToolStripButton()));
+                }
+            foreach (var link in PageHeaderItemLinks)
+            {
+                var item = MakeItem(link.Item, () => new ToolStripButton());
+                item.Alignment = ToolStripItemAlignment.Right;
+                strip.Items.Add(item);
+            }
+            strip.ResumeLayout();
+        }
+
+        private static ToolStripItem MakeItem(BarItem barItem, Func<ToolStripItem> make)
+        {
+            var item = make();
+            item.Text = barItem.Caption;
+            item.Enabled = barItem.Enabled;
+            item.Visible = barItem.Visibility != BarItemVisibility.Never;
+            item.Image = barItem.Glyph;
+            item.ToolTipText = barItem.SuperTip?.ToString() ?? barItem.Hint;
+            if (barItem is RibbonGalleryBarItem) item.Enabled = false;
+            item.Click += (s, e) => barItem.PerformClick();
+            return item;
+        }
+
+        /// <summary>Runs the item whose shortcut is pressed anywhere on the form.</summary>
+        private void Form_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Handled) return;
+            var item = Items.Concat(PageHeaderItemLinks.Select(l => l.Item)).Concat(applicationMenu?.ItemLinks.Select(l => l.Item) ?? Enumerable.Empty<BarItem>())
+                .FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key != Keys.None && i.ItemShortcut.Key == e.KeyData && i.Enabled);
+            if (item == null) return;
+            e.Handled = true;
+            item.PerformClick();
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (form != null) form.KeyDown -= Form_KeyDown;
+            form = FindForm();
+            if (form != null) { form.KeyPreview = true; form.KeyDown += Form_KeyDown; }
+        }
+
+        public void BeginInit() { initializing = true; }
+        public void EndInit() { initializing = false; Rebuild(); }
+    }
+
+    /// <summary>The status bar: shows its item links' captions (kept up to date when they change).</summary>
+    public class RibbonStatusBar : StatusStrip
+    {
+        public RibbonStatusBar()
+        {
+            Dock = DockStyle.Bottom;
+            SizingGrip = false;
+            ItemLinks.Changed += Rebuild;
+        }
+
+        public RibbonControl Ribbon { get; set; }
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+
+        private void Rebuild()
+        {
+            if (InvokeRequired) { BeginInvoke((Action)Rebuild); return; }
+            Items.Clear();
+            foreach (var link in ItemLinks)
+            {
+                var i = link.Item;
+                Items.Add(new ToolStripStatusLabel(i.Caption)
+                {
+                    Visible = i.Visibility != BarItemVisibility.Never,
+                    Enabled = i.Enabled,
+                    Image = i.Glyph,
+                    ToolTipText = i.SuperTip?.ToString(),
+                    ForeColor = i.ItemAppearance.Normal.ForeColor.IsEmpty ? SystemColors.ControlText : i.ItemAppearance.Normal.ForeColor,
+                    Spring = link.Item.Alignment != BarItemLinkAlignment.Right && link == ItemLinks.LastOrDefault(l => l.Item.Alignment != BarItemLinkAlignment.Right),
+                    TextAlign = ContentAlignment.MiddleLeft
+                });
+            }
+        }
+    }
+
+    /// <summary>A form that hosts a ribbon and a status bar (<see cref="AllowDisplayRibbon"/> false hides the ribbon).</summary>
+    public class RibbonForm : Form
+    {
+        private RibbonControl ribbon;
+        private bool allowDisplayRibbon = true;
+        public RibbonControl Ribbon { get => ribbon; set { ribbon = value; if (value != null) value.Visible = allowDisplayRibbon; } }
+        public RibbonStatusBar StatusBar { get; set; }
+        public bool AllowDisplayRibbon { get => allowDisplayRibbon; set { allowDisplayRibbon = value; if (ribbon != null) ribbon.Visible = value; } }
+        public bool AllowFormGlass { get; set; }
+    }
+}
+
+namespace DevExpress.XtraBars.Docking
+{
+    public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
+    public enum TabsPosition { Bottom, Top, Left, Right }
+
+    public class DockPanelOptions
+    {
+        public bool AllowDockLeft { get; set; } = true;
+        public bool AllowDockRight { get; set; } = true;
+        public bool AllowDockTop { get; set; } = true;
+        public bool AllowDockBottom { get; set; } = true;
+        public bool AllowFloating { get; set; } = true;
+        public bool ShowCloseButton { get; set; } = true;
+    }
+
+    /// <summary>A dock panel: a panel docked on a side of its form, or a floating panel.</summary>
+    public class DockPanel : Panel
+    {
+        private DockingStyle dock = DockingStyle.Float;
+        public new DockingStyle Dock
+        {
+            get => dock;
+            set
+            {
+                dock = value;
+                base.Dock = value == DockingStyle.Float ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), value.ToString());
+            }
+        }
+        public DockPanel RootPanel => Parent as DockPanel ?? this;
+        public DockPanelOptions Options { get; } = new DockPanelOptions();
+        public Size FloatSize { get; set; }
+        public bool FloatVertical { get; set; }
+        public Size OriginalSize { get; set; }
+        public bool Tabbed { get; set; }
+        public TabsPosition TabsPosition { get; set; }
+        public bool TabsScroll { get; set; }
+        public DockManager DockManager { get; internal set; }
+    }
+
+    public class DockPanelCollection : List<DockPanel>
+    {
+        internal DockManager manager;
+        public void AddRange(DockPanel[] panels)
+        {
+            base.AddRange(panels);
+            foreach (var p in panels) { p.DockManager = manager; manager.Form?.Controls.Add(p); }
+        }
+    }
+
+    /// <summary>Holds the dock panels of a form.</summary>
+    public class DockManager : Component, ISupportInitialize
+    {
+        public DockManager() { RootPanels = new DockPanelCollection { manager = this }; }
+        public DockManager(IContainer container) : this() { container?.Add(this); }
+        public DockPanelCollection RootPanels { get; }
+        public Control Form { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
