@@ -9,10 +9,10 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
     public enum EnumDataTransferDirection : int
     {
         [EnumDescription("Wysyłka")]
-        SFTP_Send = 1
+        ToPrimaries = 1
         ,
         [EnumDescription("Odbiór")]
-        SFTP_Recv = 2
+        ToSecondaries = 2
     }
 
     /// <summary>

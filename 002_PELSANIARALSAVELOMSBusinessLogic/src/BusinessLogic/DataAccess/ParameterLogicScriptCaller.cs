@@ -66,7 +66,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                     {
                         AddParameter(command, "@KOD", SqlDbType.NVarChar, 128, code);
                     },
-                    scriptName: "Błąd pobrania parametrów");
+                    errorCaption: "Błąd pobrania parametrów");
         }
 
         #endregion

@@ -67,7 +67,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                     {
                         AddParameter(command, "@ID_FIRMY_SFTP", SqlDbType.Int, sftpFirmID);
                     },
-                    scriptName: "Błąd pobrania potwierdzeń realizacji zdarzeń");
+                    errorCaption: "Błąd pobrania potwierdzeń realizacji zdarzeń");
         }
 
         #endregion
@@ -185,7 +185,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                         {
                             AddParameter(command, "@ID_SERWERA_BAZY_DANYCH", SqlDbType.Int, serverID);
                         },
-                        scriptName: String.Format("Błąd pobrania danych dla rozpoczęcia realizacji zadania dla serwera bazy danych o ID {0}.", serverID));
+                        errorCaption: String.Format("Błąd pobrania danych dla rozpoczęcia realizacji zadania dla serwera bazy danych o ID {0}.", serverID));
 
                 if (dataTable != null && dataTable.Rows.Count == 1)
                 {
