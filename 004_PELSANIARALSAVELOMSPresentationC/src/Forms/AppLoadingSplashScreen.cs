@@ -3,11 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
-using PELSANIA.RALSAVEL.OMS.Presentation.Controls.Helpers;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Forms;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Handlers;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Managers;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Properties;
 
 using DevExpress.XtraEditors;

@@ -13,6 +13,7 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Localization;
@@ -729,7 +730,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
             treeList.SetHighlightBackColor(highlightBackColor);
         }
 
-        public static BarShortcut GetItemShortcutFromMenuOperationItem(MenuOperationItem menuOperationItem)
+        public static BarShortcut GetItemShortcutFromMenuOperationItem(this MenuOperationItem menuOperationItem)
         {
             return (menuOperationItem != null) ? GetItemShortcut(menuOperationItem.ItemShortcutKey, menuOperationItem.ItemShortcutSecondKey, menuOperationItem.ItemShortcutDisplayText) : null;
         }
@@ -970,6 +971,25 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
             barItemMessage.Caption = (messageFormat != null) ? string.Format(messageFormat, args) : null;
             // An index of -1, as used when clearing, removes the status image.
             barItemMessage.ImageIndex = imageIndex;
+        }
+
+        /// <summary>
+        /// Waliduje kontrolki dostawcy i dopisuje do <paramref name="validationSummary"/> po jednej linii
+        /// z tekstem błędu reguły każdej niepoprawnej kontrolki.
+        /// </summary>
+        /// <returns>true, gdy wszystkie kontrolki są poprawne</returns>
+        public static bool ValidateAndBuildValidationSummary(this DXValidationProvider validationProvider, System.Text.StringBuilder validationSummary)
+        {
+            bool result = validationProvider.Validate();
+            if (!result)
+            {
+                foreach (Control invalidControl in validationProvider.GetInvalidControls())
+                {
+                    var rule = validationProvider.GetValidationRule(invalidControl);
+                    validationSummary.AppendLine((rule != null) ? rule.ErrorText : invalidControl.Name);
+                }
+            }
+            return result;
         }
 
         // https://documentation.devexpress.com/#WindowsForms/CustomDocument883

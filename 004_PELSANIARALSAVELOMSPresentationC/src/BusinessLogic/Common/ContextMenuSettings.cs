@@ -32,6 +32,13 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common
     { 
         Default,
         Primary,
-        Insignificant
+        Insignificant,
+        Button,
+        Cancel,
+        Edit,
+        Generic,
+        Others,
+        PositiveExit,
+        Save
     }
 }
