@@ -78,7 +78,9 @@ static class Program
                 Print(service, 2, true);
                 return 0;
             case "stop":
-                if (State(name) == 1) return Fail("ControlService", 1062, "The service has not been started.");
+                int state = State(name);
+                if (state == 1) return Fail("ControlService", 1062, "The service has not been started.");
+                if (state == 2) return Fail("ControlService", 1061, "The service cannot accept control messages at this time.");
                 File.WriteAllText(FileOf(name, "stop"), "");
                 Process.Start("kill", "-TERM " + File.ReadAllText(FileOf(name, "pid")).Trim()).WaitForExit();
                 Print(service, 3, false);
@@ -113,12 +115,18 @@ static class Program
     static void Save(Dictionary<string, string> service) =>
         File.WriteAllLines(FileOf(service["name"], "service"), service.Select(p => p.Key + "=" + p.Value.Replace('\n', ' ')));
 
-    /// <summary>1 STOPPED, 3 STOP_PENDING (stop asked, host still running), 4 RUNNING.</summary>
+    /// <summary>1 STOPPED; 2 START_PENDING: the host runs Main and OnStart (mono-service catches SIGTERM only after OnStart);
+    /// 3 STOP_PENDING: stop asked, host still running; 4 RUNNING.</summary>
     static int State(string name)
     {
-        string pidFile = FileOf(name, "pid"), stat = File.Exists(pidFile) ? "/proc/" + File.ReadAllText(pidFile).Trim() + "/stat" : null;
-        bool alive = stat != null && File.Exists(stat) && File.ReadAllText(stat).Split(')').Last().Trim()[0] != 'Z';
-        if (alive) return File.Exists(FileOf(name, "stop")) ? 3 : 4;
+        string pidFile = FileOf(name, "pid"), proc = File.Exists(pidFile) ? "/proc/" + File.ReadAllText(pidFile).Trim() : null;
+        bool alive = proc != null && File.Exists(proc + "/stat") && File.ReadAllText(proc + "/stat").Split(')').Last().Trim()[0] != 'Z';
+        if (alive && File.Exists(FileOf(name, "stop"))) return 3;
+        if (alive)
+        {
+            string caught = File.ReadAllLines(proc + "/status").First(l => l.StartsWith("SigCgt:")).Substring(7).Trim();
+            return (Convert.ToUInt64(caught, 16) & (1UL << 14)) != 0 ? 4 : 2;
+        }
         foreach (string kind in new[] { "pid", "stop", "lock" }) File.Delete(FileOf(name, kind));
         return 1;
     }
