@@ -7,7 +7,6 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
     using System.Collections.Generic;
     using System.Text;
     using System.IO;
-    using Rebex.IO;
     using Rebex.Net;
 
     public class Class_SFTP : IDisposable
