@@ -269,3 +269,32 @@ namespace DevExpress.XtraPrinting
     /// <summary>A control that can be printed.</summary>
     public interface IPrintable { }
 }
+
+namespace DevExpress.Data
+{
+    /// <summary>Reads the rows and fields of a data source (a BindingSource, a list, a DataTable or DataView).</summary>
+    internal static class DataSourceReader
+    {
+        public static IList GetList(object dataSource, string dataMember)
+        {
+            if (dataSource is IListSource source) dataSource = source.GetList();
+            if (!string.IsNullOrEmpty(dataMember) && dataSource != null)
+                dataSource = GetFields(dataSource).Find(dataMember, true)?.GetValue(dataSource is IList l && l.Count > 0 ? l[0] : dataSource);
+            return dataSource as IList;
+        }
+
+        public static PropertyDescriptorCollection GetFields(object dataSource)
+        {
+            if (dataSource is IListSource source) dataSource = source.GetList();
+            if (dataSource is ITypedList typed) return typed.GetItemProperties(null);
+            if (dataSource is IList list)
+            {
+                var itemType = list.GetType().GetInterfaces().Concat(new[] { list.GetType() })
+                    .Where(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(IList<>)).Select(t => t.GetGenericArguments()[0]).FirstOrDefault();
+                if (itemType != null && itemType != typeof(object)) return TypeDescriptor.GetProperties(itemType);
+                return list.Count > 0 && list[0] != null ? TypeDescriptor.GetProperties(list[0]) : PropertyDescriptorCollection.Empty;
+            }
+            return dataSource == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(dataSource);
+        }
+    }
+}

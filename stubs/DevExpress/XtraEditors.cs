@@ -471,7 +471,7 @@ namespace DevExpress.XtraEditors
         protected override Control CreateInner()
         {
             var p = new DateTimePicker { Format = DateTimePickerFormat.Custom };
-            p.ValueChanged += (s, e) => ValueFromUser(Normalize(p.Value));
+            p.ValueChanged += (s, e) => { ValueFromUser(Normalize(p.Value)); if (EditValue != null) p.CustomFormat = PickerFormat; };
             return p;
         }
 
@@ -858,12 +858,12 @@ namespace DevExpress.XtraEditors.Repository
         public void PopulateColumns()
         {
             Columns.Clear();
-            foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(dataSource)) Columns.Add(new LookUpColumnInfo(p.Name));
+            foreach (PropertyDescriptor p in DevExpress.Data.DataSourceReader.GetFields(dataSource)) Columns.Add(new LookUpColumnInfo(p.Name));
         }
 
         internal IList GetRows()
         {
-            var list = dataSource == null ? null : ListBindingHelper.GetList(dataSource) as IList;
+            var list = DevExpress.Data.DataSourceReader.GetList(dataSource, null);
             return list ?? new object[0];
         }
 

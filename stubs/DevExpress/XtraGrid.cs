@@ -318,12 +318,12 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (observed != null) observed.ListChanged -= List_ListChanged;
             var ds = GridControl?.MainView == this ? GridControl.DataSource : null;
-            list = (ds == null ? null : ListBindingHelper.GetList(ds, GridControl.DataMember) as IList) ?? new object[0];
-            props = ds == null ? PropertyDescriptorCollection.Empty : ListBindingHelper.GetListItemProperties(ds, GridControl.DataMember, null);
+            list = DevExpress.Data.DataSourceReader.GetList(ds, GridControl.DataMember) ?? new object[0];
+            props = DevExpress.Data.DataSourceReader.GetFields(string.IsNullOrEmpty(GridControl?.DataMember) ? ds : list);
             observed = list as IBindingList;
             if (observed != null) observed.ListChanged += List_ListChanged;
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
-            RefreshData();
+            OnLayoutChanged();
         }
 
         /// <summary>Makes one shown column per field of the data source.</summary>
