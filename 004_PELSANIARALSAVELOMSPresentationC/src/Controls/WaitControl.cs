@@ -5,9 +5,7 @@ using PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Forms;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers;
 
-using DevExpress.Accessibility;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Commands;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.ViewInfo;
@@ -15,18 +13,13 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraNavBar.ViewInfo;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraTreeList.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Nodes.Operations;
-using DevExpress.XtraTreeList.Registrator;
 using DevExpress.Utils.Drawing;
 
 namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls
