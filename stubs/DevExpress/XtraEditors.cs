@@ -132,6 +132,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Inner?.Focus(); }
+        public new bool Focus() => Inner != null ? Inner.Focus() : base.Focus();
 
         public void SelectAll() { (Inner as TextBoxBase)?.SelectAll(); }
         public virtual void Reset() { EditValue = null; }
@@ -422,10 +423,12 @@ namespace DevExpress.XtraEditors
                 Panel.RowCount = Math.Max(1, (n + cols - 1) / cols);
                 Panel.ColumnStyles.Clear();
                 for (int c = 0; c < cols; c++) Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f / cols));
+                Panel.RowStyles.Clear();
+                for (int r = 0; r < Panel.RowCount; r++) Panel.RowStyles.Add(new RowStyle(SizeType.Percent, 100f / Panel.RowCount));
                 for (int i = 0; i < n; i++)
                 {
                     var item = Properties.Items[i];
-                    var rb = new RadioButton { Text = item.Description, AutoSize = true, Enabled = item.Enabled, Tag = item };
+                    var rb = new RadioButton { Text = item.Description, Dock = DockStyle.Fill, Margin = System.Windows.Forms.Padding.Empty, Enabled = item.Enabled, Tag = item };
                     rb.CheckedChanged += (s, e) => { if (!building && rb.Checked) ValueFromUser(((RadioGroupItem)rb.Tag).Value); };
                     Panel.Controls.Add(rb, i % cols, i / cols);
                 }
