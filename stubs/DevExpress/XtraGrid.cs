@@ -293,7 +293,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private PropertyDescriptorCollection props = PropertyDescriptorCollection.Empty;
         private int focused = GridControl.InvalidRowHandle;
         private readonly SortedSet<int> selected = new SortedSet<int>();
-        private bool syncing;
+        private bool syncing, fromGrid;
         private List<GridColumn> shown = new List<GridColumn>();
 
         public ColumnView() { Columns = new GridColumnCollection(this); }
@@ -423,7 +423,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (v == focused) return;
                 int prev = focused;
                 focused = v;
-                if (!OptionsSelection.MultiSelect) { selected.Clear(); if (IsValidRowHandle(v)) selected.Add(v); }
+                if (!OptionsSelection.MultiSelect || !fromGrid) { selected.Clear(); if (IsValidRowHandle(v)) selected.Add(v); }
                 ShowFocus();
                 OnFocusedRowChanged(prev, v);
             }
@@ -572,7 +572,7 @@ namespace DevExpress.XtraGrid.Views.Base
             selected.RemoveWhere(h => !IsValidRowHandle(h));
             int prev = focused;
             focused = list.Count == 0 ? GridControl.InvalidRowHandle : (focused < 0 ? 0 : Math.Min(focused, list.Count - 1));
-            if (!OptionsSelection.MultiSelect) { selected.Clear(); if (IsValidRowHandle(focused)) selected.Add(focused); }
+            if (!OptionsSelection.MultiSelect || selected.Count == 0) { selected.Clear(); if (IsValidRowHandle(focused)) selected.Add(focused); }
             ShowFocus();
             if (prev != focused) OnFocusedRowChanged(prev, focused);
             else (this as GridView)?.ShowDetails();
@@ -603,7 +603,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (IsValidRowHandle(focused) && focused < g.Rows.Count && g.Columns.Count > 0)
                 {
                     if (g.CurrentCell == null || g.CurrentCell.RowIndex != focused) g.CurrentCell = g.Rows[focused].Cells[Math.Max(0, g.CurrentCell?.ColumnIndex ?? 0)];
-                    foreach (DataGridViewRow r in g.Rows) r.Selected = selected.Contains(r.Index) || r.Index == focused;
+                    if (!fromGrid) foreach (DataGridViewRow r in g.Rows) r.Selected = selected.Contains(r.Index) || r.Index == focused;
                 }
                 else g.ClearSelection();
             }
@@ -615,7 +615,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (syncing || Grid.CurrentCell == null) return;
             FocusedColumn = shown.ElementAtOrDefault(Grid.CurrentCell.ColumnIndex);
-            FocusedRowHandle = Grid.CurrentCell.RowIndex;
+            fromGrid = true;
+            try { FocusedRowHandle = Grid.CurrentCell.RowIndex; } finally { fromGrid = false; }
         }
 
         private void Grid_SelectionChanged(object sender, EventArgs e)
