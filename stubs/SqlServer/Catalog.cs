@@ -10,7 +10,7 @@ static class Catalog
 	/// <summary>Creates the catalog tables in a new database file.</summary>
 	public static void Create(string path, bool master)
 	{
-		using var c = new SqliteConnection("Data Source=" + path);
+		using var c = new SqliteConnection("Data Source=" + path + ";Pooling=False");
 		c.Open(); Values.Register(c, null);
 		using var cmd = c.CreateCommand();
 		cmd.CommandText = "PRAGMA journal_mode=WAL;" +

@@ -27,7 +27,7 @@ sealed class Session : IDisposable
 	public Session(Server server, int spid)
 	{
 		Server = server; Spid = spid;
-		Db = new SqliteConnection("Data Source=" + server.PathOf("master") + ";Default Timeout=60");
+		Db = new SqliteConnection("Data Source=" + server.PathOf("master") + ";Default Timeout=60;Pooling=False");
 		Db.Open(); Values.Register(Db, this);
 		Sql("PRAGMA busy_timeout=60000");
 	}
@@ -61,7 +61,7 @@ sealed class Session : IDisposable
 		var parts = name.Split('.').Select(p => p.Trim().Trim('[', ']')).ToArray();
 		string db = parts.Length >= 3 ? parts[^3] : CurDb, obj = parts[^1];
 		if (obj.StartsWith('#') || DbId(db) == null) return null;
-		using var c = new SqliteConnection("Data Source=" + Server.PathOf(db) + ";Mode=ReadOnly");
+		using var c = new SqliteConnection("Data Source=" + Server.PathOf(db) + ";Mode=ReadOnly;Pooling=False");
 		c.Open(); Values.Register(c, null);
 		using var cmd = c.CreateCommand();
 		cmd.CommandText = "SELECT object_id FROM __objects WHERE name = @n COLLATE TSQL" + (type != null ? " AND type = @t" : "");
