@@ -19,8 +19,10 @@ namespace DevExpress.XtraTab
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public XtraTabPage SelectedTabPage { get => SelectedTab as XtraTabPage; set => SelectedTab = value; }
         public int SelectedTabPageIndex { get => SelectedIndex; set => SelectedIndex = value; }
         public BorderStyles BorderStyle { get; set; }
@@ -120,8 +122,10 @@ namespace DevExpress.XtraVerticalGrid
     public class PGridOptionsView { public bool ShowButtons { get; set; } = true; }
 
     /// <summary>A property grid; when not editable the object is shown read-only.</summary>
-    public class PropertyGridControl : PropertyGrid
+    public class PropertyGridControl : PropertyGrid, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private object selected;
         public PropertyGridControl() { ToolbarVisible = false; HelpVisible = false; }
         public PGridOptionsBehavior OptionsBehavior { get; } = new PGridOptionsBehavior();
