@@ -327,8 +327,10 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
         public static Image CreateImageFromEmbeddedResources(this string embeddedResourceImageName, Assembly embeddedResourceAssembly)
         {
             using (Stream stream = embeddedResourceAssembly.GetManifestResourceStream(embeddedResourceImageName))
+            using (Image image = Image.FromStream(stream))
             {
-                return Image.FromStream(stream);
+                // A copy, because an image read from a stream needs that stream for its lifetime.
+                return new Bitmap(image);
             }
         }
 
@@ -404,7 +406,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
                     // TMasterRowItem. For example, "Order Lines" becomes "OrderLines".
                     propertyName = e.RelationName.Replace(" ", "");
                 }
-                var propertyInfo = typeof(TMasterRowItem).GetProperty(propertyName);
+                var propertyInfo = (propertyName != null) ? typeof(TMasterRowItem).GetProperty(propertyName) : null;
                 if (propertyInfo != null)
                 {
                     // The caption is replaced only when the property value is an INamedObject with

@@ -39,8 +39,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 
             // gridColumnSelected properties.
             gridColumnSelected.Caption = " ";
-            // The field must hold bool values, because GetCheckedCount casts each cell straight to
-            // bool.
+            // Cells that are not true (false or null) count as unticked.
             gridColumnSelected.FieldName = fieldName;
             gridColumnSelected.OptionsColumn.AllowGroup = DevExpress.Utils.DefaultBoolean.True;
             gridColumnSelected.OptionsColumn.AllowShowHide = false;
@@ -68,16 +67,15 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
             this.virtualButtonToggleAllSelected = new VirtualButton(toggleAllSelected);
 
             var shortuct = toggleAllSelected.GetItemShortcutFromMenuOperationItem();
-            // With no shortcut text, the header tooltip is plain text. Otherwise it is a super tip
-            // whose title includes the shortcut.
+            // With no shortcut, the header tooltip is the plain text. Otherwise its first line is
+            // the title with the shortcut, and the second the operation tip.
             if (shortuct == null)
             {
                 gridColumnSelected.ToolTip = toolTip;
             }
             else
             {
-                var superTip = DXCommonExtensions.GetSuperTip(DXCommonExtensions.GetToolTipTitleItemText(toggleAllSelected.OperationName, shortuct), DXCommonExtensions.GetToolTipItemsTexts("{0}", toggleAllSelected.OperationTip));
-                gridColumnSelected.ToolTip = string.Format("{0}", superTip);
+                gridColumnSelected.ToolTip = string.Join(System.Environment.NewLine, new[] { DXCommonExtensions.GetToolTipTitleItemText(toggleAllSelected.OperationName, shortuct), toggleAllSelected.OperationTip });
             }
         }
 
@@ -190,7 +188,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
             // are never visited.
             for (int i = 0; i < gridView.DataRowCount; i++)
             {
-                if ((bool)gridView.GetRowCellValue(i, gridColumnSelected))
+                if (true.Equals(gridView.GetRowCellValue(i, gridColumnSelected)))
                 {
                     result++;
                 }

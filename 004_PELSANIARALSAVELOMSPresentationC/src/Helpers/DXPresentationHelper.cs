@@ -347,7 +347,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 
     public class NotNullValidationRule : DevExpress.XtraEditors.DXErrorProvider.ValidationRule
     {
-        public NotNullValidationRule() : this("Warość nie została podana") { }
+        public NotNullValidationRule() : this("Wartość nie została podana") { }
 
         public NotNullValidationRule(string errorText)
         {
@@ -363,7 +363,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 
     public class NotEmptyTextValidationRule : DevExpress.XtraEditors.DXErrorProvider.ValidationRule
     {
-        public NotEmptyTextValidationRule() : this("Warość nie została podana") { }
+        public NotEmptyTextValidationRule() : this("Wartość nie została podana") { }
         
         public NotEmptyTextValidationRule(string errorText)
         {
@@ -379,7 +379,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 
     public class NotEmptyEnableTextValidationRule : DevExpress.XtraEditors.DXErrorProvider.ValidationRule
     {
-        public NotEmptyEnableTextValidationRule() : this("Warość nie została podana") { }
+        public NotEmptyEnableTextValidationRule() : this("Wartość nie została podana") { }
 
         public NotEmptyEnableTextValidationRule(string errorText)
         {
