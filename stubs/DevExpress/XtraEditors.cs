@@ -76,7 +76,6 @@ namespace DevExpress.XtraEditors
             get => editValue;
             set
             {
-                if (value == DBNull.Value) value = null;
                 if (Equals(editValue, value)) return;
                 editValue = value;
                 PushValue();
@@ -382,7 +381,7 @@ namespace DevExpress.XtraEditors
         public override object EditValue
         {
             get => base.EditValue;
-            set => base.EditValue = value == null ? (object)false : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+            set => base.EditValue = value == null || value == DBNull.Value ? (object)false : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
         }
 
         protected override void OnEditValueChanged()
@@ -479,6 +478,7 @@ namespace DevExpress.XtraEditors
         }
 
         protected virtual DateTime Normalize(DateTime value) => value.Date;
+        protected internal override string DisplayText(object value) => value is DateTime d ? d.ToString(PickerFormat, CultureInfo.CurrentCulture) : base.DisplayText(value);
 
         public DateTime DateTime { get => EditValue is DateTime d ? d : DateTime.MinValue; set => EditValue = value; }
 
