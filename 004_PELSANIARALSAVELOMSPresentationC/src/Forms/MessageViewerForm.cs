@@ -52,7 +52,8 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Forms
             {
                 richTextBoxMessage.Font = new Font(FontFamily.GenericMonospace, 9F);
                 richTextBoxMessage.Text = FormatXml(message);
-                HighlightXml();
+                // Colours are applied once the text box exists on screen.
+                Load += (sender, e) => HighlightXml();
             }
             else
             {
