@@ -55,16 +55,19 @@ sealed class Session : IDisposable
 	public object DbName(object id) => id == null ? null : Scalar("SELECT name FROM main.__databases WHERE database_id = @n", ("@n", id));
 
 	/// <summary>OBJECT_ID: a table or procedure of a database given by a one-, two- or three-part name.</summary>
-	public object ObjectId(string name, string type)
+	public object ObjectId(string name, string type, bool mayAttach = true)
 	{
 		if (name == null) return null;
 		var parts = name.Split('.').Select(p => p.Trim().Trim('[', ']')).ToArray();
 		string db = parts.Length >= 3 ? parts[^3] : CurDb, obj = parts[^1];
 		if (obj.StartsWith('#') || DbId(db) == null) return null;
+		string q = "SELECT object_id FROM {0}__objects WHERE name = @n COLLATE TSQL" + (type != null ? " AND type = @t" : "");
+		if (db.Equals("master", StringComparison.OrdinalIgnoreCase) || attached.ContainsKey(db) || (TranCount == 0 && mayAttach))
+			return Scalar(string.Format(q, Schema(db) + "."), ("@n", obj), ("@t", type?.Trim() ?? ""));
 		using var c = new SqliteConnection("Data Source=" + Server.PathOf(db) + ";Mode=ReadOnly;Pooling=False");
 		c.Open(); Values.Register(c, null);
 		using var cmd = c.CreateCommand();
-		cmd.CommandText = "SELECT object_id FROM __objects WHERE name = @n COLLATE TSQL" + (type != null ? " AND type = @t" : "");
+		cmd.CommandText = string.Format(q, "");
 		cmd.Parameters.AddWithValue("@n", obj); cmd.Parameters.AddWithValue("@t", type?.Trim() ?? "");
 		return cmd.ExecuteScalar();
 	}
@@ -185,9 +188,11 @@ sealed class Session : IDisposable
 	/// <summary>sp_executesql: statement, parameter declarations, then the parameters.</summary>
 	void ExecuteSql(List<Arg> args)
 	{
-		string stmt = Values.ToStr(args[0].Value), decl = args.Count > 1 ? Values.ToStr(args[1].Value) : "";
+		var sa = args.FirstOrDefault(a => "@statement".Equals(a.Name, StringComparison.OrdinalIgnoreCase)) ?? args[0];
+		var pa = args.FirstOrDefault(a => "@params".Equals(a.Name, StringComparison.OrdinalIgnoreCase)) ?? (args.Count > 1 && args[1].Name == null ? args[1] : null);
+		string stmt = Values.ToStr(sa.Value), decl = pa != null ? Values.ToStr(pa.Value) : "";
 		var saved = Frame; var f = new Frame { ScopeIdentity = null };
-		var named = args.Skip(2).ToList();
+		var named = args.Where(a => a != sa && a != pa).ToList();
 		if (!string.IsNullOrWhiteSpace(decl))
 		{
 			var proc = (CreateProcedureStatement)((TSqlScript)Parse("CREATE PROCEDURE __p " + decl + " AS RETURN")).Batches[0].Statements[0];
@@ -311,7 +316,7 @@ sealed class Session : IDisposable
 				return;
 			case CreateTableStatement ct: CreateTable(ct); return;
 			case AlterTableAddTableElementStatement at: AlterTableAdd(at); return;
-			case CreateIndexStatement: return;
+			case CreateIndexStatement: case AlterTableConstraintModificationStatement: return;
 			case ExecuteStatement ex: Execute(ex.ExecuteSpecification); return;
 			case BeginTransactionStatement: Begin(); return;
 			case CommitTransactionStatement: Commit(); return;

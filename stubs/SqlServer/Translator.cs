@@ -283,6 +283,7 @@ sealed class Translator
 			case "DATEPART": return ("__datepart(" + Part() + ", " + A(1) + ")", SqlT.Int);
 			case "YEAR": case "MONTH": case "DAY": return ("__datepart('" + n + "', " + A(0) + ")", SqlT.Int);
 			case "SCOPE_IDENTITY": return (S.Frame.ScopeIdentity?.ToString() ?? "NULL", SqlT.Ident);
+			case "OBJECT_ID" when f.Parameters.All(x => x is StringLiteral): return (S.ObjectId(((StringLiteral)f.Parameters[0]).Value, a.Count > 1 ? ((StringLiteral)f.Parameters[1]).Value : null)?.ToString() ?? "NULL", SqlT.Int);
 			case "OBJECT_ID": return ("__object_id(" + A(0) + ", " + (a.Count > 1 ? A(1) : "NULL") + ")", SqlT.Int);
 			case "DB_ID": return ("__db_id(" + (a.Count > 0 ? A(0) : Lit(S.CurDb)) + ")", new SqlT("smallint"));
 			case "DB_NAME": return (a.Count > 0 ? "__db_name(" + A(0) + ")" : Lit(S.CurDb), new SqlT("nvarchar", 128));

@@ -177,7 +177,7 @@ static class Values
 			if (d == null) return null; var x = D(d);
 			return (object)(long)(P(part) switch { "year" => x.Year, "quarter" => (x.Month - 1) / 3 + 1, "month" => x.Month, "day" => x.Day, "dayofyear" => x.DayOfYear, "weekday" => (int)x.DayOfWeek + 1, "hour" => x.Hour, "minute" => x.Minute, "second" => x.Second, "millisecond" => x.Millisecond, "week" => CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(x, CalendarWeekRule.FirstDay, DayOfWeek.Sunday), _ => throw new SqlError(155, $"'{part}' is not a recognized datepart option.") });
 		}, isDeterministic: true);
-		c.CreateFunction("__object_id", (string name, string type) => s.ObjectId(name, type));
+		c.CreateFunction("__object_id", (string name, string type) => s.ObjectId(name, type, false));
 		c.CreateFunction("__db_id", (string name) => s.DbId(name));
 		c.CreateFunction("__db_name", (object id) => s.DbName(id));
 		c.CreateFunction("__raise", (string msg) => { throw new SqlError(50000, msg); return 0L; });
