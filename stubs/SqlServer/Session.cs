@@ -555,7 +555,7 @@ sealed class Session : IDisposable
 			bool notNull = c.Constraints.OfType<NullableConstraintDefinition>().Any(x => !x.Nullable) || isPk || c == ident;
 			string dflt = c.DefaultConstraint != null ? "(" + tr.Expr(c.DefaultConstraint.Expression).Sql + ")" : null;
 			if (dflt != null) dflt = Conv(new Col(cn, t, false, null, true), dflt);
-			parts.Add(Q(cn) + " " + (c == ident ? "INTEGER PRIMARY KEY AUTOINCREMENT" : t.ToString()) + (notNull && c != ident ? " NOT NULL" : "") + (t.IsString ? " COLLATE TSQL" : ""));
+			parts.Add(Q(cn) + " " + (c == ident ? "INTEGER PRIMARY KEY AUTOINCREMENT" : t.Size < 0 ? t.Name : t.ToString()) + (notNull && c != ident ? " NOT NULL" : "") + (t.IsString ? " COLLATE TSQL" : ""));
 			meta.Add((cn, t.ToString(), c == ident ? 1 : 0, notNull ? 0 : 1, dflt));
 		}
 		if (pk.Count > 0 && ident == null) parts.Add("PRIMARY KEY (" + string.Join(", ", pk.Select(Q)) + ")");
@@ -580,7 +580,7 @@ sealed class Session : IDisposable
 			object dv = c.DefaultConstraint != null ? Values.Convert(Eval(c.DefaultConstraint.Expression, out _), t) : null;
 			string dflt = c.DefaultConstraint != null ? Conv(new Col(cn, t, false, null, true), "(" + tr.Expr(c.DefaultConstraint.Expression).Sql + ")") : null;
 			bool notNull = c.Constraints.OfType<NullableConstraintDefinition>().Any(x => !x.Nullable);
-			Sql($"ALTER TABLE {sch}.{Q(name)} ADD COLUMN {Q(cn)} {t}{(dv != null ? " DEFAULT " + (Values.ToDb(dv) is string s ? Translator.Lit(s) : Values.ToStr(Values.ToDb(dv))) : "")}{(t.IsString ? " COLLATE TSQL" : "")}");
+			Sql($"ALTER TABLE {sch}.{Q(name)} ADD COLUMN {Q(cn)} {(t.Size < 0 ? t.Name : t.ToString())}{(dv != null ? " DEFAULT " + (Values.ToDb(dv) is string s ? Translator.Lit(s) : Values.ToStr(Values.ToDb(dv))) : "")}{(t.IsString ? " COLLATE TSQL" : "")}");
 			Sql($"INSERT INTO {sch}.__cols VALUES (@o, (SELECT count(*) + 1 FROM {sch}.__cols WHERE object_id = @o), @n, @t, 0, @u, @d)", null, ("@o", id), ("@n", cn), ("@t", t.ToString()), ("@u", notNull ? 0 : 1), ("@d", dflt));
 		}
 		foreach (var d in at.Definition.TableConstraints.OfType<DefaultConstraintDefinition>())
