@@ -27,7 +27,7 @@ namespace PELSANIA.RALSAVEL.Tests.BusinessLogic
             Assert.Equal((short)1, task.Prgkod);
             Assert.True(task.CzyTransferowacZapisyKUP);
             Assert.Equal(DateTime.Today, task.DataDlaKUP);
-            Assert.EndsWith(@"\1\5\", task.SFTPDataExchangeDirectoryPath);
+            Assert.EndsWith(System.IO.Path.Combine("SFTP", "1", "5") + System.IO.Path.DirectorySeparatorChar, task.SFTPDataExchangeDirectoryPath);
 
             var other = new SFTPServiceAgentTask(table.Rows[1]);
             Assert.Null(other.ScheduleItemID);

@@ -93,19 +93,20 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
 
         /// <summary>
         /// The local exchange folder of one SFTP firm: &lt;SFTPDataExchangeDirectoryPath&gt;\&lt;serverID&gt;\&lt;sftpFirmID&gt;\
-        /// (a missing ID is left out), always ending with a backslash.
+        /// (a missing ID is left out), always ending with a directory separator.
         /// </summary>
         public static string GetSFTPDataExchangeDirectoryPathForSFTPFirm(int? serverID, int? sftpFirmID)
         {
-            string path = PathHelper.GetFullPath(GetValue(Codes.SFTPDataExchangeDirectoryPath)).TrimEnd('\\');
+            char separator = System.IO.Path.DirectorySeparatorChar;
+            string path = PathHelper.GetFullPath(GetValue(Codes.SFTPDataExchangeDirectoryPath)).TrimEnd(separator);
             foreach (int? id in new[] { serverID, sftpFirmID })
             {
                 if (id.HasValue)
                 {
-                    path += @"\" + id.Value.ToInvariantCultureString();
+                    path += separator + id.Value.ToInvariantCultureString();
                 }
             }
-            return path + @"\";
+            return path + separator;
         }
 
         /// <summary>

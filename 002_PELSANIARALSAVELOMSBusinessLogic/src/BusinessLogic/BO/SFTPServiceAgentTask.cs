@@ -44,7 +44,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
         public String SftpPassword { get; private set; }
 
         /// <summary>
-        /// Local exchange folder of the SFTP firm, ending with a backslash.
+        /// Local exchange folder of the SFTP firm, ending with a directory separator.
         /// </summary>
         public String SFTPDataExchangeDirectoryPath { get; private set; }
 
