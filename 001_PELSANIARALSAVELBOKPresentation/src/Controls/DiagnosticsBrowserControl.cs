@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.BO;
-using PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.Common;
 using PELSANIA.RALSAVEL.OMS.Common.Events;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers;
@@ -307,6 +306,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         #endregion
 
         #region sekcja inicjacji eventów wszystkich przycisków
+        /// <summary>
+        /// Skróty przycisków (F10, Esc) przekazane z formularza.
+        /// </summary>
+        public override bool HandleOnKeyDown(KeyEventArgs e)
+        {
+            return operationButtonAktualizuj.HandleOnKeyDown(e) || operationButtonZamknij.HandleOnKeyDown(e) || base.HandleOnKeyDown(e);
+        }
+
         private void operationButtonAktualizuj_ButtonClick(object sender, EventArgs e)
         {
             OnAktualizuj();

@@ -1,6 +1,6 @@
 using PELSANIA.RALSAVEL.BOK.Presentation.Helpers;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess.Helpers;
+using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Common.DbHelpers;
 using PELSANIA.RALSAVEL.OMS.Common.Events;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;

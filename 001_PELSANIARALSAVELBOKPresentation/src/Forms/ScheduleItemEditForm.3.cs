@@ -11,7 +11,6 @@ using PELSANIA.RALSAVEL.OMS.Presentation.Core;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Controls;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
-using PELSANIA.RALSAVEL.OMS.Common.Enums;
 
 #endregion
 

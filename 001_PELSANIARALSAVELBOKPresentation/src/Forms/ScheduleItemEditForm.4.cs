@@ -4,23 +4,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars.Ribbon;
 using PELSANIA.RALSAVEL.BOK.Presentation.Helpers;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.ExternalHelpers;
-using PELSANIA.RALSAVEL.OMS.Common.Extensions;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Extensions;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.ForForms.ReferenceView.DB_SFTP_Admin;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.ForForms;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Data;
-using System.Windows;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.UI;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Extensions.Enums;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.ExternalHelpers.Context;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.UserSettings;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Forms.Responsive;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Commands;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.UserSettings.Config.Section;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.UserControls.VatRates;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 
 namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms

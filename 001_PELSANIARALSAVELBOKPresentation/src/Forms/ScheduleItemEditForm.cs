@@ -9,7 +9,6 @@ using PELSANIA.RALSAVEL.OMS.Common.Helpers;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers;
-using PELSANIA.RALSAVEL.OMS.Presentation.Core.Interfaces;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;

@@ -69,7 +69,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.Helpers
             return int.TryParse(value, NumberStyles.Integer, Invariant, out result) ? result : defaultValue;
         }
 
-        public static int GetInt32(string value, int defaultValue)
+        public static int GetInt32(this string value, int defaultValue)
         {
             return GetNullableInt32(value, defaultValue).Value;
         }
