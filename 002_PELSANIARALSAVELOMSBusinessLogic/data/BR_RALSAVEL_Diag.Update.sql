@@ -1,0 +1,21 @@
+-- Obiekty diagnostyki w bazie klienta: wersje programów (WAPRODBSTATE) i obiektów Biura Online (BR_MZBDBSTATE).
+IF OBJECT_ID(N'dbo.BR_MZBDBSTATE') IS NULL
+    CREATE TABLE dbo.BR_MZBDBSTATE (MZB_DBWER decimal(18, 2) NULL, MZB_PRGWER varchar(20) NULL);
+GO
+-- DIAGNOSTYKA: 0 - wersja bazy FaKir/Kaper ni¿sza od wymaganej, 1 - obiekty Biura Online do aktualizacji, 2 - aktualna.
+CREATE OR ALTER PROCEDURE dbo.BR_PobierzDaneDoDiagnostyki @NAZWA_SERWERA nvarchar(max), @NAZWA_BAZY nvarchar(max), @MIN_DBFAKIR decimal(18, 2),
+    @MIN_DBKAPER decimal(18, 2), @MZB_DBWER decimal(18, 2)
+AS
+    SET NOCOUNT ON;
+    DECLARE @FAKIR_DBWER decimal(18, 2) = 0, @FAKIR_PRGWER varchar(20), @KAPER_DBWER decimal(18, 2) = 0, @KAPER_PRGWER varchar(20),
+        @BAZA_DBWER decimal(18, 2) = 0, @BAZA_PRGWER varchar(20), @DIAGNOSTYKA tinyint;
+    SELECT @FAKIR_DBWER = ISNULL(DBWER, 0), @FAKIR_PRGWER = PRGWER FROM dbo.WAPRODBSTATE WHERE PRGKOD = 1;
+    SELECT @KAPER_DBWER = ISNULL(DBWER, 0), @KAPER_PRGWER = PRGWER FROM dbo.WAPRODBSTATE WHERE PRGKOD = 2;
+    SELECT @BAZA_DBWER = ISNULL(MZB_DBWER, 0), @BAZA_PRGWER = MZB_PRGWER FROM dbo.BR_MZBDBSTATE;
+    SET @DIAGNOSTYKA = CASE WHEN (@FAKIR_DBWER <> 0 AND @FAKIR_DBWER < @MIN_DBFAKIR) OR (@KAPER_DBWER <> 0 AND @KAPER_DBWER < @MIN_DBKAPER) THEN 0
+        WHEN @BAZA_DBWER < @MZB_DBWER THEN 1 ELSE 2 END;
+    SELECT CAST(@NAZWA_SERWERA AS varchar(128)) AS NAZWA_SERWERA, CAST(@NAZWA_BAZY AS varchar(128)) AS NAZWA_BAZY,
+        @KAPER_PRGWER AS KAPER_PRGWER, @KAPER_DBWER AS KAPER_DBWER, @FAKIR_PRGWER AS FAKIR_PRGWER, @FAKIR_DBWER AS FAKIR_DBWER,
+        @BAZA_PRGWER AS MZB_PRGWER, @BAZA_DBWER AS MZB_DBWER, @DIAGNOSTYKA AS DIAGNOSTYKA,
+        CAST(CASE @DIAGNOSTYKA WHEN 0 THEN 'Wersja bazy danych programu jest ni¿sza od wymaganej.'
+            WHEN 1 THEN 'Baza danych wymaga aktualizacji obiektów Biura Online.' ELSE 'Baza danych jest aktualna.' END AS varchar(255)) AS DIAGNOSTYKA_INFO;
