@@ -48,7 +48,15 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             gridControl.DataSource = source;
             gridView.SetStandardGridViewProperties();
             gridView.EnsureSetColumnCaptionByColumnName(StatusImageColumnName, "Status");
+            gridView.EnsureSetColumnCaptionByColumnName("NAZWA_ZADANIA", "Nazwa zadania");
+            gridView.EnsureSetColumnCaptionByColumnName("NAZWA_STATUSU_WYKONANIA_ZADANIA", "Status wykonania");
+            gridView.EnsureSetColumnCaptionByColumnName("TERMIN_REALIZACJI", "Termin realizacji");
+            gridView.EnsureSetColumnCaptionByColumnName("MOMENT_ROZPOCZECIA_REALIZACJI", "Rozpoczęcie");
+            gridView.EnsureSetColumnCaptionByColumnName("MOMENT_ZAKONCZENIA_REALIZACJI", "Zakończenie");
+            gridView.EnsureSetColumnCaptionByColumnName("OPIS_REALIZACJI", "Opis realizacji");
             gridView.EnsureRemoveColumnByColumnName(StatusCodeColumnName);
+            gridView.EnsureRemoveColumnByColumnName("ID_POTWIERDZENIA_REALIZACJI_ZADANIA");
+            gridView.EnsureRemoveColumnByColumnName("ID_ZADANIA");
         }
 
         #region VS generated

@@ -214,31 +214,32 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem29
             this.layoutControlItem29.Control = this.textEdit_nazwaKierunkuTransferuDanych; this.layoutControlItem29.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem29.Name = "layoutControlItem29"; this.layoutControlItem29.Size = new System.Drawing.Size(614, 26);
-            this.layoutControlItem29.Text = "Kierunek transferu";
+            this.layoutControlItem29.Text = "Kierunek transferu"; this.layoutControlItem29.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem1
             this.layoutControlItem1.Control = this.textEdit_nazwaSerwera; this.layoutControlItem1.Location = new System.Drawing.Point(0, 26);
             this.layoutControlItem1.Name = "layoutControlItem1"; this.layoutControlItem1.Size = new System.Drawing.Size(614, 26);
-            this.layoutControlItem1.Text = "Serwer";
+            this.layoutControlItem1.Text = "Serwer"; this.layoutControlItem1.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem2
             this.layoutControlItem2.Control = this.textEdit_bazaDanych; this.layoutControlItem2.Location = new System.Drawing.Point(0, 52);
             this.layoutControlItem2.Name = "layoutControlItem2"; this.layoutControlItem2.Size = new System.Drawing.Size(614, 26);
-            this.layoutControlItem2.Text = "Baza danych";
+            this.layoutControlItem2.Text = "Baza danych"; this.layoutControlItem2.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem3
             this.layoutControlItem3.Control = this.textEdit_nazwaFirmy; this.layoutControlItem3.Location = new System.Drawing.Point(0, 78);
             this.layoutControlItem3.Name = "layoutControlItem3"; this.layoutControlItem3.Size = new System.Drawing.Size(614, 26);
-            this.layoutControlItem3.Text = "Firma";
+            this.layoutControlItem3.Text = "Firma"; this.layoutControlItem3.TextSize = new System.Drawing.Size(115, 13);
             // firmBranchNumberLayoutItem
             this.firmBranchNumberLayoutItem.Control = this.firmBranchNumberEditControl;
             this.firmBranchNumberLayoutItem.Location = new System.Drawing.Point(0, 104); this.firmBranchNumberLayoutItem.Name = "firmBranchNumberLayoutItem";
             this.firmBranchNumberLayoutItem.Size = new System.Drawing.Size(614, 26); this.firmBranchNumberLayoutItem.Text = "Numer oddziału";
+            this.firmBranchNumberLayoutItem.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem4
             this.layoutControlItem4.Control = this.textEdit_nazwaZadania; this.layoutControlItem4.Location = new System.Drawing.Point(0, 130);
             this.layoutControlItem4.Name = "layoutControlItem4"; this.layoutControlItem4.Size = new System.Drawing.Size(614, 26);
-            this.layoutControlItem4.Text = "Nazwa zadania";
+            this.layoutControlItem4.Text = "Nazwa zadania"; this.layoutControlItem4.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem5
             this.layoutControlItem5.Control = this.checkEdit_zadanieAktywne; this.layoutControlItem5.Location = new System.Drawing.Point(0, 156);
             this.layoutControlItem5.Name = "layoutControlItem5"; this.layoutControlItem5.Size = new System.Drawing.Size(614, 26);
-            this.layoutControlItem5.Text = "Zadanie aktywne";
+            this.layoutControlItem5.Text = "Zadanie aktywne"; this.layoutControlItem5.TextSize = new System.Drawing.Size(115, 13);
             // emptySpaceItem1
             this.emptySpaceItem1.Location = new System.Drawing.Point(0, 182); this.emptySpaceItem1.Name = "emptySpaceItem1";
             this.emptySpaceItem1.Size = new System.Drawing.Size(614, 216);
@@ -381,7 +382,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem6
             this.layoutControlItem6.Control = this.radioGroup_rodzajHarmonogramu; this.layoutControlItem6.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem6.Name = "layoutControlItem6"; this.layoutControlItem6.Size = new System.Drawing.Size(614, 34);
-            this.layoutControlItem6.Text = "Rodzaj harmonogramu";
+            this.layoutControlItem6.Text = "Rodzaj harmonogramu"; this.layoutControlItem6.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlGroup1
             this.layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { this.layoutControlItem7, this.layoutControlItem8});
             this.layoutControlGroup1.Location = new System.Drawing.Point(0, 34); this.layoutControlGroup1.Name = "layoutControlGroup1";
@@ -390,11 +391,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem7
             this.layoutControlItem7.Control = this.dateEdit_okresAktywnosciPoczatek; this.layoutControlItem7.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem7.Name = "layoutControlItem7"; this.layoutControlItem7.Size = new System.Drawing.Size(300, 30);
-            this.layoutControlItem7.Text = "Okres aktywności od";
+            this.layoutControlItem7.Text = "Okres aktywności od"; this.layoutControlItem7.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem8
             this.layoutControlItem8.Control = this.dateEdit_okresAktywnosciKoniec; this.layoutControlItem8.Location = new System.Drawing.Point(300, 0);
             this.layoutControlItem8.Name = "layoutControlItem8"; this.layoutControlItem8.Size = new System.Drawing.Size(300, 30);
-            this.layoutControlItem8.Text = "do";
+            this.layoutControlItem8.Text = "do"; this.layoutControlItem8.TextSize = new System.Drawing.Size(115, 13);
             // groupControl_czestotliwosc
             this.groupControl_czestotliwosc.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { this.layoutControlItem9});
             this.groupControl_czestotliwosc.Location = new System.Drawing.Point(0, 68); this.groupControl_czestotliwosc.Name = "groupControl_czestotliwosc";
@@ -403,7 +404,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem9
             this.layoutControlItem9.Control = this.radioGroup_Czestotliwosc; this.layoutControlItem9.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem9.Name = "layoutControlItem9"; this.layoutControlItem9.Size = new System.Drawing.Size(600, 30);
-            this.layoutControlItem9.Text = "Częstotliwość";
+            this.layoutControlItem9.Text = "Częstotliwość"; this.layoutControlItem9.TextSize = new System.Drawing.Size(115, 13);
             // groupControl_czestotliwoscDzienna
             this.groupControl_czestotliwoscDzienna.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { this.layoutControlItem10});
             this.groupControl_czestotliwoscDzienna.Location = new System.Drawing.Point(0, 102);
@@ -413,7 +414,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem10
             this.layoutControlItem10.Control = this.radioGroup_czestotliwoscDzienna; this.layoutControlItem10.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem10.Name = "layoutControlItem10"; this.layoutControlItem10.Size = new System.Drawing.Size(600, 30);
-            this.layoutControlItem10.Text = "Wykonuj";
+            this.layoutControlItem10.Text = "Wykonuj"; this.layoutControlItem10.TextSize = new System.Drawing.Size(115, 13);
             // groupControl_uruchomienieJedenRaz
             this.groupControl_uruchomienieJedenRaz.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { this.layoutControlItem24, this.layoutControlItem25,
             this.emptySpaceItem4}); this.groupControl_uruchomienieJedenRaz.Location = new System.Drawing.Point(0, 136);
@@ -423,11 +424,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem24
             this.layoutControlItem24.Control = this.dateEdit_DataJedenRaz; this.layoutControlItem24.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem24.Name = "layoutControlItem24"; this.layoutControlItem24.Size = new System.Drawing.Size(300, 26);
-            this.layoutControlItem24.Text = "Data uruchomienia";
+            this.layoutControlItem24.Text = "Data uruchomienia"; this.layoutControlItem24.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem25
             this.layoutControlItem25.Control = this.timeEdit_GodzinaJedenRaz; this.layoutControlItem25.Location = new System.Drawing.Point(300, 0);
             this.layoutControlItem25.Name = "layoutControlItem25"; this.layoutControlItem25.Size = new System.Drawing.Size(200, 26);
-            this.layoutControlItem25.Text = "Godzina";
+            this.layoutControlItem25.Text = "Godzina"; this.layoutControlItem25.TextSize = new System.Drawing.Size(115, 13);
             // emptySpaceItem4
             this.emptySpaceItem4.Location = new System.Drawing.Point(500, 0); this.emptySpaceItem4.Name = "emptySpaceItem4";
             this.emptySpaceItem4.Size = new System.Drawing.Size(100, 26);
@@ -440,15 +441,16 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem26
             this.layoutControlItem26.Control = this.timeEdit_dzienneCoInterwalGodzinaPoczatku; this.layoutControlItem26.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem26.Name = "layoutControlItem26"; this.layoutControlItem26.Size = new System.Drawing.Size(250, 30);
-            this.layoutControlItem26.Text = "Od godziny";
+            this.layoutControlItem26.Text = "Od godziny"; this.layoutControlItem26.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem27
             this.layoutControlItem27.Control = this.timeEdit_dzienneCoInterwalGodzinaKonca; this.layoutControlItem27.Location = new System.Drawing.Point(250, 0);
             this.layoutControlItem27.Name = "layoutControlItem27"; this.layoutControlItem27.Size = new System.Drawing.Size(150, 30);
-            this.layoutControlItem27.Text = "do";
+            this.layoutControlItem27.Text = "do"; this.layoutControlItem27.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem28
             this.layoutControlItem28.Control = this.numericUpDown_CoTyleGodzinDziennieCoInterwal;
             this.layoutControlItem28.Location = new System.Drawing.Point(400, 0); this.layoutControlItem28.Name = "layoutControlItem28";
             this.layoutControlItem28.Size = new System.Drawing.Size(200, 30); this.layoutControlItem28.Text = "co godzin";
+            this.layoutControlItem28.TextSize = new System.Drawing.Size(115, 13);
             // groupControl_dniTygodnia
             this.groupControl_dniTygodnia.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { this.layoutControlItem17, this.layoutControlItem18,
             this.layoutControlItem19, this.layoutControlItem20, this.layoutControlItem21, this.layoutControlItem22, this.layoutControlItem23,
@@ -458,31 +460,37 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem17
             this.layoutControlItem17.Control = this.checkEdit_Poniedzialek; this.layoutControlItem17.Location = new System.Drawing.Point(140, 0);
             this.layoutControlItem17.Name = "layoutControlItem17"; this.layoutControlItem17.Size = new System.Drawing.Size(62, 30);
-            this.layoutControlItem17.Text = "Dni tygodnia";
+            this.layoutControlItem17.Text = "Dni tygodnia"; this.layoutControlItem17.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem18
             this.layoutControlItem18.Control = this.checkEdit_wtorek; this.layoutControlItem18.Location = new System.Drawing.Point(202, 0);
             this.layoutControlItem18.Name = "layoutControlItem18"; this.layoutControlItem18.Size = new System.Drawing.Size(62, 30);
-            this.layoutControlItem18.Text = "Wt"; this.layoutControlItem18.TextVisible = false;
+            this.layoutControlItem18.Text = "Wt"; this.layoutControlItem18.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem18.TextVisible = false;
             // layoutControlItem19
             this.layoutControlItem19.Control = this.checkEdit_sroda; this.layoutControlItem19.Location = new System.Drawing.Point(264, 0);
             this.layoutControlItem19.Name = "layoutControlItem19"; this.layoutControlItem19.Size = new System.Drawing.Size(62, 30);
-            this.layoutControlItem19.Text = "Śr"; this.layoutControlItem19.TextVisible = false;
+            this.layoutControlItem19.Text = "Śr"; this.layoutControlItem19.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem19.TextVisible = false;
             // layoutControlItem20
             this.layoutControlItem20.Control = this.checkEdit_czwartek; this.layoutControlItem20.Location = new System.Drawing.Point(326, 0);
             this.layoutControlItem20.Name = "layoutControlItem20"; this.layoutControlItem20.Size = new System.Drawing.Size(62, 30);
-            this.layoutControlItem20.Text = "Cz"; this.layoutControlItem20.TextVisible = false;
+            this.layoutControlItem20.Text = "Cz"; this.layoutControlItem20.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem20.TextVisible = false;
             // layoutControlItem21
             this.layoutControlItem21.Control = this.checkEdit_piatek; this.layoutControlItem21.Location = new System.Drawing.Point(388, 0);
             this.layoutControlItem21.Name = "layoutControlItem21"; this.layoutControlItem21.Size = new System.Drawing.Size(62, 30);
-            this.layoutControlItem21.Text = "Pt"; this.layoutControlItem21.TextVisible = false;
+            this.layoutControlItem21.Text = "Pt"; this.layoutControlItem21.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem21.TextVisible = false;
             // layoutControlItem22
             this.layoutControlItem22.Control = this.checkEdit_sobota; this.layoutControlItem22.Location = new System.Drawing.Point(450, 0);
             this.layoutControlItem22.Name = "layoutControlItem22"; this.layoutControlItem22.Size = new System.Drawing.Size(62, 30);
-            this.layoutControlItem22.Text = "So"; this.layoutControlItem22.TextVisible = false;
+            this.layoutControlItem22.Text = "So"; this.layoutControlItem22.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem22.TextVisible = false;
             // layoutControlItem23
             this.layoutControlItem23.Control = this.checkEdit_niedziela; this.layoutControlItem23.Location = new System.Drawing.Point(512, 0);
             this.layoutControlItem23.Name = "layoutControlItem23"; this.layoutControlItem23.Size = new System.Drawing.Size(62, 30);
-            this.layoutControlItem23.Text = "Nd"; this.layoutControlItem23.TextVisible = false;
+            this.layoutControlItem23.Text = "Nd"; this.layoutControlItem23.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem23.TextVisible = false;
             // emptySpaceItem5
             this.emptySpaceItem5.Location = new System.Drawing.Point(0, 0); this.emptySpaceItem5.Name = "emptySpaceItem5";
             this.emptySpaceItem5.Size = new System.Drawing.Size(140, 30);
@@ -498,27 +506,31 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // layoutControlItem16
             this.layoutControlItem16.Control = this.numericUpDown_numerDniaWMiesiacu; this.layoutControlItem16.Location = new System.Drawing.Point(0, 0);
             this.layoutControlItem16.Name = "layoutControlItem16"; this.layoutControlItem16.Size = new System.Drawing.Size(614, 30);
-            this.layoutControlItem16.Text = "Dzień miesiąca";
+            this.layoutControlItem16.Text = "Dzień miesiąca"; this.layoutControlItem16.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem11
             this.layoutControlItem11.Control = this.checkEdit_pierwszyTydzien; this.layoutControlItem11.Location = new System.Drawing.Point(140, 30);
             this.layoutControlItem11.Name = "layoutControlItem11"; this.layoutControlItem11.Size = new System.Drawing.Size(80, 30);
-            this.layoutControlItem11.Text = "Tydzień miesiąca";
+            this.layoutControlItem11.Text = "Tydzień miesiąca"; this.layoutControlItem11.TextSize = new System.Drawing.Size(115, 13);
             // layoutControlItem12
             this.layoutControlItem12.Control = this.checkEdit_drugiTydzien; this.layoutControlItem12.Location = new System.Drawing.Point(220, 30);
             this.layoutControlItem12.Name = "layoutControlItem12"; this.layoutControlItem12.Size = new System.Drawing.Size(80, 30);
-            this.layoutControlItem12.Text = "Drugi"; this.layoutControlItem12.TextVisible = false;
+            this.layoutControlItem12.Text = "Drugi"; this.layoutControlItem12.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem12.TextVisible = false;
             // layoutControlItem13
             this.layoutControlItem13.Control = this.checkEdit_trzeciTydzien; this.layoutControlItem13.Location = new System.Drawing.Point(300, 30);
             this.layoutControlItem13.Name = "layoutControlItem13"; this.layoutControlItem13.Size = new System.Drawing.Size(80, 30);
-            this.layoutControlItem13.Text = "Trzeci"; this.layoutControlItem13.TextVisible = false;
+            this.layoutControlItem13.Text = "Trzeci"; this.layoutControlItem13.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem13.TextVisible = false;
             // layoutControlItem14
             this.layoutControlItem14.Control = this.checkEdit_czwartyTydzien; this.layoutControlItem14.Location = new System.Drawing.Point(380, 30);
             this.layoutControlItem14.Name = "layoutControlItem14"; this.layoutControlItem14.Size = new System.Drawing.Size(80, 30);
-            this.layoutControlItem14.Text = "Czwarty"; this.layoutControlItem14.TextVisible = false;
+            this.layoutControlItem14.Text = "Czwarty"; this.layoutControlItem14.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem14.TextVisible = false;
             // layoutControlItem15
             this.layoutControlItem15.Control = this.checkEdit_ostatniTydzien; this.layoutControlItem15.Location = new System.Drawing.Point(460, 30);
             this.layoutControlItem15.Name = "layoutControlItem15"; this.layoutControlItem15.Size = new System.Drawing.Size(80, 30);
-            this.layoutControlItem15.Text = "Ostatni"; this.layoutControlItem15.TextVisible = false;
+            this.layoutControlItem15.Text = "Ostatni"; this.layoutControlItem15.TextSize = new System.Drawing.Size(115, 13);
+            this.layoutControlItem15.TextVisible = false;
             // emptySpaceItem3
             this.emptySpaceItem3.Location = new System.Drawing.Point(540, 30); this.emptySpaceItem3.Name = "emptySpaceItem3";
             this.emptySpaceItem3.Size = new System.Drawing.Size(74, 30);
@@ -579,7 +591,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             this.AllowDisplayRibbon = false; this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font; this.ClientSize = new System.Drawing.Size(640, 570);
             this.Controls.Add(this.panelControlFill); this.Controls.Add(this.panelControlBottom); this.Controls.Add(this.ribbonStatusBar);
-            this.Controls.Add(this.ribbon); this.IsMdiContainer = true; this.KeyPreview = true; this.MaximizeBox = false; this.MinimizeBox = false;
+            this.Controls.Add(this.ribbon); this.KeyPreview = true; this.MaximizeBox = false; this.MinimizeBox = false;
             this.MinimumSize = new System.Drawing.Size(650, 600); this.Name = "ScheduleItemEditForm"; this.Ribbon = this.ribbon;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent; this.StatusBar = this.ribbonStatusBar; this.Text = "ScheduleItemEditForm";
             ((System.ComponentModel.ISupportInitialize)(this.ribbon)).EndInit();
