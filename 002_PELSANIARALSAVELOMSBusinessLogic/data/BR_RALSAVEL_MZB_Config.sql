@@ -234,9 +234,9 @@ CREATE OR ALTER PROCEDURE dbo.BR_ModyfikujInformacjeDodatkowe @Info_dodatkowe va
 AS
     SET NOCOUNT ON;
     IF EXISTS (SELECT 1 FROM dbo.BR_KONFIGURACJE_BIURA)
-        UPDATE dbo.BR_KONFIGURACJE_BIURA SET INFORMACJE_DODATKOWE = LEFT(@Info_dodatkowe, 1000);
+        UPDATE dbo.BR_KONFIGURACJE_BIURA SET INFORMACJE_DODATKOWE = SUBSTRING(@Info_dodatkowe, 1, 1000);
     ELSE
-        INSERT INTO dbo.BR_KONFIGURACJE_BIURA (INFORMACJE_DODATKOWE) VALUES (LEFT(@Info_dodatkowe, 1000));
+        INSERT INTO dbo.BR_KONFIGURACJE_BIURA (INFORMACJE_DODATKOWE) VALUES (SUBSTRING(@Info_dodatkowe, 1, 1000));
 GO
 -- Programy, dla których mo¿na skonfigurowaæ po³¹czenie na serwerze (wed³ug jego kierunku transferu).
 CREATE OR ALTER PROCEDURE dbo.BR_PobierzListeProgramow @ID_SERWERA_BAZY_DANYCH int

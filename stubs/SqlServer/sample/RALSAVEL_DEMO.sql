@@ -1,12 +1,17 @@
 -- Dane, nie kod produktu: przyk³adowa baza klienta programów RALSAVEL (FaKir, Kaper, Mag) dla zastêpczego SQL Servera
 -- (stubs/SqlServer), z tabelami, które czytaj¹ procedury skryptów data\BR_RALSAVEL*.sql. Uruchamiany na master;
--- za ka¿dym razem tworzy bazê RALSAVEL_DEMO od nowa. Kody aktywacyjne s¹ fikcyjne (¿adna licencja ich nie przyjmie).
-IF DB_ID(N'RALSAVEL_DEMO') IS NOT NULL
-    DROP DATABASE [RALSAVEL_DEMO]
-GO
-CREATE DATABASE [RALSAVEL_DEMO]
+-- za ka¿dym razem zak³ada tabele programu w bazie RALSAVEL_DEMO od nowa. Kody aktywacyjne s¹ fikcyjne (¿adna licencja
+-- ich nie przyjmie).
+IF DB_ID(N'RALSAVEL_DEMO') IS NULL
+    CREATE DATABASE [RALSAVEL_DEMO]
 GO
 USE [RALSAVEL_DEMO]
+GO
+IF OBJECT_ID(N'dbo.WAPRODBSTATE') IS NOT NULL DROP TABLE dbo.WAPRODBSTATE;
+IF OBJECT_ID(N'dbo.FIRMY') IS NOT NULL DROP TABLE dbo.FIRMY;
+IF OBJECT_ID(N'dbo.TYPY_DOKUMENTOW') IS NOT NULL DROP TABLE dbo.TYPY_DOKUMENTOW;
+IF OBJECT_ID(N'dbo.DOKUMENTY') IS NOT NULL DROP TABLE dbo.DOKUMENTY;
+IF OBJECT_ID(N'dbo.ZRODLA_DANYCH') IS NOT NULL DROP TABLE dbo.ZRODLA_DANYCH;
 GO
 -- Stan bazy: program (PRGKOD 1 FaKir, 2 Kaper, 3 Mag), jego kod aktywacyjny i wersje.
 CREATE TABLE dbo.WAPRODBSTATE (PRGKOD smallint NOT NULL PRIMARY KEY, KOD_AKT varchar(60) NULL, DBWER decimal(18, 2) NULL, PRGWER varchar(20) NULL);
