@@ -9,7 +9,6 @@ using PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
-using System.Windows;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
 using PELSANIA.RALSAVEL.BOK.Presentation.Forms;
 
