@@ -44,6 +44,8 @@ sealed class Session : IDisposable
 		if (attached.TryGetValue(db, out var s)) return s;
 		if (DbId(db) == null) throw new SqlError(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
 		if (TranCount > 0) throw new SqlError(3930, $"Database '{db}' cannot be opened inside this transaction of the stand-in; open it before the transaction begins.");
+		if (attached.Count >= 8 && attached.Keys.FirstOrDefault(k => !k.Equals(CurDb, StringComparison.OrdinalIgnoreCase) && !k.Equals(LoginDb, StringComparison.OrdinalIgnoreCase)) is string old)
+		{ Sql($"DETACH DATABASE {attached[old]}"); attached.Remove(old); } // SQLite attaches at most 10 files
 		s = Q(db.ToLowerInvariant());
 		Sql($"ATTACH DATABASE {Translator.Lit(Server.PathOf(db))} AS {s}");
 		return attached[db] = s;
@@ -205,11 +207,11 @@ sealed class Session : IDisposable
 				f.Vars[p.VariableName.Value] = new Var { Type = t, Value = a != null ? Values.Convert(a.Value, t) : null };
 			}
 		}
-		Frame = f;
+		Frame = f; bool noCount = NoCount;
 		try { try { RunScript(stmt); } catch (ReturnSignal) { } }
 		finally
 		{
-			Frame = saved;
+			Frame = saved; NoCount = noCount;
 			foreach (var a in named.Where(a => a.Output && a.Name != null && f.Vars.ContainsKey(a.Name))) a.Back(f.Vars[a.Name].Value);
 		}
 	}
@@ -673,11 +675,11 @@ sealed class Session : IDisposable
 			f.Vars[pn] = new Var { Type = t, Value = Values.Convert(v, t) };
 			if (a != null && a.Output && p.Modifier == ParameterModifier.Output && a.Back != null) outs.Add((a, pn));
 		}
-		var saved = Frame; string savedDb = CurDb; int status = 0;
+		var saved = Frame; string savedDb = CurDb; int status = 0; bool noCount = NoCount, xactAbort = XactAbort; // SET options end with the procedure
 		Frame = f; CurDb = (string)Scalar("SELECT name FROM main.__databases WHERE name = @n COLLATE TSQL", ("@n", db)) ?? db;
 		try { RunList(proc.StatementList?.Statements ?? new List<TSqlStatement>()); }
 		catch (ReturnSignal r) { status = r.Value; }
-		finally { Frame = saved; CurDb = savedDb; }
+		finally { Frame = saved; CurDb = savedDb; NoCount = noCount; XactAbort = xactAbort; }
 		foreach (var (a, pn) in outs) a.Back(f.Vars[pn].Value);
 		return status;
 	}

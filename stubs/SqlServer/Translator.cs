@@ -260,9 +260,10 @@ sealed class Translator
 	(string, SqlT) Function(FunctionCall f)
 	{
 		string n = f.FunctionName.Value.ToUpperInvariant();
-		var a = f.Parameters.Select(Expr).ToList();
+		bool datePart = n is "DATEADD" or "DATEDIFF" or "DATEPART" or "DATENAME";
+		var a = f.Parameters.Select((p, i) => datePart && i == 0 ? ("", null) : Expr(p)).ToList();
 		string A(int i) => a[i].Sql;
-		string Part() => Lit(((ColumnReferenceExpression)f.Parameters[0]).MultiPartIdentifier.Identifiers[0].Value);
+		string Part() => Lit(f.Parameters[0] is IdentifierLiteral il ? il.Value : ((ColumnReferenceExpression)f.Parameters[0]).MultiPartIdentifier.Identifiers[0].Value);
 		switch (n)
 		{
 			case "ISNULL": return ("ifnull(" + A(0) + ", " + A(1) + ")", a[0].Type ?? a[1].Type);
@@ -274,6 +275,8 @@ sealed class Translator
 				return (n.ToLowerInvariant() + "(" + string.Join(", ", a.Select(x => x.Sql)) + ")", a[0].Type);
 			case "SUBSTRING": return ("substr(" + A(0) + ", " + A(1) + ", " + A(2) + ")", a[0].Type);
 			case "CHARINDEX": return ("__charindex(" + A(0) + ", " + A(1) + ", " + (a.Count > 2 ? A(2) : "1") + ")", SqlT.Int);
+			case "NCHAR": case "CHAR": return ("__nchar(" + A(0) + ")", new SqlT(n == "NCHAR" ? "nchar" : "char", 1));
+			case "UNICODE": case "ASCII": return ("__unicode(" + A(0) + ")", SqlT.Int);
 			case "CONCAT": return ("__concat(" + string.Join(", ", a.Select(x => x.Sql)) + ")", SqlT.NVarMax);
 			case "GETDATE": case "SYSDATETIME": return ("__now()", SqlT.DateTime);
 			case "GETUTCDATE": case "SYSUTCDATETIME": return ("__utcnow()", SqlT.DateTime);
