@@ -1,6 +1,6 @@
 // Stand-in for the document-archive library PELSANIA.RALSAVEL.DMS.Library (e-Dokumenty), loaded by reflection by
 // 003 DMSLibraryImporter for the transfers (002 TransferDanych). The archive is the table ARCHIWUM_DOKUMENTOW of the
-// client database (made on first use): files attached to the firm's documents (by document number).
+// client database: files attached to the firm's documents (by document number).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -35,12 +35,8 @@ namespace PELSANIA.RALSAVEL.DMS.Library.API
                 builder.Password = connectionStringPassword ?? string.Empty;
             }
             connectionString = builder.ConnectionString;
-            using (var connection = Open())
-            using (var command = new SqlCommand("IF OBJECT_ID(N'dbo.ARCHIWUM_DOKUMENTOW') IS NULL CREATE TABLE dbo.ARCHIWUM_DOKUMENTOW ("
-                + "ID_ARCHIWUM int IDENTITY(1, 1) NOT NULL PRIMARY KEY, ID_FIRMY decimal(18, 0) NOT NULL, NUMER varchar(50) NOT NULL, "
-                + "NAZWA_PLIKU varchar(255) NOT NULL, TRESC varchar(max) NULL, ID_MK_ZRDANYCH int NULL, ID_TRANSAKCJI decimal(18, 0) NULL)", connection))
-                command.ExecuteNonQuery();
-            return true;
+            using (Open())
+                return true;
         }
 
         /// <summary>

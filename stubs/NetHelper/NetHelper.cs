@@ -1,6 +1,6 @@
 // Stand-in for NetHelper.NetHelper (purchase/sales register library), used by 002 TransferDanych for the KUP files:
 // exports the firm's register entries from the client database to an XML file and imports such a file into a firm.
-// The register is the table REJESTR_VAT of the client database (made on first use; RODZAJ Z purchase, S sale).
+// The register is the table REJESTR_VAT of the client database (RODZAJ Z purchase, S sale).
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -39,10 +39,6 @@ namespace NetHelper
         {
             var connection = new SqlConnection(NetHelperGlo.connectionString);
             connection.Open();
-            using (var command = new SqlCommand("IF OBJECT_ID(N'dbo.REJESTR_VAT') IS NULL CREATE TABLE dbo.REJESTR_VAT (ID_REJESTRU int IDENTITY(1, 1) NOT NULL PRIMARY KEY, "
-                + "ID_FIRMY decimal(18, 0) NOT NULL, RODZAJ char(1) NOT NULL, NUMER varchar(50) NOT NULL, DATA datetime NOT NULL, "
-                + "NETTO decimal(18, 2) NOT NULL, VAT decimal(18, 2) NOT NULL, ID_MK_ZRDANYCH int NULL)", connection))
-                command.ExecuteNonQuery();
             return connection;
         }
     }

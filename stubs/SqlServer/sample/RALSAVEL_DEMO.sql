@@ -12,6 +12,8 @@ IF OBJECT_ID(N'dbo.FIRMY') IS NOT NULL DROP TABLE dbo.FIRMY;
 IF OBJECT_ID(N'dbo.TYPY_DOKUMENTOW') IS NOT NULL DROP TABLE dbo.TYPY_DOKUMENTOW;
 IF OBJECT_ID(N'dbo.DOKUMENTY') IS NOT NULL DROP TABLE dbo.DOKUMENTY;
 IF OBJECT_ID(N'dbo.ZRODLA_DANYCH') IS NOT NULL DROP TABLE dbo.ZRODLA_DANYCH;
+IF OBJECT_ID(N'dbo.REJESTR_VAT') IS NOT NULL DROP TABLE dbo.REJESTR_VAT;
+IF OBJECT_ID(N'dbo.ARCHIWUM_DOKUMENTOW') IS NOT NULL DROP TABLE dbo.ARCHIWUM_DOKUMENTOW;
 GO
 -- Stan bazy: program (PRGKOD 1 FaKir, 2 Kaper, 3 Mag), jego kod aktywacyjny i wersje.
 CREATE TABLE dbo.WAPRODBSTATE (PRGKOD smallint NOT NULL PRIMARY KEY, KOD_AKT varchar(60) NULL, DBWER decimal(18, 2) NULL, PRGWER varchar(20) NULL);
@@ -29,6 +31,12 @@ CREATE TABLE dbo.DOKUMENTY (ID_DOKUMENTU int IDENTITY(1, 1) NOT NULL PRIMARY KEY
 CREATE TABLE dbo.ZRODLA_DANYCH (ID_MK_ZRDANYCH int NOT NULL PRIMARY KEY, ID_FIRMY decimal(18, 0) NOT NULL, PRGKOD smallint NOT NULL,
     NAZWA varchar(100) NOT NULL, OPIS varchar(255) NULL, ID_KP_IMPORT_ZRDANYCH_I_JEGO_KONFIGURACJA int NULL, ID_FIRMY_KAPER int NULL,
     ID_TYPU_MK_ZRDANYCH int NULL);
+-- Rejestr zakupu (Z) i sprzeda¿y (S) firm, czytany i zapisywany przez bibliotekê NetHelper (pliki KUP; stubs/NetHelper).
+CREATE TABLE dbo.REJESTR_VAT (ID_REJESTRU int IDENTITY(1, 1) NOT NULL PRIMARY KEY, ID_FIRMY decimal(18, 0) NOT NULL, RODZAJ char(1) NOT NULL,
+    NUMER varchar(50) NOT NULL, DATA datetime NOT NULL, NETTO decimal(18, 2) NOT NULL, VAT decimal(18, 2) NOT NULL, ID_MK_ZRDANYCH int NULL);
+-- Archiwum dokumentów (e-Dokumenty; stubs/DMSLibrary): pliki do³¹czone do dokumentów firm (po numerze dokumentu).
+CREATE TABLE dbo.ARCHIWUM_DOKUMENTOW (ID_ARCHIWUM int IDENTITY(1, 1) NOT NULL PRIMARY KEY, ID_FIRMY decimal(18, 0) NOT NULL, NUMER varchar(50) NOT NULL,
+    NAZWA_PLIKU varchar(255) NOT NULL, TRESC varchar(max) NULL, ID_MK_ZRDANYCH int NULL, ID_TRANSAKCJI decimal(18, 0) NULL);
 GO
 INSERT INTO dbo.WAPRODBSTATE VALUES (1, 'DEMO-BEZ-LICENCJI-FK', 10.50, '10.50.0'), (2, 'DEMO-BEZ-LICENCJI-KP', 10.30, '10.30.0'),
     (3, 'DEMO-BEZ-LICENCJI-MG', 9.90, '9.90.0');
@@ -45,3 +53,7 @@ INSERT INTO dbo.DOKUMENTY (ID_FIRMY, RODZAJ, SYGNATURA, NUMER, DATA, KWOTA, ID_M
 INSERT INTO dbo.ZRODLA_DANYCH VALUES (1, 2, 1, 'Biuro Online', 'Dane klienta przyjmowane z Biura Online', NULL, NULL, NULL),
     (2, 1, 1, 'Biuro Online', 'Dane klienta przyjmowane z Biura Online', NULL, NULL, NULL),
     (3, 2, 2, 'Biuro Online - kadry', 'Dane kadrowe z Biura Online', 1, 2, 1), (4, 3, 2, 'Biuro Online - kadry', 'Dane kadrowe z Biura Online', 2, 3, 1);
+INSERT INTO dbo.REJESTR_VAT (ID_FIRMY, RODZAJ, NUMER, DATA, NETTO, VAT) VALUES (1, 'S', 'FV 1/2026', '20261201', 1000.00, 230.00),
+    (1, 'Z', 'FZ 12/2026', '20261203', 200.00, 46.00);
+INSERT INTO dbo.ARCHIWUM_DOKUMENTOW (ID_FIRMY, NUMER, NAZWA_PLIKU, TRESC) VALUES (1, 'FV 1/2026', 'FV_1_2026.pdf', 'JVBERi0xLjQKJcOkw7zDtsOf'),
+    (1, 'KP 1/2026', 'KP_1_2026.pdf', 'JVBERi0xLjQKJeLjz9M=');
