@@ -109,6 +109,33 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             }
         }
 
+        class AdditionalInfoForm : AdditionalInfoEditForm
+        {
+            public void Press(Keys keys) { OnKeyDown(new KeyEventArgs(keys)); }
+        }
+
+        [Fact]
+        public void AdditionalInformationSavedByItsFormIsShownToTheClientPortalView()
+        {
+            var log = new RecordingLogEx();
+            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
+            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"), string.Join(" | ", log.Messages));
+            string text = "Biuro czynne do 16:00 " + Guid.NewGuid();
+
+            using (var form = new AdditionalInfoForm())
+            {
+                form.SetMemoText(text);
+                form.Press(Keys.F10);
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+
+            using (var view = new AdditionalInfoBrowserControl())
+            {
+                view.SetMemoText();
+                Assert.Equal(text, view.GetMemoText());
+            }
+        }
+
         [Fact]
         public void UserOnlineDetailsRefuseAnEmptyEmailAndAShareholderWithoutNip()
         {
