@@ -236,8 +236,8 @@ sealed class Translator
 			case BinaryExpressionType.Multiply: return ("(" + x + " * " + y + ")", t);
 			case BinaryExpressionType.Divide:
 				if (t != null && !t.IsInteger) x = "CAST(" + x + " AS REAL)";
-				return ("(" + x + " / " + y + ")", t);
-			case BinaryExpressionType.Modulo: return ("(" + x + " % " + y + ")", t);
+				return ("(" + x + " / __nz(" + y + "))", t);
+			case BinaryExpressionType.Modulo: return ("(" + x + " % __nz(" + y + "))", t);
 			case BinaryExpressionType.BitwiseAnd: return ("(" + x + " & " + y + ")", t);
 			case BinaryExpressionType.BitwiseOr: return ("(" + x + " | " + y + ")", t);
 			default: return ("((" + x + " | " + y + ") - (" + x + " & " + y + "))", t);

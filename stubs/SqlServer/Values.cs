@@ -153,6 +153,7 @@ static class Values
 		c.CreateFunction("__len", (object v) => v == null ? null : (object)(long)ToStr(v).TrimEnd(' ').Length, isDeterministic: true);
 		c.CreateFunction("__right", (object v, long n) => v == null ? null : ToStr(v) is var t && t.Length > n ? t[^(int)Math.Max(0, n)..] : ToStr(v), isDeterministic: true);
 		c.CreateFunction("__charindex", (string f, string v, long start) => f == null || v == null ? null : (object)(long)(v.IndexOf(f, (int)Math.Max(0, start - 1), StringComparison.OrdinalIgnoreCase) + 1), isDeterministic: true);
+		c.CreateFunction("__nz", (object v) => v is long l && l == 0 || v is double d && d == 0 ? throw new SqlError(8134, "Divide by zero error encountered.") : v, isDeterministic: true);
 		c.CreateFunction("__nchar", (object n) => n == null ? null : ((char)System.Convert.ToInt32(n)).ToString(), isDeterministic: true);
 		c.CreateFunction("__unicode", (string v) => string.IsNullOrEmpty(v) ? null : (object)(long)v[0], isDeterministic: true);
 		c.CreateFunction("__concat", (object[] a) => string.Concat(a.Select(x => x == null || x is DBNull ? "" : ToStr(x))), isDeterministic: true);
