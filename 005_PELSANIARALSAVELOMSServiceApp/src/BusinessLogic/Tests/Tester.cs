@@ -1,5 +1,4 @@
 using System.Text;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Interfaces;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
 
 namespace PELSANIA.RALSAVEL.OMS.ServiceApp.BusinessLogic.Tests

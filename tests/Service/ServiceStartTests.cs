@@ -1,0 +1,75 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
+using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
+using Xunit;
+
+namespace PELSANIA.RALSAVEL.Tests.Service
+{
+    /// <summary>
+    /// BOSerwis.exe run as its users run it (mono, console mode); a copy of the program in a temporary
+    /// folder gets its own configuration, the libraries come from the output folder.
+    /// </summary>
+    public class ServiceStartTests
+    {
+        static string RunService(string serverName, params string[] args)
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string folder = Path.Combine(Path.GetTempPath(), "boserwis_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.Copy(Path.Combine(bin, "BOSerwis.exe"), Path.Combine(folder, "BOSerwis.exe"));
+                File.WriteAllText(Path.Combine(folder, "BOSerwis.exe.config"), "<configuration><appSettings>"
+                    + "<add key=\"AdvancedOption.LogExOutputType\" value=\"Console\" />"
+                    + "<add key=\"AdvancedOption.CommonAppDataOutputDirectoryPath\" value=\"" + folder + "\" /></appSettings></configuration>");
+                File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"),
+                    "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>" + serverName + "</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
+                var startInfo = new ProcessStartInfo("mono", "BOSerwis.exe " + string.Join(" ", args))
+                {
+                    WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true
+                };
+                startInfo.EnvironmentVariables["MONO_PATH"] = bin;
+                using (Process process = Process.Start(startInfo))
+                {
+                    process.StandardInput.WriteLine();
+                    string output = process.StandardOutput.ReadToEnd();
+                    Assert.True(process.WaitForExit(60000));
+                    Assert.Equal(0, process.ExitCode);
+                    return output;
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void WithoutReachableConfigurationDatabaseTheTestIsLoggedAndNothingStarts()
+        {
+            string output = RunService("ralsavel-brak.invalid", "ralsavel", "/mode", "i");
+            Assert.Contains("Błąd testu połączenia z serwerem ralsavel-brak.invalid", output);
+            Assert.Contains("connectionTestResult: \"False\"", output);
+            Assert.DoesNotContain("Uruchamianie usługi", output);
+        }
+
+        [Fact]
+        public void WithTheConfigurationDatabaseTheAgentsStartAndStopOnEnter()
+        {
+            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
+            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"));
+            string output = RunService("localhost", "ralsavel", "/mode", "i");
+            Assert.Contains("connectionTestResult: \"True\"", output);
+            Assert.Contains("Agent - SFTPSingleServiceAgent - aktywowano.", output);
+            Assert.EndsWith("Zatrzymano usługę ..." + Environment.NewLine, output);
+        }
+
+        [Fact]
+        public void AnotherFirstArgumentEndsAtOnceWithoutTestingOrStarting()
+        {
+            Assert.Equal(string.Empty, RunService("ralsavel-brak.invalid", "inny", "/mode", "i"));
+        }
+    }
+}
