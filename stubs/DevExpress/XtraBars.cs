@@ -282,11 +282,14 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControl()
         {
             Dock = DockStyle.Top;
-            Height = 28;
             Pages = new RibbonPageCollection { ribbon = this };
             PageHeaderItemLinks.Changed += Rebuild;
             Controls.Add(strip);
         }
+
+        /// <summary>The ribbon keeps the height of its tool strip, whatever size the designer gives it.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) =>
+            base.SetBoundsCore(x, y, width, strip.PreferredSize.Height + 4, specified);
 
         public RibbonBarItems Items { get; } = new RibbonBarItems();
         public RibbonPageCollection Pages { get; }
