@@ -150,7 +150,12 @@ sealed class Session : IDisposable
 		foreach (var b in script.Batches) RunList(b.Statements);
 	}
 
-	public void Send(SqlError e) { R.Message(e.Number, e.Class, e.State, e.Message, Server.Name, e.Proc ?? "", e.Line == 0 ? 1 : e.Line); if (e.Class > 10) LastError = e.Number; }
+	public void Send(SqlError e)
+	{
+		if (e.Class > 10) Console.Error.WriteLine($"[{Spid}] error {e.Number} in {CurDb}{(e.Proc != null ? "." + e.Proc : "")} line {e.Line}: {e.Message}");
+		R.Message(e.Number, e.Class, e.State, e.Message, Server.Name, e.Proc ?? "", e.Line == 0 ? 1 : e.Line);
+		if (e.Class > 10) LastError = e.Number;
+	}
 
 	/// <summary>Runs an RPC: a stored procedure or sp_executesql; sends RETURNSTATUS, RETURNVALUEs, DONEPROC.</summary>
 	public void Rpc(string name, List<(string Name, object Value, bool Output, SqlT Type)> ps)
