@@ -343,14 +343,14 @@ sealed class Session : IDisposable
 				throw new SqlError(Convert.ToInt32(Eval(th.ErrorNumber, out _)), Values.ToStr(Eval(th.Message, out _)), 16, Convert.ToByte(Eval(th.State, out _))) { Line = th.StartLine };
 			case TryCatchStatement tc:
 				{
-					var savedCaught = Caught;
+					SqlError caught = null;
 					tryDepth++;
-					try { RunList(tc.TryStatements.Statements); tryDepth--; }
-					catch (SqlError e)
-					{
-						tryDepth--; Caught = e;
-						try { RunList(tc.CatchStatements.Statements); } finally { Caught = savedCaught; }
-					}
+					try { RunList(tc.TryStatements.Statements); }
+					catch (SqlError e) { caught = e; }
+					finally { tryDepth--; }
+					if (caught == null) return;
+					var savedCaught = Caught; Caught = caught;
+					try { RunList(tc.CatchStatements.Statements); } finally { Caught = savedCaught; }
 					return;
 				}
 		}
