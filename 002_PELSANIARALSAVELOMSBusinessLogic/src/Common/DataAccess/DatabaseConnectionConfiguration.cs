@@ -1,11 +1,11 @@
-using System.Data.SqlClient;
 using PELSANIA.RALSAVEL.OMS.Common.DbHelpers;
 
 namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess
 {
     /// <summary>
     /// Server, database and login of one SQL Server connection; the server and database can be
-    /// changed later (a database chosen in a form).
+    /// changed later (a database chosen in a form). CreateConnection (DatabaseConnectionConfigurationExtensions)
+    /// opens it.
     /// </summary>
     public class DatabaseConnectionConfiguration : IDatabaseConnectionConfiguration
     {
@@ -46,14 +46,6 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess
         public void SetDatabaseName(string databaseName)
         {
             DatabaseName = databaseName;
-        }
-
-        /// <summary>
-        /// Returns an opened connection; the caller disposes it.
-        /// </summary>
-        public SqlConnection CreateConnection()
-        {
-            return MsSqlHelper.Instance.CreateConnection(this, true);
         }
 
         #endregion
