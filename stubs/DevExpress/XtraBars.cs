@@ -434,6 +434,18 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonStatusBar StatusBar { get; set; }
         public bool AllowDisplayRibbon { get => allowDisplayRibbon; set { allowDisplayRibbon = value; if (ribbon != null) ribbon.Visible = value; } }
         public bool AllowFormGlass { get; set; }
+
+        /// <summary>The MDI client (the designer makes every ribbon form an MDI container) is shown only once it holds a child form.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            foreach (var client in Controls.OfType<MdiClient>())
+            {
+                client.SendToBack();
+                client.Visible = client.Controls.Count > 0;
+                client.ControlAdded += (s, a) => client.Visible = true;
+            }
+            base.OnLoad(e);
+        }
     }
 }
 

@@ -197,6 +197,13 @@ namespace DevExpress.XtraLayout
 
         public void BeginInit() { initializing = true; }
         public void EndInit() { initializing = false; root?.ApplyEnabled(true); }
+
+        /// <summary>Captions are placed again after every layout (scaling moves the controls and the labels alike).</summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            foreach (var item in captions.Keys.ToList()) UpdateItem(item);
+        }
         public void BeginUpdate() { BeginInit(); }
         public void EndUpdate() { EndInit(); }
 
