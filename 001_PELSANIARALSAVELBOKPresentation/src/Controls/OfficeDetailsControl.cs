@@ -187,71 +187,71 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             this.layoutControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.layoutControl.Name = "layoutControl";
             this.layoutControl.Root = this.layoutControlGroup;
-            this.layoutControl.Size = new System.Drawing.Size(678, 223);
+            this.layoutControl.Size = new System.Drawing.Size(580, 223);
             this.layoutControl.TabIndex = 0;
             // 
             // officeBranchNumberEditControl
             // 
-            this.officeBranchNumberEditControl.Location = new System.Drawing.Point(110, 12);
+            this.officeBranchNumberEditControl.Location = new System.Drawing.Point(95, 12);
             this.officeBranchNumberEditControl.Name = "officeBranchNumberEditControl";
-            this.officeBranchNumberEditControl.Size = new System.Drawing.Size(220, 20);
+            this.officeBranchNumberEditControl.Size = new System.Drawing.Size(180, 20);
             this.officeBranchNumberEditControl.StyleController = this.layoutControl;
             this.officeBranchNumberEditControl.TabIndex = 0;
             // 
             // nameEditControl
             // 
-            this.nameEditControl.Location = new System.Drawing.Point(450, 12);
+            this.nameEditControl.Location = new System.Drawing.Point(420, 12);
             this.nameEditControl.Name = "nameEditControl";
-            this.nameEditControl.Size = new System.Drawing.Size(220, 20);
+            this.nameEditControl.Size = new System.Drawing.Size(155, 20);
             this.nameEditControl.StyleController = this.layoutControl;
             this.nameEditControl.TabIndex = 1;
             // 
             // nipEditControl
             // 
-            this.nipEditControl.Location = new System.Drawing.Point(110, 38);
+            this.nipEditControl.Location = new System.Drawing.Point(95, 38);
             this.nipEditControl.Name = "nipEditControl";
-            this.nipEditControl.Size = new System.Drawing.Size(220, 20);
+            this.nipEditControl.Size = new System.Drawing.Size(180, 20);
             this.nipEditControl.StyleController = this.layoutControl;
             this.nipEditControl.TabIndex = 2;
             // 
             // streetAndNumberEditControl
             // 
-            this.streetAndNumberEditControl.Location = new System.Drawing.Point(450, 38);
+            this.streetAndNumberEditControl.Location = new System.Drawing.Point(420, 38);
             this.streetAndNumberEditControl.Name = "streetAndNumberEditControl";
-            this.streetAndNumberEditControl.Size = new System.Drawing.Size(220, 20);
+            this.streetAndNumberEditControl.Size = new System.Drawing.Size(155, 20);
             this.streetAndNumberEditControl.StyleController = this.layoutControl;
             this.streetAndNumberEditControl.TabIndex = 3;
             // 
             // zipCodeEditControl
             // 
-            this.zipCodeEditControl.Location = new System.Drawing.Point(110, 64);
+            this.zipCodeEditControl.Location = new System.Drawing.Point(95, 64);
             this.zipCodeEditControl.Name = "zipCodeEditControl";
-            this.zipCodeEditControl.Size = new System.Drawing.Size(220, 20);
+            this.zipCodeEditControl.Size = new System.Drawing.Size(180, 20);
             this.zipCodeEditControl.StyleController = this.layoutControl;
             this.zipCodeEditControl.TabIndex = 4;
             // 
             // placeEditControl
             // 
-            this.placeEditControl.Location = new System.Drawing.Point(450, 64);
+            this.placeEditControl.Location = new System.Drawing.Point(420, 64);
             this.placeEditControl.Name = "placeEditControl";
-            this.placeEditControl.Size = new System.Drawing.Size(220, 20);
+            this.placeEditControl.Size = new System.Drawing.Size(155, 20);
             this.placeEditControl.StyleController = this.layoutControl;
             this.placeEditControl.TabIndex = 5;
             // 
             // emailAddressEditControl
             // 
-            this.emailAddressEditControl.Location = new System.Drawing.Point(110, 90);
+            this.emailAddressEditControl.Location = new System.Drawing.Point(95, 90);
             this.emailAddressEditControl.Name = "emailAddressEditControl";
-            this.emailAddressEditControl.Size = new System.Drawing.Size(220, 20);
+            this.emailAddressEditControl.Size = new System.Drawing.Size(180, 20);
             this.emailAddressEditControl.StyleController = this.layoutControl;
             this.emailAddressEditControl.TabIndex = 6;
             // 
             // additionalInformationEditControl
             // 
-            this.additionalInformationEditControl.Location = new System.Drawing.Point(110, 116);
+            this.additionalInformationEditControl.Location = new System.Drawing.Point(95, 116);
             this.additionalInformationEditControl.Name = "additionalInformationEditControl";
             this.additionalInformationEditControl.Properties.MaxLength = 1000;
-            this.additionalInformationEditControl.Size = new System.Drawing.Size(560, 95);
+            this.additionalInformationEditControl.Size = new System.Drawing.Size(475, 95);
             this.additionalInformationEditControl.StyleController = this.layoutControl;
             this.additionalInformationEditControl.TabIndex = 7;
             // 
@@ -267,7 +267,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             this.emailAddressLayoutControlItem,
             this.additionalInformationLayoutControlItem});
             this.layoutControlGroup.Name = "layoutControlGroup";
-            this.layoutControlGroup.Size = new System.Drawing.Size(678, 223);
+            this.layoutControlGroup.Size = new System.Drawing.Size(580, 223);
             this.layoutControlGroup.Text = "Biuro";
             // 
             // officeBranchNumberLayoutControlItem
@@ -275,72 +275,72 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             this.officeBranchNumberLayoutControlItem.Control = this.officeBranchNumberEditControl;
             this.officeBranchNumberLayoutControlItem.Location = new System.Drawing.Point(0, 0);
             this.officeBranchNumberLayoutControlItem.Name = "officeBranchNumberLayoutControlItem";
-            this.officeBranchNumberLayoutControlItem.Size = new System.Drawing.Size(330, 26);
+            this.officeBranchNumberLayoutControlItem.Size = new System.Drawing.Size(290, 26);
             this.officeBranchNumberLayoutControlItem.Text = "Numer oddziału";
-            this.officeBranchNumberLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.officeBranchNumberLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // nameLayoutControlItem
             // 
             this.nameLayoutControlItem.Control = this.nameEditControl;
-            this.nameLayoutControlItem.Location = new System.Drawing.Point(340, 0);
+            this.nameLayoutControlItem.Location = new System.Drawing.Point(290, 0);
             this.nameLayoutControlItem.Name = "nameLayoutControlItem";
-            this.nameLayoutControlItem.Size = new System.Drawing.Size(330, 26);
+            this.nameLayoutControlItem.Size = new System.Drawing.Size(290, 26);
             this.nameLayoutControlItem.Text = "Nazwa";
-            this.nameLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.nameLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // nipLayoutControlItem
             // 
             this.nipLayoutControlItem.Control = this.nipEditControl;
             this.nipLayoutControlItem.Location = new System.Drawing.Point(0, 26);
             this.nipLayoutControlItem.Name = "nipLayoutControlItem";
-            this.nipLayoutControlItem.Size = new System.Drawing.Size(330, 26);
+            this.nipLayoutControlItem.Size = new System.Drawing.Size(290, 26);
             this.nipLayoutControlItem.Text = "NIP";
-            this.nipLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.nipLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // streetAndNumberLayoutControlItem
             // 
             this.streetAndNumberLayoutControlItem.Control = this.streetAndNumberEditControl;
-            this.streetAndNumberLayoutControlItem.Location = new System.Drawing.Point(340, 26);
+            this.streetAndNumberLayoutControlItem.Location = new System.Drawing.Point(290, 26);
             this.streetAndNumberLayoutControlItem.Name = "streetAndNumberLayoutControlItem";
-            this.streetAndNumberLayoutControlItem.Size = new System.Drawing.Size(330, 26);
+            this.streetAndNumberLayoutControlItem.Size = new System.Drawing.Size(290, 26);
             this.streetAndNumberLayoutControlItem.Text = "Ulica i numer";
-            this.streetAndNumberLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.streetAndNumberLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // zipCodeLayoutControlItem
             // 
             this.zipCodeLayoutControlItem.Control = this.zipCodeEditControl;
             this.zipCodeLayoutControlItem.Location = new System.Drawing.Point(0, 52);
             this.zipCodeLayoutControlItem.Name = "zipCodeLayoutControlItem";
-            this.zipCodeLayoutControlItem.Size = new System.Drawing.Size(330, 26);
+            this.zipCodeLayoutControlItem.Size = new System.Drawing.Size(290, 26);
             this.zipCodeLayoutControlItem.Text = "Kod pocztowy";
-            this.zipCodeLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.zipCodeLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // placeLayoutControlItem
             // 
             this.placeLayoutControlItem.Control = this.placeEditControl;
-            this.placeLayoutControlItem.Location = new System.Drawing.Point(340, 52);
+            this.placeLayoutControlItem.Location = new System.Drawing.Point(290, 52);
             this.placeLayoutControlItem.Name = "placeLayoutControlItem";
-            this.placeLayoutControlItem.Size = new System.Drawing.Size(330, 26);
+            this.placeLayoutControlItem.Size = new System.Drawing.Size(290, 26);
             this.placeLayoutControlItem.Text = "Miejscowość";
-            this.placeLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.placeLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // emailAddressLayoutControlItem
             // 
             this.emailAddressLayoutControlItem.Control = this.emailAddressEditControl;
             this.emailAddressLayoutControlItem.Location = new System.Drawing.Point(0, 78);
             this.emailAddressLayoutControlItem.Name = "emailAddressLayoutControlItem";
-            this.emailAddressLayoutControlItem.Size = new System.Drawing.Size(330, 26);
+            this.emailAddressLayoutControlItem.Size = new System.Drawing.Size(290, 26);
             this.emailAddressLayoutControlItem.Text = "Adres e-mail";
-            this.emailAddressLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.emailAddressLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // additionalInformationLayoutControlItem
             // 
             this.additionalInformationLayoutControlItem.Control = this.additionalInformationEditControl;
             this.additionalInformationLayoutControlItem.Location = new System.Drawing.Point(0, 78);
             this.additionalInformationLayoutControlItem.Name = "additionalInformationLayoutControlItem";
-            this.additionalInformationLayoutControlItem.Size = new System.Drawing.Size(658, 103);
+            this.additionalInformationLayoutControlItem.Size = new System.Drawing.Size(580, 103);
             this.additionalInformationLayoutControlItem.Text = "Informacje dodatkowe";
-            this.additionalInformationLayoutControlItem.TextSize = new System.Drawing.Size(95, 13);
+            this.additionalInformationLayoutControlItem.TextSize = new System.Drawing.Size(90, 13);
             // 
             // OfficeDetailsControl
             // 
@@ -348,7 +348,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.layoutControl);
             this.Name = "OfficeDetailsControl";
-            this.Size = new System.Drawing.Size(678, 223);
+            this.Size = new System.Drawing.Size(580, 223);
             ((System.ComponentModel.ISupportInitialize)(this.layoutControl)).EndInit();
             this.layoutControl.ResumeLayout(false);
             this.ResumeLayout(false);

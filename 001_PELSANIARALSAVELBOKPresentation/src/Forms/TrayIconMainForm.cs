@@ -212,6 +212,26 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                 {EnumMainControlsHolderMode.ScheduleListPreview, navBarItem_Harmonogram}
             };
 
+            // Widoki edycji MZB (MainControlsHolder tworzy je tylko w tej edycji) we własnej grupie.
+            if (ApplicationLauncher.Instance.IsMZBApplicationKind)
+            {
+                var onlineNavBarGroup = new NavBarGroup("Biuro Online");
+                navBarControl.Groups.Add(onlineNavBarGroup);
+                foreach (var modeAndCaption in new Dictionary<EnumMainControlsHolderMode, string>()
+                {
+                    {EnumMainControlsHolderMode.PermissionsPreview, "Uprawnienia"},
+                    {EnumMainControlsHolderMode.FirmsOnlinePreview, "Firmy on-line"},
+                    {EnumMainControlsHolderMode.UsersOnlinePreview, "Użytkownicy on-line"},
+                    {EnumMainControlsHolderMode.AdditionalInfoPreview, "Informacje dodatkowe"}
+                })
+                {
+                    var navBarItem = new NavBarItem(modeAndCaption.Value);
+                    navBarControl.Items.Add(navBarItem);
+                    onlineNavBarGroup.ItemLinks.Add(navBarItem);
+                    controlsInAppMode.Add(modeAndCaption.Key, navBarItem);
+                }
+            }
+
             // This must come after InitializeComponent because it uses the designer's ribbon,
             // panel and nav bar. OnKeyDown depends on MainControls being non-null.
             MainControls = new MainControlsHolder(
