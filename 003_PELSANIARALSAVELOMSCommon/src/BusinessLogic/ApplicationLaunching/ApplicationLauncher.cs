@@ -37,7 +37,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
         /// Named event shared by every copy of the same application kind; it is held for the whole
         /// process so the name stays owned.
         /// </summary>
-        EventWaitHandle preventMultipleInstacesEvent;
+        NamedEvent preventMultipleInstacesEvent;
         EnumApplicationKind applicationKind;
         public EnumApplicationKind ApplicationKind
         {
@@ -103,7 +103,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
                     // The "Global\" prefix makes the name visible across all sessions, so a second
                     // copy started by another user is also refused. The application kind is part
                     // of the name, so different kinds can run side by side.
-                    preventMultipleInstacesEvent = new EventWaitHandle(false, EventResetMode.AutoReset, String.Format(@"Global\PELSANIA.RALSAVEL.{0}.App#multiple#dO-x*lH#$%$7!1^v|", applicationKind), out createdNew);
+                    preventMultipleInstacesEvent = new NamedEvent(String.Format(@"Global\PELSANIA.RALSAVEL.{0}.App#multiple#dO-x*lH#$%$7!1^v|", applicationKind), out createdNew);
 
                     if (createdNew)
                     {
