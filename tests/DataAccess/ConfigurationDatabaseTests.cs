@@ -58,17 +58,44 @@ namespace PELSANIA.RALSAVEL.Tests.DataAccess
             Assert.True(ServerLogicScriptCaller.Instance.SprawdzCzyMoznaUtworzycSerwerDlaKierunkuTransferu(name, "Odbiór"));
         }
 
-        [Fact]
-        public void WeeklyTaskIsPlannedOnceOnItsWeekdayAndHourAndHandedOutWithItsSftpSettings()
+        /// <summary>
+        /// The SFTP configuration of firm 1 of the sample client database, as the SFTP form saves it.
+        /// </summary>
+        private static int? SaveSftpFirm(int serverID)
         {
-            int serverID = SaveServer("srv-" + Guid.NewGuid(), "Wysyłka", "x");
             FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsForFirmsOnline(ClientDatabaseTests.PrepareSampleDatabase(), 3);
             var office = new OfficeConfiguration { Name = "Biuro", Nip = "5260000009", OfficeBranchNumber = 0 };
             Assert.True(FirmSFTPLogicScriptCaller.Instance.SaveOfficeConfigurationInAllDatabases("localhost", "RALSAVEL_DEMO", office));
+            Assert.True(FirmSFTPLogicScriptCaller.Instance.SprawdzCzyMoznaUtworzycFirmeSFTP(serverID, "RALSAVEL_DEMO", 1m, 0));
             int? sftpFirmID = FirmSFTPLogicScriptCaller.Instance.ZapiszFirmeSFTP(serverID, office.OfficeConfigurationID, "127.0.0.1/in", 22, "klient", "tajne",
                 "RALSAVEL_DEMO", 0, "ul. Prosta 1", "00-001", "Warszawa", "klient@example.com", 1m, "Firma", "5260000001", 1, 0, 1, 3, 0);
             Assert.NotNull(sftpFirmID);
             Assert.False(FirmSFTPLogicScriptCaller.Instance.SprawdzCzyMoznaUtworzycFirmeSFTP(serverID, "RALSAVEL_DEMO", 1m, 0));
+            return sftpFirmID;
+        }
+
+        [Fact]
+        public void SftpConfigurationIsListedWithItsPasswordEncryptedAndGoesBeforeItsServer()
+        {
+            int serverID = SaveServer("srv-" + Guid.NewGuid(), "Wysyłka", "x");
+            int? sftpFirmID = SaveSftpFirm(serverID);
+
+            SftpConfigurationItem item = new SftpConfigurationItemsList { ServerID = serverID }.GetPreparedItems().Single();
+            Assert.Equal(new object[] { sftpFirmID, "RALSAVEL_DEMO", 1m, (short)3, "tajne" },
+                new object[] { item.SftpFirmID, item.DatabaseName, item.FirmID, item.Prgkod, CommonLogicScriptCaller.Instance.DecryptTextBySql(item.SftpPassword) });
+            Assert.Equal("Biuro", FirmSFTPLogicScriptCaller.Instance.GetOfficeConfiguration(item.OfficeConfigurationID).Name);
+
+            Assert.False(ServerLogicScriptCaller.Instance.UsunSerwerBazyDanych(serverID));
+            Assert.True(FirmSFTPLogicScriptCaller.Instance.UsunSerwerSFTP(sftpFirmID.Value));
+            Assert.Empty(FirmSFTPLogicScriptCaller.Instance.PobierzFirmySFTP(serverID).Rows);
+            Assert.True(ServerLogicScriptCaller.Instance.UsunSerwerBazyDanych(serverID));
+        }
+
+        [Fact]
+        public void WeeklyTaskIsPlannedOnceOnItsWeekdayAndHourAndHandedOutWithItsSftpSettings()
+        {
+            int serverID = SaveServer("srv-" + Guid.NewGuid(), "Wysyłka", "x");
+            int? sftpFirmID = SaveSftpFirm(serverID);
 
             // Due a minute ago today; the same hour on tomorrow's weekday; today's weekday an hour later.
             DateTime due = DateTime.Now.AddMinutes(-1);
