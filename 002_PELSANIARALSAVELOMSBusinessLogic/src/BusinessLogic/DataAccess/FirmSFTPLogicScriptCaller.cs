@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
-using PELSANIA.RALSAVEL.OMS.Common.DbHelpers;
 
 namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
 {
