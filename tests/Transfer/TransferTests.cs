@@ -40,9 +40,7 @@ namespace PELSANIA.RALSAVEL.Tests.Transfer
             Assert.True(caller.ExecuteScriptFile("localhost", "master", Path.Combine(Bin, "..", "stubs", "SqlServer"), @"sample\RALSAVEL_DEMO.sql", "sample"));
             using (SqlConnection connection = caller.CreateConnection("localhost", "RALSAVEL_DEMO"))
                 Assert.True(CommonLogicScriptCaller.Instance.UpdateRalsavelDatabase(connection, false, null));
-            foreach (var parameter in new Dictionary<string, string> { { "MagikExecutableFileFullPath", Path.Combine(Bin, "Magik.exe") },
-                { "SFTPDataExchangeDirectoryPath", Path.Combine(Path.GetTempPath(), "ralsavel-transfer") } })
-                Assert.True(ParameterLogicScriptCaller.Instance.SaveParameter(new Parameter { Code = parameter.Key, Name = parameter.Key, Value = parameter.Value }, false));
+            Assert.True(ParameterLogicScriptCaller.Instance.SaveParameter(new Parameter { Code = "MagikExecutableFileFullPath", Name = "Magik", Value = Path.Combine(Bin, "Magik.exe") }, false));
             ParametersSettings.Refresh();
             // Installed where the program looks for the archive library.
             Directory.CreateDirectory(Path.GetDirectoryName(AdvancedOption.DMSLibraryAssemblyFilePath));
