@@ -14,9 +14,6 @@ namespace DevExpress.XtraTab
     public class XtraTabPage : TabPage
     {
         public XtraTabPage() { UseVisualStyleBackColor = true; }
-        public Image Image { get; set; }
-        public bool PageEnabled { get => Enabled; set => Enabled = value; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
     public class XtraTabControl : TabControl, ISupportInitialize
@@ -24,9 +21,6 @@ namespace DevExpress.XtraTab
         public void BeginInit() { }
         public void EndInit() { }
         public XtraTabPage SelectedTabPage { get => SelectedTab as XtraTabPage; set => SelectedTab = value; }
-        public int SelectedTabPageIndex { get => SelectedIndex; set => SelectedIndex = value; }
-        public BorderStyles BorderStyle { get; set; }
-        public object LookAndFeel { get; set; }
     }
 }
 
@@ -70,8 +64,6 @@ namespace DevExpress.XtraWaitForm
         public ProgressPanel() { Controls.Add(bar); SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true); }
         public string Caption { get => caption; set { caption = value ?? ""; Invalidate(); } }
         public string Description { get => description; set { description = value ?? ""; Invalidate(); } }
-        public bool ShowCaption { get; set; } = true;
-        public bool ShowDescription { get; set; } = true;
         public int CaptionToDescriptionDistance { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
@@ -83,10 +75,10 @@ namespace DevExpress.XtraWaitForm
             bar.Location = new Point(8, (Height - bar.Height) / 2);
             var f1 = AppearanceCaption.Options.UseFont && AppearanceCaption.Font != null ? AppearanceCaption.Font : Font;
             var f2 = AppearanceDescription.Options.UseFont && AppearanceDescription.Font != null ? AppearanceDescription.Font : Font;
-            int x = bar.Right + 8, h1 = ShowCaption ? f1.Height : 0, h2 = ShowDescription ? f2.Height : 0;
+            int x = bar.Right + 8, h1 = f1.Height, h2 = f2.Height;
             int y = (Height - h1 - h2 - CaptionToDescriptionDistance) / 2;
-            if (ShowCaption) TextRenderer.DrawText(e.Graphics, caption, f1, new Point(x, y), ForeColor);
-            if (ShowDescription) TextRenderer.DrawText(e.Graphics, description, f2, new Point(x, y + h1 + CaptionToDescriptionDistance), ForeColor);
+            TextRenderer.DrawText(e.Graphics, caption, f1, new Point(x, y), ForeColor);
+            TextRenderer.DrawText(e.Graphics, description, f2, new Point(x, y + h1 + CaptionToDescriptionDistance), ForeColor);
         }
     }
 }
@@ -178,7 +170,6 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeNode Node { get; }
         public bool HasChildren => Node.Nodes.Count > 0;
         public bool Expanded { get => Node.IsExpanded; set { if (value) Node.Expand(); else Node.Collapse(); } }
-        public object Tag { get => Node.Tag; set => Node.Tag = value; }
     }
 }
 
@@ -186,8 +177,6 @@ namespace DevExpress.XtraTreeList.Columns
 {
     public class TreeListColumn
     {
-        public string FieldName { get; set; }
-        public string Caption { get; set; }
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
     }
 
@@ -204,7 +193,6 @@ namespace DevExpress.XtraTreeList
         public AppearanceObject Empty { get; } = new AppearanceObject();
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
     }
 
     /// <summary>A tree list on a tree view; the focused node is the selected node.</summary>

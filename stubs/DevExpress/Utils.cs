@@ -13,7 +13,6 @@ namespace DevExpress.Utils
 {
     public enum DefaultBoolean { True, False, Default }
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
     public enum Locations { Default, Left, Top, Right, Bottom }
     public enum FormatType { None, Numeric, DateTime, Custom }
 
@@ -27,34 +26,23 @@ namespace DevExpress.Utils
     public class AppearanceOptions
     {
         public bool UseBackColor { get; set; }
-        public bool UseForeColor { get; set; }
         public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
-        public bool UseBorderColor { get; set; }
     }
 
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
-        public WordWrap WordWrap { get; set; }
     }
-
-    public enum WordWrap { Default, Wrap, NoWrap }
 
     public class AppearanceObject
     {
         public Color BackColor { get; set; }
-        public Color BackColor2 { get; set; }
         public Color ForeColor { get; set; }
-        public Color BorderColor { get; set; }
         public Font Font { get; set; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
     }
-
-    public class AppearanceObjectEx : AppearanceObject { }
 
     /// <summary>Images of an <see cref="ImageCollection"/>, by index and by key.</summary>
     public class Images : IEnumerable
@@ -65,8 +53,6 @@ namespace DevExpress.Utils
         public Image this[int index] => index >= 0 && index < images.Count ? images[index] : null;
         public Image this[string key] => this[keys.IndexOf(key)];
         public IEnumerable<string> Keys => keys;
-        public void Add(Image image) { Add(image, ""); }
-        public void Add(Image image, string key) { images.Add(image); keys.Add(key ?? ""); }
         public void Insert(int index, Image image, string key)
         {
             index = Math.Max(0, Math.Min(index, images.Count));
@@ -78,7 +64,6 @@ namespace DevExpress.Utils
             while (keys.Count <= index) { images.Add(null); keys.Add(""); }
             keys[index] = key;
         }
-        public void Clear() { images.Clear(); keys.Clear(); }
         public IEnumerator GetEnumerator() => images.GetEnumerator();
     }
 
@@ -88,13 +73,11 @@ namespace DevExpress.Utils
 
     public class ImageCollection : Component, ISupportInitialize
     {
-        public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
         public Images Images { get; } = new Images();
         public Size ImageSize { get; set; } = new Size(16, 16);
         public ImageCollectionStreamer ImageStream { get; set; }
         public void InsertImage(Image image, string name, Type resourceType, int index) { Images.Insert(index, image, name); }
-        public void AddImage(Image image) { Images.Add(image); }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -106,7 +89,6 @@ namespace DevExpress.Utils
     }
     public class ToolTipItem : BaseToolTipItem { }
     public class ToolTipTitleItem : BaseToolTipItem { }
-    public class ToolTipSeparatorItem : BaseToolTipItem { }
 
     public class ToolTipItemCollection : List<BaseToolTipItem> { }
 
@@ -154,44 +136,39 @@ namespace DevExpress.Utils.Menu
     /// <summary>A context-menu entry; shown through a ToolStripMenuItem.</summary>
     public class DXMenuItem
     {
-        public DXMenuItem() { }
-        public DXMenuItem(string caption) { Caption = caption; }
-        public DXMenuItem(string caption, EventHandler click) : this(caption) { if (click != null) Click += click; }
-        public DXMenuItem(string caption, EventHandler click, Image image) : this(caption, click) { Image = image; }
+        protected DXMenuItem() { }
+        public DXMenuItem(string caption, EventHandler click, Image image) { Caption = caption; Image = image; if (click != null) Click += click; }
         public string Caption { get; set; }
         public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
         public bool BeginGroup { get; set; }
         public object Tag { get; set; }
-        public Image Image { get; set; }
+        internal Image Image { get; set; }
         public event EventHandler Click;
-        public void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
+        internal void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
 
         internal virtual ToolStripItem ToToolStripItem()
         {
-            var item = new ToolStripMenuItem(Caption, Image, (s, e) => OnClick()) { Enabled = Enabled };
-            return item;
+            return new ToolStripMenuItem(Caption, Image, (s, e) => OnClick());
         }
     }
 
     public class DXMenuCheckItem : DXMenuItem
     {
         private bool isChecked;
-        public DXMenuCheckItem() { }
         public DXMenuCheckItem(string caption, bool check, Image image, EventHandler checkedChanged) : base(caption, null, image)
         {
             isChecked = check;
             if (checkedChanged != null) CheckedChanged += checkedChanged;
         }
-        public bool Checked
+        internal bool Checked
         {
             get => isChecked;
             set { if (isChecked != value) { isChecked = value; CheckedChanged?.Invoke(this, EventArgs.Empty); } }
         }
-        public event EventHandler CheckedChanged;
+        private event EventHandler CheckedChanged;
         internal override ToolStripItem ToToolStripItem()
         {
-            var item = new ToolStripMenuItem(Caption, Image) { Checked = Checked, Enabled = Enabled };
+            var item = new ToolStripMenuItem(Caption, Image) { Checked = Checked };
             item.Click += (s, e) => { Checked = !Checked; OnClick(); };
             return item;
         }
@@ -202,7 +179,7 @@ namespace DevExpress.Utils.Menu
     {
         public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
 
-        public void ShowPopup(Control control, Point pos)
+        internal void ShowPopup(Control control, Point pos)
         {
             var strip = new ContextMenuStrip();
             foreach (var item in Items.Where(i => i.Visible))
@@ -222,12 +199,11 @@ namespace DevExpress.Data
 
 namespace DevExpress.LookAndFeel
 {
-    /// <summary>The application's look and feel: a skin name only.</summary>
+    /// <summary>The application's look and feel (skins are looks: choosing one changes nothing here).</summary>
     public class UserLookAndFeel
     {
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
-        public string SkinName { get; private set; } = "DevExpress Style";
-        public void SetSkinStyle(string skinName) { if (!string.IsNullOrEmpty(skinName)) SkinName = skinName; }
+        public void SetSkinStyle(string skinName) { }
     }
 }
 
@@ -259,8 +235,7 @@ namespace DevExpress.Skins
 
     public static class SkinManager
     {
-        public static bool FormSkinsEnabled { get; private set; }
-        public static void EnableFormSkins() { FormSkinsEnabled = true; }
+        public static void EnableFormSkins() { }
     }
 }
 
@@ -275,13 +250,7 @@ namespace DevExpress.Data
     /// <summary>Reads the rows and fields of a data source (a BindingSource, a list, a DataTable or DataView).</summary>
     internal static class DataSourceReader
     {
-        public static IList GetList(object dataSource, string dataMember)
-        {
-            if (dataSource is IListSource source) dataSource = source.GetList();
-            if (!string.IsNullOrEmpty(dataMember) && dataSource != null)
-                dataSource = GetFields(dataSource).Find(dataMember, true)?.GetValue(dataSource is IList l && l.Count > 0 ? l[0] : dataSource);
-            return dataSource as IList;
-        }
+        public static IList GetList(object dataSource) => (dataSource is IListSource source ? source.GetList() : dataSource) as IList;
 
         public static PropertyDescriptorCollection GetFields(object dataSource)
         {

@@ -13,13 +13,10 @@ using DevExpress.XtraBars.Ribbon;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
-
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        internal ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; }
-        public BarItemLink Link { get; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
@@ -27,84 +24,54 @@ namespace DevExpress.XtraBars
     /// <summary>A key (with modifiers) or a two-key chord that runs an item.</summary>
     public class BarShortcut
     {
-        public static readonly BarShortcut Empty = new BarShortcut(Keys.None);
+        private readonly Keys secondKey;
         public BarShortcut(Keys key) { Key = key; }
-        public BarShortcut(Keys key, Keys secondKey) { Key = key; SecondKey = secondKey; }
-        public BarShortcut(Shortcut shortcut) : this((Keys)shortcut) { }
+        public BarShortcut(Keys key, Keys secondKey) { Key = key; this.secondKey = secondKey; }
         public Keys Key { get; }
-        public Keys SecondKey { get; }
-        public bool IsExist => Key != Keys.None;
         public string DisplayString { get; set; }
 
         public override string ToString()
         {
             var conv = new KeysConverter();
             string text = Key == Keys.None ? "" : conv.ConvertToString(Key);
-            return SecondKey == Keys.None ? text : text + ", " + conv.ConvertToString(SecondKey);
+            return secondKey == Keys.None ? text : text + ", " + conv.ConvertToString(secondKey);
         }
     }
 
     public class BarItemAppearances
     {
         public AppearanceObject Normal { get; } = new AppearanceObject();
-        public AppearanceObject Hovered { get; } = new AppearanceObject();
-        public AppearanceObject Pressed { get; } = new AppearanceObject();
-        public AppearanceObject Disabled { get; } = new AppearanceObject();
     }
 
     /// <summary>An item of a ribbon, bar or status bar.</summary>
     public class BarItem : Component
     {
         private string caption;
-        private bool enabled = true;
-        private BarItemVisibility visibility;
         private SuperToolTip superTip;
         internal event Action Changed;
 
-        public string Caption { get => caption; set { caption = value; OnChanged(); } }
-        public bool Enabled { get => enabled; set { enabled = value; OnChanged(); } }
-        public BarItemVisibility Visibility { get => visibility; set { visibility = value; OnChanged(); } }
-        public SuperToolTip SuperTip { get => superTip; set { superTip = value; OnChanged(); } }
-        public string Hint { get; set; }
+        public string Caption { get => caption; set { caption = value; Changed?.Invoke(); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; Changed?.Invoke(); } }
         public string Name { get; set; }
         public object Tag { get; set; }
         public int Id { get; set; }
         public int ImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
-        public Image Glyph { get; set; }
-        public Image LargeGlyph { get; set; }
-        public BarShortcut ItemShortcut { get; set; } = BarShortcut.Empty;
+        public BarShortcut ItemShortcut { get; set; } = new BarShortcut(Keys.None);
         public BarItemAppearances ItemAppearance { get; } = new BarItemAppearances();
-        public AppearanceObject Appearance => ItemAppearance.Normal;
-        public object Manager { get; set; }
         public BarItemLinkAlignment Alignment { get; set; }
 
         public event ItemClickEventHandler ItemClick;
 
-        public void PerformClick() { if (Enabled) ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
-        protected void OnChanged() { Changed?.Invoke(); }
+        internal void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this)); }
     }
 
     public enum BarItemLinkAlignment { Default, Left, Right }
 
-    public class BarButtonItem : BarItem
-    {
-        public BarButtonItem() { }
-        public BarButtonItem(object manager, string caption) { Manager = manager; Caption = caption; }
-        public BarButtonStyle ButtonStyle { get; set; }
-        public bool Down { get; set; }
-    }
-
-    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
+    public class BarButtonItem : BarItem { }
 
     /// <summary>A text item (status bars).</summary>
-    public class BarStaticItem : BarItem
-    {
-        public StringAlignment TextAlignment { get; set; }
-        public bool AutoSize { get; set; } = true;
-    }
-
-    public class BarHeaderItem : BarItem { }
+    public class BarStaticItem : BarItem { }
 
     /// <summary>A skin gallery item (skins are looks only, so it lists nothing).</summary>
     public class RibbonGalleryBarItem : BarItem { }
@@ -112,8 +79,7 @@ namespace DevExpress.XtraBars
     public class BarItemLink
     {
         internal BarItemLink(BarItem item) { Item = item; }
-        public BarItem Item { get; }
-        public bool BeginGroup { get; set; }
+        internal BarItem Item { get; }
     }
 
     /// <summary>Links to items, shown by their owner (menu, page group, header, status bar).</summary>
@@ -121,9 +87,6 @@ namespace DevExpress.XtraBars
     {
         internal event Action Changed;
         public BarItemLink Add(BarItem item) { var link = new BarItemLink(item); base.Add(link); item.Changed += () => Changed?.Invoke(); Changed?.Invoke(); return link; }
-        public BarItemLink Add(BarItem item, bool beginGroup) { var link = Add(item); link.BeginGroup = beginGroup; return link; }
-        public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-        public void Remove(BarItem item) { RemoveAll(l => l.Item == item); Changed?.Invoke(); }
     }
 
     public class BarItems : List<BarItem>
@@ -137,20 +100,16 @@ namespace DevExpress.XtraBars
     public class BarDockControl : Control
     {
         public BarDockControl() { Size = Size.Empty; }
-        public BarManager Manager { get; set; }
     }
 
     /// <summary>The bar manager of a form or control (its bars are not used here).</summary>
     public class BarManager : Component, ISupportInitialize
     {
-        public BarManager() { }
+        internal BarManager() { }
         public BarManager(IContainer container) { container?.Add(this); }
         public BarDockControls DockControls { get; } = new BarDockControls();
         public Control Form { get; set; }
         public int MaxItemId { get; set; }
-        public BarItems Items { get; } = new BarItems();
-        public object Images { get; set; }
-        public object LargeImages { get; set; }
         public bool UseF10KeyForMenu { get; set; } = true;
         public void BeginInit() { }
         public void EndInit() { }
@@ -163,7 +122,6 @@ namespace DevExpress.XtraBars.Helpers
     {
         /// <summary>Fills a gallery with the skins: skins are looks here, so there are none to list.</summary>
         public static void InitSkinGallery(RibbonGalleryBarItem galleryItem, bool useDefaultCustomization) { }
-        public static void InitSkinGallery(RibbonGalleryBarItem galleryItem) { }
     }
 }
 
@@ -197,38 +155,29 @@ namespace DevExpress.XtraBars.Ribbon
     public enum RibbonQuickAccessToolbarLocation { Default, Above, Below, Hidden }
     public enum ShowPageHeadersMode { Default, Show, Hide, ShowOnMultiplePages }
 
-    public class RibbonBarManager : BarManager { }
+    public class RibbonBarManager : BarManager { internal RibbonBarManager() { } }
 
     public class RibbonExpandCollapseItem : BarButtonItem { }
 
     public class RibbonQuickAccessToolbar
     {
         public bool ShowCustomizeItem { get; set; } = true;
-        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
     }
 
-    public class RibbonBarItems : BarItems
-    {
-        public new void Add(BarItem item) { base.Add(item); }
-    }
+    public class RibbonBarItems : BarItems { }
 
     public class RibbonPageGroup : Component
     {
-        public RibbonPageGroup() { }
-        public RibbonPageGroup(string text) { Text = text; }
         public string Text { get; set; }
         public string Name { get; set; }
-        public bool Visible { get; set; } = true;
-        public bool ShowCaptionButton { get; set; }
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
-        public RibbonPage Page { get; internal set; }
+        internal RibbonPage Page { get; set; }
         public RibbonControl Ribbon => Page?.Ribbon;
     }
 
     public class RibbonPageGroupCollection : List<RibbonPageGroup>
     {
         internal RibbonPage page;
-        public new void Add(RibbonPageGroup group) { AddRange(new[] { group }); }
         public void AddRange(RibbonPageGroup[] groups)
         {
             base.AddRange(groups);
@@ -241,18 +190,16 @@ namespace DevExpress.XtraBars.Ribbon
     {
         private bool visible = true;
         public RibbonPage() { Groups = new RibbonPageGroupCollection { page = this }; }
-        public RibbonPage(string text) : this() { Text = text; }
         public string Text { get; set; }
         public string Name { get; set; }
         public bool Visible { get => visible; set { visible = value; Ribbon?.Rebuild(); } }
         public RibbonPageGroupCollection Groups { get; }
-        public RibbonControl Ribbon { get; internal set; }
+        internal RibbonControl Ribbon { get; set; }
     }
 
     public class RibbonPageCollection : List<RibbonPage>
     {
         internal RibbonControl ribbon;
-        public new void Add(RibbonPage page) { AddRange(new[] { page }); }
         public void AddRange(RibbonPage[] pages) { base.AddRange(pages); foreach (var p in pages) p.Ribbon = ribbon; ribbon.Rebuild(); }
     }
 
@@ -265,7 +212,6 @@ namespace DevExpress.XtraBars.Ribbon
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public string Name { get; set; }
         public RibbonControl Ribbon { get => ribbon; set { ribbon = value; if (ribbon != null) ribbon.ApplicationButtonDropDownControl = this; } }
-        public bool ShowRightPane { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -299,7 +245,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonExpandCollapseItem ExpandCollapseItem { get; } = new RibbonExpandCollapseItem();
         public RibbonStatusBar StatusBar { get; set; }
         public string ApplicationButtonText { get; set; }
-        public string ApplicationCaption { get; set; }
         public object Images { get; set; }
         public object LargeImages { get; set; }
         public int MaxItemId { get; set; }
@@ -309,8 +254,6 @@ namespace DevExpress.XtraBars.Ribbon
         public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; }
         public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
-        public bool Minimized { get; set; }
-        public RibbonPage SelectedPage { get => Pages.FirstOrDefault(p => p.Visible); set { } }
 
         /// <summary>The application menu shown by the application button.</summary>
         public object ApplicationButtonDropDownControl
@@ -341,7 +284,7 @@ namespace DevExpress.XtraBars.Ribbon
                 strip.Items.Add(menu);
             }
             foreach (var page in Pages.Where(p => p.Visible))
-                foreach (var group in page.Groups.Where(g => g.Visible))
+                foreach (var group in page.Groups)
                 {
                     if (strip.Items.Count > 0 && group.ItemLinks.Count > 0) strip.Items.Add(new ToolStripSeparator());
                     foreach (var link in group.ItemLinks) strip.Items.Add(MakeItem(link.Item, () => new ToolStripButton()));
@@ -359,10 +302,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             var item = make();
             item.Text = barItem.Caption;
-            item.Enabled = barItem.Enabled;
-            item.Visible = barItem.Visibility != BarItemVisibility.Never;
-            item.Image = barItem.Glyph;
-            item.ToolTipText = barItem.SuperTip?.ToString() ?? barItem.Hint;
+            item.ToolTipText = barItem.SuperTip?.ToString();
             if (barItem is RibbonGalleryBarItem) item.Enabled = false;
             item.Click += (s, e) => barItem.PerformClick();
             return item;
@@ -373,7 +313,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             if (e.Handled) return;
             var item = Items.Concat(PageHeaderItemLinks.Select(l => l.Item)).Concat(applicationMenu?.ItemLinks.Select(l => l.Item) ?? Enumerable.Empty<BarItem>())
-                .FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key != Keys.None && i.ItemShortcut.Key == e.KeyData && i.Enabled);
+                .FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key != Keys.None && i.ItemShortcut.Key == e.KeyData);
             if (item == null) return;
             e.Handled = true;
             item.PerformClick();
@@ -413,12 +353,9 @@ namespace DevExpress.XtraBars.Ribbon
                 var i = link.Item;
                 Items.Add(new ToolStripStatusLabel(i.Caption)
                 {
-                    Visible = i.Visibility != BarItemVisibility.Never,
-                    Enabled = i.Enabled,
-                    Image = i.Glyph,
                     ToolTipText = i.SuperTip?.ToString(),
                     ForeColor = i.ItemAppearance.Normal.ForeColor.IsEmpty ? SystemColors.ControlText : i.ItemAppearance.Normal.ForeColor,
-                    Spring = link.Item.Alignment != BarItemLinkAlignment.Right && link == ItemLinks.LastOrDefault(l => l.Item.Alignment != BarItemLinkAlignment.Right),
+                    Spring = link == ItemLinks.LastOrDefault(l => l.Item.Alignment != BarItemLinkAlignment.Right),
                     TextAlign = ContentAlignment.MiddleLeft
                 });
             }
@@ -433,7 +370,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControl Ribbon { get => ribbon; set { ribbon = value; if (value != null) value.Visible = allowDisplayRibbon; } }
         public RibbonStatusBar StatusBar { get; set; }
         public bool AllowDisplayRibbon { get => allowDisplayRibbon; set { allowDisplayRibbon = value; if (ribbon != null) ribbon.Visible = value; } }
-        public bool AllowFormGlass { get; set; }
 
         /// <summary>The MDI client (the designer makes every ribbon form an MDI container) is shown only once it holds a child form.</summary>
         protected override void OnLoad(EventArgs e)
@@ -458,9 +394,6 @@ namespace DevExpress.XtraBars.Docking
     {
         public bool AllowDockLeft { get; set; } = true;
         public bool AllowDockRight { get; set; } = true;
-        public bool AllowDockTop { get; set; } = true;
-        public bool AllowDockBottom { get; set; } = true;
-        public bool AllowFloating { get; set; } = true;
         public bool ShowCloseButton { get; set; } = true;
     }
 
@@ -485,27 +418,16 @@ namespace DevExpress.XtraBars.Docking
         public bool Tabbed { get; set; }
         public TabsPosition TabsPosition { get; set; }
         public bool TabsScroll { get; set; }
-        public DockManager DockManager { get; internal set; }
     }
 
     public class DockPanelCollection : List<DockPanel>
     {
-        internal DockManager manager;
-        public void AddRange(DockPanel[] panels)
-        {
-            base.AddRange(panels);
-            foreach (var p in panels) { p.DockManager = manager; manager.Form?.Controls.Add(p); }
-        }
+        public void AddRange(DockPanel[] panels) { base.AddRange(panels); }
     }
 
     /// <summary>Holds the dock panels of a form.</summary>
-    public class DockManager : Component, ISupportInitialize
+    public class DockManager : Component
     {
-        public DockManager() { RootPanels = new DockPanelCollection { manager = this }; }
-        public DockManager(IContainer container) : this() { container?.Add(this); }
-        public DockPanelCollection RootPanels { get; }
-        public Control Form { get; set; }
-        public void BeginInit() { }
-        public void EndInit() { }
+        public DockPanelCollection RootPanels { get; } = new DockPanelCollection();
     }
 }

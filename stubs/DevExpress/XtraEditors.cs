@@ -30,7 +30,6 @@ namespace DevExpress.XtraEditors
         public string ToolTipTitle { get; set; }
         public IStyleController StyleController { get; set; }
         public object MenuManager { get; set; }
-        public BorderStyles BorderStyle { get; set; }
     }
 
     /// <summary>Base of all editors: an <see cref="EditValue"/> shown by one inner Windows Forms control.</summary>
@@ -67,7 +66,7 @@ namespace DevExpress.XtraEditors
         protected virtual RepositoryItem CreateRepositoryItem() => new RepositoryItem();
         protected virtual Control CreateInner() => null;
 
-        public RepositoryItem Properties => properties;
+        internal RepositoryItem Properties => properties;
 
         /// <summary>The edited value; setting it from code raises <see cref="EditValueChanged"/> too.</summary>
         [Bindable(true)]
@@ -110,13 +109,8 @@ namespace DevExpress.XtraEditors
             OnEditValueChanged();
         }
 
-        /// <summary>The display text of a value (the format of Properties.DisplayFormat when given).</summary>
-        protected internal virtual string DisplayText(object value)
-        {
-            var f = (properties as RepositoryItemTextEdit)?.DisplayFormat;
-            if (value is IFormattable fm && !string.IsNullOrEmpty(f?.FormatString)) return fm.ToString(f.FormatString, CultureInfo.CurrentCulture);
-            return Convert.ToString(value, CultureInfo.CurrentCulture) ?? "";
-        }
+        /// <summary>The display text of a value.</summary>
+        protected internal virtual string DisplayText(object value) => Convert.ToString(value, CultureInfo.CurrentCulture) ?? "";
 
         public override string Text
         {
@@ -124,17 +118,12 @@ namespace DevExpress.XtraEditors
             set => EditValue = value;
         }
 
-        public bool IsModified { get; set; }
-
         /// <summary>Copies the Properties settings to the inner control.</summary>
         protected internal virtual void ApplyProperties() { }
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Inner?.Focus(); }
-        public new bool Focus() => Inner != null ? Inner.Focus() : base.Focus();
 
-        public void SelectAll() { (Inner as TextBoxBase)?.SelectAll(); }
-        public virtual void Reset() { EditValue = null; }
     }
 
     /// <summary>A one-line text box; EditValue is the typed text.</summary>
@@ -160,8 +149,6 @@ namespace DevExpress.XtraEditors
             TextBox.ReadOnly = p.ReadOnly;
             TextBox.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
             TextBox.UseSystemPasswordChar = p.UseSystemPasswordChar;
-            if (p.PasswordChar != '\0') TextBox.PasswordChar = p.PasswordChar;
-            TextBox.CharacterCasing = p.CharacterCasing;
         }
     }
 
@@ -186,13 +173,6 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             if (TextBox != null) TextBox.ScrollBars = Properties.ScrollBars;
         }
-    }
-
-    /// <summary>A text box with buttons; the buttons are kept as data.</summary>
-    public class ButtonEdit : TextEdit
-    {
-        protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemButtonEdit();
-        public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)properties;
     }
 
     /// <summary>A drop-down list of arbitrary items shown by ToString(); EditValue is the chosen item or the typed text.</summary>
@@ -282,9 +262,6 @@ namespace DevExpress.XtraEditors
             get { int i = SelectedIndex; return i >= 0 ? Properties.Items[i] : null; }
             set => EditValue = value;
         }
-
-        public void ShowPopup() { Combo.DroppedDown = true; }
-        public void ClosePopup() { Combo.DroppedDown = false; }
     }
 
     /// <summary>A list whose items come from a data source; EditValue is the value member of the chosen row.</summary>
@@ -340,7 +317,7 @@ namespace DevExpress.XtraEditors
         protected internal override string DisplayText(object value)
         {
             int i = IndexOfValue(value);
-            return i >= 0 ? Convert.ToString(Properties.GetValue(rows[i], Properties.DisplayMember), CultureInfo.CurrentCulture) : (value == null ? Properties.NullText ?? "" : base.DisplayText(value));
+            return i >= 0 ? Convert.ToString(Properties.GetValue(rows[i], Properties.DisplayMember), CultureInfo.CurrentCulture) : base.DisplayText(value);
         }
 
         protected internal override void ApplyProperties() { if (Combo != null) Combo.Enabled = Enabled && !Properties.ReadOnly; }
@@ -351,9 +328,6 @@ namespace DevExpress.XtraEditors
             int i = IndexOfValue(EditValue);
             return i >= 0 ? Properties.GetValue(rows[i], fieldName) : null;
         }
-
-        public object GetSelectedDataRow() { int i = IndexOfValue(EditValue); return i >= 0 ? rows[i] : null; }
-        public int ItemIndex { get => IndexOfValue(EditValue); set => EditValue = value >= 0 && value < rows.Count ? Properties.GetValue(rows[value], Properties.ValueMember) : null; }
     }
 
     /// <summary>A check box; EditValue is the bool state.</summary>
@@ -417,7 +391,7 @@ namespace DevExpress.XtraEditors
             {
                 Panel.SuspendLayout();
                 Panel.Controls.Clear();
-                int n = Properties.Items.Count, cols = Properties.Columns > 0 ? Properties.Columns : Math.Max(1, n);
+                int n = Properties.Items.Count, cols = Math.Max(1, n);
                 Panel.ColumnCount = cols;
                 Panel.RowCount = Math.Max(1, (n + cols - 1) / cols);
                 Panel.ColumnStyles.Clear();
@@ -427,7 +401,7 @@ namespace DevExpress.XtraEditors
                 for (int i = 0; i < n; i++)
                 {
                     var item = Properties.Items[i];
-                    var rb = new RadioButton { Text = item.Description, Dock = DockStyle.Fill, Margin = System.Windows.Forms.Padding.Empty, Enabled = item.Enabled, Tag = item };
+                    var rb = new RadioButton { Text = item.Description, Dock = DockStyle.Fill, Margin = System.Windows.Forms.Padding.Empty, Tag = item };
                     rb.CheckedChanged += (s, e) => { if (!building && rb.Checked) ValueFromUser(((RadioGroupItem)rb.Tag).Value); };
                     Panel.Controls.Add(rb, i % cols, i / cols);
                 }
@@ -480,8 +454,6 @@ namespace DevExpress.XtraEditors
         protected virtual DateTime Normalize(DateTime value) => value.Date;
         protected internal override string DisplayText(object value) => value is DateTime d ? d.ToString(PickerFormat, CultureInfo.CurrentCulture) : base.DisplayText(value);
 
-        public DateTime DateTime { get => EditValue is DateTime d ? d : DateTime.MinValue; set => EditValue = value; }
-
         protected override void ShowValue(object value)
         {
             if (value is DateTime d)
@@ -509,7 +481,6 @@ namespace DevExpress.XtraEditors
         protected override string PickerFormat => string.IsNullOrEmpty(Properties.Mask.EditMask) ? CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern : Properties.Mask.EditMask;
         protected override DateTime Normalize(DateTime value) => value;
         public TimeEdit() { Picker.ShowUpDown = true; }
-        public DateTime Time { get => DateTime; set => DateTime = value; }
     }
 
     /// <summary>A progress bar that runs continuously.</summary>
@@ -534,7 +505,6 @@ namespace DevExpress.XtraEditors
             int v = value == null ? 0 : Convert.ToInt32(value, CultureInfo.InvariantCulture);
             Bar.Value = Math.Max(Bar.Minimum, Math.Min(Bar.Maximum, v));
         }
-        public void PerformStep() { Position += Properties.Step; }
         protected internal override void ApplyProperties()
         {
             if (Bar == null) return;
@@ -548,7 +518,6 @@ namespace DevExpress.XtraEditors
     public class LabelControl : Label
     {
         public LabelControl() { AutoSize = true; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LabelAutoSizeMode AutoSizeMode
         {
             get => AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None;
@@ -556,19 +525,12 @@ namespace DevExpress.XtraEditors
         }
         public IStyleController StyleController { get; set; }
         public new BorderStyles BorderStyle { get; set; }
-        public bool AllowHtmlString { get; set; }
-        public LabelLineOrientation LineOrientation { get; set; }
-        public bool ShowLineShadow { get; set; }
     }
-
-    public enum LabelLineOrientation { Default, Horizontal, Vertical }
 
     /// <summary>A panel.</summary>
     public class PanelControl : Panel, ISupportInitialize
     {
         public new BorderStyles BorderStyle { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public object LookAndFeel { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -578,10 +540,6 @@ namespace DevExpress.XtraEditors
     {
         public Image CaptionImage { get; set; }
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public bool ShowCaption { get => !string.IsNullOrEmpty(Text); set { } }
-        public Locations CaptionLocation { get; set; }
-        public BorderStyles BorderStyle { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -598,10 +556,6 @@ namespace DevExpress.XtraEditors
             button.KeyDown += (s, e) => OnKeyDown(e);
         }
         public override string Text { get => button.Text; set { button.Text = value; base.Text = value; } }
-        public Image Image { get => button.Image; set => button.Image = value; }
-        public ImageList ImageList { get => button.ImageList; set => button.ImageList = value; }
-        public int ImageIndex { get => button.ImageIndex; set => button.ImageIndex = value; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DialogResult DialogResult { get; set; }
         public void NotifyDefault(bool value) { }
         public void PerformClick() { if (Enabled && Visible) OnClick(EventArgs.Empty); }
@@ -626,24 +580,12 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A form.</summary>
-    public class XtraForm : Form
-    {
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-    }
+    public class XtraForm : Form { }
 
     /// <summary>Message box: the Windows Forms one.</summary>
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text) => MessageBox.Show(text);
-        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(text, caption, buttons);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text, caption, buttons, icon);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) => MessageBox.Show(text, caption, buttons, icon, defaultButton);
-        public static DialogResult Show(IWin32Window owner, string text) => MessageBox.Show(owner, text);
-        public static DialogResult Show(IWin32Window owner, string text, string caption) => MessageBox.Show(owner, text, caption);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(owner, text, caption, buttons);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(owner, text, caption, buttons, icon);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) => MessageBox.Show(owner, text, caption, buttons, icon, defaultButton);
     }
 }
 
@@ -655,87 +597,52 @@ namespace DevExpress.XtraEditors.Controls
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
     /// <summary>The items of a combo box; any change is shown by the owning editor.</summary>
-    public class ComboBoxItemCollection : IList
+    public class ComboBoxItemCollection : IEnumerable
     {
         private readonly List<object> items = new List<object>();
         internal Action Changed;
         public int Count => items.Count;
-        public object this[int index] { get => items[index]; set { items[index] = value; Changed?.Invoke(); } }
-        public int Add(object item) { items.Add(item); Changed?.Invoke(); return items.Count - 1; }
+        internal object this[int index] => items[index];
         public void AddRange(ICollection collection) { foreach (var o in collection) items.Add(o); Changed?.Invoke(); }
-        public void AddRange(object[] collection) { AddRange((ICollection)collection); }
-        public void Insert(int index, object item) { items.Insert(index, item); Changed?.Invoke(); }
-        public void Remove(object item) { items.Remove(item); Changed?.Invoke(); }
-        public void RemoveAt(int index) { items.RemoveAt(index); Changed?.Invoke(); }
         public void Clear() { items.Clear(); Changed?.Invoke(); }
-        public int IndexOf(object item) => item == null ? -1 : items.FindIndex(o => Equals(o, item));
-        public bool Contains(object item) => IndexOf(item) >= 0;
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
+        internal int IndexOf(object item) => item == null ? -1 : items.FindIndex(o => Equals(o, item));
         public IEnumerator GetEnumerator() => items.GetEnumerator();
-        bool IList.IsReadOnly => false;
-        bool IList.IsFixedSize => false;
-        object ICollection.SyncRoot => items;
-        bool ICollection.IsSynchronized => false;
-        void ICollection.CopyTo(Array array, int index) { ((ICollection)items).CopyTo(array, index); }
     }
 
     public class ImageComboBoxItem
     {
-        public ImageComboBoxItem() { }
         public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; Value = value; ImageIndex = imageIndex; }
-        public ImageComboBoxItem(string description, object value) : this(description, value, -1) { }
-        public ImageComboBoxItem(object value, int imageIndex) : this(Convert.ToString(value, CultureInfo.CurrentCulture), value, imageIndex) { }
-        public string Description { get; set; }
-        public object Value { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public override string ToString() => Description;
+        internal string Description { get; }
+        internal object Value { get; }
+        internal int ImageIndex { get; }
     }
 
     public class ImageComboBoxItemCollection : List<ImageComboBoxItem>
     {
         public void AddRange(ImageComboBoxItem[] items) { base.AddRange(items); }
-        /// <summary>The item that has the value, or null.</summary>
-        public ImageComboBoxItem GetItem(object value) => Find(i => Equals(i.Value, value));
     }
 
     public class RadioGroupItem
     {
-        public RadioGroupItem() { }
         public RadioGroupItem(object value, string description) { Value = value; Description = description; }
-        public RadioGroupItem(object value, string description, bool enabled) : this(value, description) { Enabled = enabled; }
-        public object Value { get; set; }
-        public string Description { get; set; }
-        public bool Enabled { get; set; } = true;
+        internal object Value { get; }
+        internal string Description { get; }
     }
 
     public class RadioGroupItemCollection : List<RadioGroupItem>
     {
         internal Action Changed;
-        public new void Add(RadioGroupItem item) { base.Add(item); Changed?.Invoke(); }
         public void AddRange(RadioGroupItem[] items) { base.AddRange(items); Changed?.Invoke(); }
-        public new void Clear() { base.Clear(); Changed?.Invoke(); }
     }
 
     /// <summary>A button of a button editor (kept as data).</summary>
     public class EditorButton
     {
-        public EditorButton() { }
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
-        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, HorzAlignment imageAlignment, Image image)
-        {
-            Kind = kind; Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; Image = image;
-        }
-        public ButtonPredefines Kind { get; set; } = ButtonPredefines.Ellipsis;
-        public string Caption { get; set; }
+        public ButtonPredefines Kind { get; set; }
         public int Width { get; set; } = -1;
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
-        public bool IsLeft { get; set; }
-        public Image Image { get; set; }
-        public object Tag { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public string ToolTip { get; set; }
     }
 
     public class EditorButtonCollection : List<EditorButton>
@@ -746,26 +653,20 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A column of a look-up editor's drop-down.</summary>
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo() { }
-        public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
-        public LookUpColumnInfo(string fieldName) : this(fieldName, fieldName) { }
-        public string FieldName { get; set; }
+        internal LookUpColumnInfo(string fieldName) { FieldName = fieldName; Caption = fieldName; }
+        internal string FieldName { get; }
         public string Caption { get; set; }
         public bool Visible { get; set; } = true;
-        public int Width { get; set; }
     }
 
     public class LookUpColumnInfoCollection : List<LookUpColumnInfo>
     {
         public LookUpColumnInfo this[string fieldName] => Find(c => c.FieldName == fieldName);
-        public void AddRange(LookUpColumnInfo[] columns) { base.AddRange(columns); }
     }
 
     public class MaskProperties
     {
         public string EditMask { get; set; }
-        public bool UseMaskAsDisplayFormat { get; set; }
-        public object MaskType { get; set; }
     }
 }
 
@@ -780,11 +681,6 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles BorderStyle { get; set; }
         public bool AutoHeight { get; set; } = true;
         public string Name { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-        public object LookAndFeel { get; set; }
         public event EventHandler EditValueChanged;
         internal void RaiseEditValueChanged(object sender) { EditValueChanged?.Invoke(sender, EventArgs.Empty); }
         protected void Changed() { Owner?.ApplyProperties(); }
@@ -796,17 +692,11 @@ namespace DevExpress.XtraEditors.Repository
     {
         private int maxLength;
         private bool useSystemPasswordChar;
-        private char passwordChar;
-        private CharacterCasing characterCasing;
         public int MaxLength { get => maxLength; set { maxLength = value; Changed(); } }
         public bool UseSystemPasswordChar { get => useSystemPasswordChar; set { useSystemPasswordChar = value; Changed(); } }
-        public char PasswordChar { get => passwordChar; set { passwordChar = value; Changed(); } }
-        public CharacterCasing CharacterCasing { get => characterCasing; set { characterCasing = value; Changed(); } }
         public string NullValuePrompt { get; set; }
         public bool NullValuePromptShowForEmptyValue { get; set; }
-        public string NullText { get; set; }
         public FormatInfo EditFormat { get; } = new FormatInfo();
-        public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public MaskProperties Mask { get; } = new MaskProperties();
     }
 
@@ -814,7 +704,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         private ScrollBars scrollBars = ScrollBars.Vertical;
         public ScrollBars ScrollBars { get => scrollBars; set { scrollBars = value; Changed(); } }
-        public bool WordWrap { get; set; } = true;
     }
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -828,14 +717,12 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemComboBox() { Items.Changed = () => (Owner as ComboBoxEdit)?.RefreshItems(); }
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
-        public int DropDownRows { get; set; } = 7;
     }
 
     /// <summary>In-place editor of a grid column that shows, for each value, the description of its item.</summary>
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
         public new ImageComboBoxItemCollection Items { get; } = new ImageComboBoxItemCollection();
-        public object SmallImages { get; set; }
         public object LargeImages { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
     }
@@ -848,11 +735,6 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayMember { get => displayMember; set { displayMember = value ?? ""; Refresh(); } }
         public string ValueMember { get => valueMember; set { valueMember = value ?? ""; Refresh(); } }
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
-        public bool ShowHeader { get; set; } = true;
-        public bool ShowFooter { get; set; } = true;
-        public int DropDownRows { get; set; } = 7;
-        public object BestFitMode { get; set; }
-        public object SearchMode { get; set; }
 
         private void Refresh() { (Owner as LookUpEdit)?.RefreshRows(); }
         public void ForceInitialize() { Refresh(); }
@@ -866,7 +748,7 @@ namespace DevExpress.XtraEditors.Repository
 
         internal IList GetRows()
         {
-            var list = DevExpress.Data.DataSourceReader.GetList(dataSource, null);
+            var list = DevExpress.Data.DataSourceReader.GetList(dataSource);
             return list ?? new object[0];
         }
 
@@ -885,31 +767,19 @@ namespace DevExpress.XtraEditors.Repository
         private string caption = "";
         public string Caption { get => caption; set { caption = value ?? ""; Changed(); } }
         public CheckStyles CheckStyle { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
         public Image PictureChecked { get; set; }
         public Image PictureUnchecked { get; set; }
-        public object ValueChecked { get; set; } = true;
-        public object ValueUnchecked { get; set; } = false;
-        public bool AllowGrayed { get; set; }
-        public ViewInfo.BaseEditViewInfo CreateViewInfo() => new ViewInfo.CheckEditViewInfo(this);
+        public ViewInfo.BaseEditViewInfo CreateViewInfo() => new ViewInfo.CheckEditViewInfo();
         public object CreatePainter() => new Drawing.CheckEditPainter();
     }
 
     public class RepositoryItemRadioGroup : RepositoryItem
     {
-        private int columns;
         public RepositoryItemRadioGroup() { Items.Changed = () => (Owner as RadioGroup)?.RefreshItems(); }
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
-        public int Columns { get => columns; set { columns = value; (Owner as RadioGroup)?.RefreshItems(); } }
     }
 
-    public class RepositoryItemDateEdit : RepositoryItemButtonEdit
-    {
-        public object VistaDisplayMode { get; set; }
-        public object VistaEditTime { get; set; }
-        public DateTime MinValue { get; set; }
-        public DateTime MaxValue { get; set; }
-    }
+    public class RepositoryItemDateEdit : RepositoryItemButtonEdit { }
 
     public class RepositoryItemTimeEdit : RepositoryItemDateEdit { }
 
@@ -919,15 +789,9 @@ namespace DevExpress.XtraEditors.Repository
         public int Minimum { get => minimum; set { minimum = value; Changed(); } }
         public int Maximum { get => maximum; set { maximum = value; Changed(); } }
         public int Step { get => step; set { step = value; Changed(); } }
-        public bool ShowTitle { get; set; }
-        public bool PercentView { get; set; }
     }
 
-    public class RepositoryItemMarqueeProgressBar : RepositoryItem
-    {
-        public bool ShowTitle { get; set; }
-        public int MarqueeAnimationSpeed { get; set; } = 30;
-    }
+    public class RepositoryItemMarqueeProgressBar : RepositoryItem { }
 
     public class RepositoryItemCollection : List<RepositoryItem>
     {
@@ -940,8 +804,6 @@ namespace DevExpress.XtraEditors.ViewInfo
     /// <summary>What is drawn for an editor value.</summary>
     public class BaseEditViewInfo
     {
-        public BaseEditViewInfo(Repository.RepositoryItem item) { Item = item; }
-        public Repository.RepositoryItem Item { get; }
         public Rectangle Bounds { get; set; }
         public object EditValue { get; set; }
         public AppearanceObject PaintAppearance { get; } = new AppearanceObject();
@@ -950,7 +812,6 @@ namespace DevExpress.XtraEditors.ViewInfo
 
     public class CheckEditViewInfo : BaseEditViewInfo
     {
-        public CheckEditViewInfo(Repository.RepositoryItem item) : base(item) { }
     }
 }
 
@@ -981,13 +842,11 @@ namespace DevExpress.XtraEditors.Drawing
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
     public enum ValidationMode { Default, Auto, Manual }
-    public enum ErrorType { Default, Information, Warning, Critical, User1, None }
 
     /// <summary>A rule checked against a control's value.</summary>
     public class ValidationRule
     {
         public string ErrorText { get; set; }
-        public ErrorType ErrorType { get; set; } = ErrorType.Critical;
         public virtual bool Validate(Control control, object value) => true;
     }
 
@@ -998,7 +857,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         private readonly List<Control> invalid = new List<Control>();
         private readonly ErrorProvider errorProvider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
 
-        public DXValidationProvider() { }
         public DXValidationProvider(IContainer container) { container?.Add(this); }
 
         public ValidationMode ValidationMode { get; set; }
@@ -1027,7 +885,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         }
 
         /// <summary>Checks one control; a failing rule's ErrorText is shown beside it.</summary>
-        public bool Validate(Control control)
+        private bool Validate(Control control)
         {
             var rule = GetValidationRule(control);
             if (rule == null) return true;
@@ -1045,7 +903,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         }
 
         public IList<Control> GetInvalidControls() => invalid.ToList();
-        public void RemoveControlError(Control control) { SetError(control, null); }
         public void BeginInit() { }
         public void EndInit() { }
     }

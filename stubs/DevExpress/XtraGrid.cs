@@ -49,7 +49,6 @@ namespace DevExpress.XtraGrid
     public class GridControl : UserControl, ISupportInitialize
     {
         public const int InvalidRowHandle = int.MinValue;
-        public const int AutoFilterRowHandle = int.MinValue + 1;
         private object dataSource;
         private BaseView mainView;
         internal readonly DataGridView Grid = new DataGridView();
@@ -88,8 +87,6 @@ namespace DevExpress.XtraGrid
             set { dataSource = value; (mainView as ColumnView)?.SetList(); }
         }
 
-        public string DataMember { get; set; }
-
         public BaseView MainView
         {
             get => mainView;
@@ -102,19 +99,10 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        public BaseView DefaultView => mainView;
-        public BaseView FocusedView => mainView;
         public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public GridLevelTree LevelTree { get; } = new GridLevelTree();
         public bool ShowOnlyPredefinedDetails { get; set; }
-        public bool UseEmbeddedNavigator { get; set; }
-        public object LookAndFeel { get; set; }
-        public object MenuManager { get; set; }
-
-        public void RefreshDataSource() { (mainView as ColumnView)?.SetList(); }
-        public void BeginUpdate() { mainView?.BeginUpdate(); }
-        public void EndUpdate() { mainView?.EndUpdate(); }
         public void BeginInit() { }
         public void EndInit() { (mainView as ColumnView)?.SetList(); }
     }
@@ -125,21 +113,15 @@ namespace DevExpress.XtraGrid.Columns
     public class OptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
-        public bool ReadOnly { get; set; }
         public DefaultBoolean AllowGroup { get; set; }
         public DefaultBoolean AllowSort { get; set; }
         public bool AllowShowHide { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
-        public bool AllowFocus { get; set; } = true;
         public bool FixedWidth { get; set; }
-        public bool ShowInCustomizationForm { get; set; } = true;
     }
 
     public class OptionsColumnFilter
     {
         public bool AllowFilter { get; set; } = true;
-        public bool AllowAutoFilter { get; set; } = true;
     }
 
     /// <summary>A column of a view: shows the value of the row's field <see cref="FieldName"/>.</summary>
@@ -154,19 +136,14 @@ namespace DevExpress.XtraGrid.Columns
         public string FieldName { get => fieldName; set { fieldName = value ?? ""; Changed(); } }
         public int Width { get => width; set { width = value; Changed(); } }
         public int MinWidth { get; set; }
-        public int MaxWidth { get; set; }
         public string ToolTip { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
-        public AppearanceObjectEx AppearanceHeader { get; } = new AppearanceObjectEx();
-        public AppearanceObjectEx AppearanceCell { get; } = new AppearanceObjectEx();
+        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
         public ColumnSortMode SortMode { get; set; }
-        public ColumnView View => view;
-        public int AbsoluteIndex => view?.Columns.IndexOf(this) ?? -1;
-        public object Tag { get; set; }
 
         /// <summary>Position among the shown columns; -1 when hidden.</summary>
         public int VisibleIndex { get => visibleIndex; set { visibleIndex = value < 0 ? -1 : value; Changed(); } }
@@ -189,13 +166,9 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumnCollection : Collection<GridColumn>
     {
         private readonly ColumnView view;
-        public GridColumnCollection(ColumnView view) { this.view = view; }
-        public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
-        public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
-        public GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
+        internal GridColumnCollection(ColumnView view) { this.view = view; }
+        public GridColumn this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName);
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
-        public GridColumn AddField(string fieldName) { var c = new GridColumn { FieldName = fieldName }; Add(c); return c; }
-        public GridColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
         protected override void InsertItem(int index, GridColumn item) { item.view = view; base.InsertItem(index, item); view.LayoutChanged(); }
         protected override void RemoveItem(int index) { this[index].view = null; base.RemoveItem(index); view.LayoutChanged(); }
         protected override void ClearItems() { foreach (var c in this) c.view = null; base.ClearItems(); view.LayoutChanged(); }
@@ -207,8 +180,6 @@ namespace DevExpress.XtraGrid.Drawing
     /// <summary>What is drawn for a column header.</summary>
     public class GridColumnInfoArgs : ObjectInfoArgs
     {
-        public GridColumn Column { get; set; }
-        public string Caption { get; set; }
         public AppearanceObject Appearance { get; set; } = new AppearanceObject();
         public List<object> InnerElements { get; } = new List<object>();
     }
@@ -238,8 +209,7 @@ namespace DevExpress.XtraGrid.Menu
     /// <summary>The popup menu of a grid view (filled by the PopupMenuShowing handlers).</summary>
     public class GridViewMenu : DXPopupMenu
     {
-        public GridViewMenu(GridView view) { View = view; }
-        public GridView View { get; }
+        internal GridViewMenu() { }
     }
 }
 
@@ -254,34 +224,19 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
-    public class CellValueChangedEventArgs : EventArgs
-    {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public object Value { get; }
-    }
-
-    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
-
     /// <summary>A view of a grid control.</summary>
     public class BaseView : Component, ISupportInitialize
     {
         private GridControl gridControl;
         protected int updateCount;
         public string Name { get; set; }
-        public object Tag { get; set; }
-        public virtual GridControl GridControl { get => gridControl; set => gridControl = value; }
-        public bool IsVisible => gridControl != null && gridControl.MainView == this && gridControl.Visible;
+        public GridControl GridControl { get => gridControl; set => gridControl = value; }
         public void BeginInit() { updateCount++; }
         public void EndInit() { EndUpdate(); }
-        public virtual void BeginUpdate() { updateCount++; }
-        public virtual void EndUpdate() { if (updateCount > 0) updateCount--; if (updateCount == 0) RefreshData(); }
-        public void BeginDataUpdate() { BeginUpdate(); }
-        public void EndDataUpdate() { EndUpdate(); }
+        public void BeginUpdate() { updateCount++; }
+        public void EndUpdate() { if (updateCount > 0) updateCount--; if (updateCount == 0) RefreshData(); }
         public virtual void RefreshData() { }
-        public void Invalidate() { gridControl?.Grid.Invalidate(); }
-        public void LayoutChanged() { OnLayoutChanged(); }
+        internal void LayoutChanged() { OnLayoutChanged(); }
         protected virtual void OnLayoutChanged() { }
     }
 
@@ -303,14 +258,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
-        public event CellValueChangedEventHandler CellValueChanged;
         public event EventHandler SelectionChanged;
         public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
         public event MouseEventHandler MouseMove;
-        public event EventHandler DoubleClick;
-        public event EventHandler Click;
-        public event KeyEventHandler KeyDown;
 
         #region data
         /// <summary>Takes the list of the grid control's data source (and follows its changes).</summary>
@@ -318,16 +268,16 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (observed != null) observed.ListChanged -= List_ListChanged;
             var ds = GridControl?.MainView == this ? GridControl.DataSource : null;
-            list = DevExpress.Data.DataSourceReader.GetList(ds, GridControl.DataMember) ?? new object[0];
-            props = DevExpress.Data.DataSourceReader.GetFields(string.IsNullOrEmpty(GridControl?.DataMember) ? ds : list);
+            list = DevExpress.Data.DataSourceReader.GetList(ds) ?? new object[0];
+            props = DevExpress.Data.DataSourceReader.GetFields(ds);
             observed = list as IBindingList;
             if (observed != null) observed.ListChanged += List_ListChanged;
-            if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
+            if (Columns.Count == 0) PopulateColumns();
             OnLayoutChanged();
         }
 
-        /// <summary>Makes one shown column per field of the data source.</summary>
-        public void PopulateColumns()
+        /// <summary>Makes one shown column per field of the data source (when the view has none).</summary>
+        private void PopulateColumns()
         {
             int i = 0;
             foreach (PropertyDescriptor p in props)
@@ -357,17 +307,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int RowCount => list.Count;
         public int DataRowCount => list.Count;
-        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < list.Count;
-        public bool IsDataRow(int rowHandle) => IsValidRowHandle(rowHandle);
-        public bool IsGroupRow(int rowHandle) => rowHandle < 0 && rowHandle != GridControl.InvalidRowHandle && rowHandle != GridControl.AutoFilterRowHandle;
+        private bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < list.Count;
+        public bool IsGroupRow(int rowHandle) => rowHandle < 0 && rowHandle != GridControl.InvalidRowHandle;
         public object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? list[rowHandle] : null;
         public object GetFocusedRow() => GetRow(focused);
-        public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
-        public DataRow GetFocusedDataRow() => GetDataRow(focused);
+        public DataRow GetFocusedDataRow() => (GetFocusedRow() as DataRowView)?.Row;
         public int GetRowHandle(int dataSourceIndex) => IsValidRowHandle(dataSourceIndex) ? dataSourceIndex : GridControl.InvalidRowHandle;
-        public int GetDataSourceRowIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
-        public int GetVisibleIndex(int rowHandle) => GetDataSourceRowIndex(rowHandle);
-        public int GetVisibleRowHandle(int visibleIndex) => GetRowHandle(visibleIndex);
 
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
@@ -377,9 +322,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
-        public string GetRowCellDisplayText(int rowHandle, GridColumn column) => FormatValue(column, GetRowCellValue(rowHandle, column));
-        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(focused, fieldName);
-        public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(focused, column);
 
         /// <summary>Writes a value into the row's field and shows it.</summary>
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)
@@ -392,11 +334,7 @@ namespace DevExpress.XtraGrid.Views.Base
             p.SetValue(row, v);
             (row as IEditableObject)?.EndEdit();
             ShowRow(rowHandle);
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
-
-        public void SetRowCellValue(int rowHandle, string fieldName, object value) => SetRowCellValue(rowHandle, Columns[fieldName] ?? new GridColumn { FieldName = fieldName }, value);
-        public void SetFocusedRowCellValue(GridColumn column, object value) => SetRowCellValue(focused, column, value);
 
         /// <summary>The first row from startRowHandle whose column holds the value; InvalidRowHandle when none.</summary>
         public int LocateByValue(int startRowHandle, GridColumn column, object value)
@@ -408,8 +346,6 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             return GridControl.InvalidRowHandle;
         }
-
-        public int LocateByValue(string fieldName, object value) => LocateByValue(0, Columns[fieldName] ?? new GridColumn { FieldName = fieldName }, value);
         #endregion
 
         #region focus and selection
@@ -435,20 +371,12 @@ namespace DevExpress.XtraGrid.Views.Base
             (this as GridView)?.ShowDetails();
         }
 
-        public GridColumn FocusedColumn { get; set; }
-
         public int[] GetSelectedRows()
         {
             if (!OptionsSelection.MultiSelect) return IsValidRowHandle(focused) ? new[] { focused } : new int[0];
             return selected.Where(IsValidRowHandle).ToArray();
         }
 
-        public int SelectedRowsCount => GetSelectedRows().Length;
-        public bool IsRowSelected(int rowHandle) => GetSelectedRows().Contains(rowHandle);
-        public void SelectRow(int rowHandle) { if (IsValidRowHandle(rowHandle) && selected.Add(rowHandle)) SelectionDone(); }
-        public void UnselectRow(int rowHandle) { if (selected.Remove(rowHandle)) SelectionDone(); }
-        public void ClearSelection() { selected.Clear(); SelectionDone(); }
-        public void SelectAll() { for (int i = 0; i < list.Count; i++) selected.Add(i); SelectionDone(); }
         public void BeginSelection() { syncing = true; }
         public void EndSelection() { syncing = false; SelectionDone(); }
 
@@ -459,18 +387,12 @@ namespace DevExpress.XtraGrid.Views.Base
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        public void MakeRowVisible(int rowHandle) { MakeRowVisible(rowHandle, false); }
-        public void MakeRowVisible(int rowHandle, bool invalidate)
+        public void MakeRowVisible(int rowHandle)
         {
             var g = Grid;
             if (g == null || !IsValidRowHandle(rowHandle) || rowHandle >= g.Rows.Count) return;
             try { if (!g.Rows[rowHandle].Displayed) g.FirstDisplayedScrollingRowIndex = rowHandle; } catch (InvalidOperationException) { }
         }
-
-        public void MoveFirst() { FocusedRowHandle = 0; }
-        public void MoveLast() { FocusedRowHandle = list.Count - 1; }
-        public void MoveNext() { FocusedRowHandle = focused + 1; }
-        public void MovePrev() { FocusedRowHandle = focused - 1; }
         #endregion
 
         #region display
@@ -489,9 +411,6 @@ namespace DevExpress.XtraGrid.Views.Base
             g.MouseDown += Grid_MouseDown;
             g.MouseUp += Grid_MouseUp;
             g.MouseMove += Grid_MouseMove;
-            g.DoubleClick += Grid_DoubleClick;
-            g.Click += Grid_Click;
-            g.KeyDown += Grid_KeyDown;
             g.DataError += (s, e) => e.ThrowException = false;
             SetList();
         }
@@ -509,9 +428,6 @@ namespace DevExpress.XtraGrid.Views.Base
             g.MouseDown -= Grid_MouseDown;
             g.MouseUp -= Grid_MouseUp;
             g.MouseMove -= Grid_MouseMove;
-            g.DoubleClick -= Grid_DoubleClick;
-            g.Click -= Grid_Click;
-            g.KeyDown -= Grid_KeyDown;
         }
 
         /// <summary>The shown columns in their order.</summary>
@@ -523,7 +439,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var g = Grid;
             if (g == null || updateCount > 0) return;
             shown = GetShownColumns();
-            bool editable = OptionsBehavior.Editable && !OptionsBehavior.ReadOnly;
+            bool editable = OptionsBehavior.Editable;
             syncing = true;
             try
             {
@@ -538,19 +454,17 @@ namespace DevExpress.XtraGrid.Views.Base
                     dc.Tag = c;
                     dc.SortMode = DataGridViewColumnSortMode.NotSortable;
                     dc.ToolTipText = c.ToolTip;
-                    dc.ReadOnly = !(editable && c.OptionsColumn.AllowEdit && !c.OptionsColumn.ReadOnly) || p == null || p.IsReadOnly;
+                    dc.ReadOnly = !(editable && c.OptionsColumn.AllowEdit) || p == null || p.IsReadOnly;
                     if (c.AppearanceHeader.TextOptions.HAlignment == HorzAlignment.Center) dc.HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     g.Columns.Add(dc);
                 }
-                g.AutoSizeColumnsMode = ViewOptions.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                g.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                 g.ReadOnly = !editable;
                 g.MultiSelect = OptionsSelection.MultiSelect;
             }
             finally { syncing = false; }
             RefreshData();
         }
-
-        internal GridOptionsView ViewOptions => (this as GridView)?.OptionsView ?? new GridOptionsView();
 
         /// <summary>Reads every row again, keeps the focused row where it can and raises FocusedRowChanged when it moved.</summary>
         public override void RefreshData()
@@ -614,7 +528,6 @@ namespace DevExpress.XtraGrid.Views.Base
         private void Grid_CurrentCellChanged(object sender, EventArgs e)
         {
             if (syncing || Grid.CurrentCell == null) return;
-            FocusedColumn = shown.ElementAtOrDefault(Grid.CurrentCell.ColumnIndex);
             fromGrid = true;
             try { FocusedRowHandle = Grid.CurrentCell.RowIndex; } finally { fromGrid = false; }
         }
@@ -665,12 +578,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private static Image ImageOf(RepositoryItemImageComboBox ic, ImageComboBoxItem item)
         {
-            foreach (var images in new[] { ic.SmallImages, ic.LargeImages })
-            {
-                if (images is ImageList il && item.ImageIndex >= 0 && item.ImageIndex < il.Images.Count) return il.Images[item.ImageIndex];
-                if (images is ImageCollection ix && ix.Images[item.ImageIndex] != null) return ix.Images[item.ImageIndex];
-            }
-            return null;
+            var images = ic.LargeImages;
+            if (images is ImageList il && item.ImageIndex >= 0 && item.ImageIndex < il.Images.Count) return il.Images[item.ImageIndex];
+            return (images as ImageCollection)?.Images[item.ImageIndex];
         }
 
         private void Grid_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
@@ -696,11 +606,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         private void Grid_MouseDown(object sender, MouseEventArgs e) { MouseDown?.Invoke(this, e); }
-        private void Grid_MouseUp(object sender, MouseEventArgs e) { MouseUp?.Invoke(this, e); (this as GridView)?.ShowPopupMenu(e); }
+        private void Grid_MouseUp(object sender, MouseEventArgs e) { (this as GridView)?.ShowPopupMenu(e); }
         private void Grid_MouseMove(object sender, MouseEventArgs e) { MouseMove?.Invoke(this, e); }
-        private void Grid_DoubleClick(object sender, EventArgs e) { DoubleClick?.Invoke(this, e); }
-        private void Grid_Click(object sender, EventArgs e) { Click?.Invoke(this, e); }
-        private void Grid_KeyDown(object sender, KeyEventArgs e) { KeyDown?.Invoke(this, e); }
 
         internal GridColumn ShownColumn(int index) => index >= 0 && index < shown.Count ? shown[index] : null;
         internal int ShownIndex(GridColumn column) => shown.IndexOf(column);
@@ -720,49 +627,32 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsBehavior
     {
         public bool Editable { get; set; } = true;
-        public bool ReadOnly { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
-        public bool AllowIncrementalSearch { get; set; }
     }
 
     public class GridOptionsCustomization
     {
         public bool AllowQuickHideColumns { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
-        public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
     }
 
     public class GridOptionsDetail
     {
         public bool EnableMasterViewMode { get; set; } = true;
-        public bool ShowDetailTabs { get; set; } = true;
     }
 
     public class GridOptionsView
     {
         public bool ShowGroupPanel { get; set; } = true;
-        public bool ShowIndicator { get; set; } = true;
-        public bool ColumnAutoWidth { get; set; } = true;
-        public bool ShowAutoFilterRow { get; set; }
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool ShowFooter { get; set; }
     }
 
     public class GridOptionsSelection
     {
         public bool MultiSelect { get; set; }
-        public bool EnableAppearanceFocusedCell { get; set; } = true;
     }
 
     public class GridViewPrintAppearances
     {
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
-        public AppearanceObject OddRow { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
     }
 
     public class ColumnHeaderCustomDrawEventArgs : EventArgs
@@ -772,8 +662,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public Rectangle Bounds { get; internal set; }
         public GridColumnInfoArgs Info { get; internal set; }
         public ObjectPainter Painter { get; internal set; }
-        public GraphicsCache Cache => Info?.Cache;
-        public AppearanceObject Appearance => Info?.Appearance;
         public bool Handled { get; set; }
     }
 
@@ -781,21 +669,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        public PopupMenuShowingEventArgs(GridMenuType menuType, GridViewMenu menu, GridHitInfo hitInfo, Point point) { MenuType = menuType; Menu = menu; HitInfo = hitInfo; Point = point; }
+        internal PopupMenuShowingEventArgs(GridMenuType menuType, GridViewMenu menu, GridHitInfo hitInfo) { MenuType = menuType; Menu = menu; HitInfo = hitInfo; }
         public GridMenuType MenuType { get; }
-        public GridViewMenu Menu { get; set; }
+        public GridViewMenu Menu { get; }
         public GridHitInfo HitInfo { get; }
-        public Point Point { get; }
-        public bool Allow { get; set; } = true;
     }
 
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
     public class MasterRowGetRelationNameEventArgs : EventArgs
     {
-        public MasterRowGetRelationNameEventArgs(int rowHandle, int relationIndex, string relationName) { RowHandle = rowHandle; RelationIndex = relationIndex; RelationName = relationName; }
+        internal MasterRowGetRelationNameEventArgs(int rowHandle, string relationName) { RowHandle = rowHandle; RelationName = relationName; }
         public int RowHandle { get; }
-        public int RelationIndex { get; }
         public string RelationName { get; set; }
     }
 
@@ -804,16 +689,11 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>A table view: columns, header menu, header painting and master–detail tabs.</summary>
     public class GridView : ColumnView
     {
-        public GridView() { }
-        public GridView(GridControl gridControl) { GridControl = gridControl; }
-
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
         public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
-        public GridViewPrintAppearances AppearancePrint { get; } = new GridViewPrintAppearances();
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public BorderStyles BorderStyle { get; set; }
-        public string ViewCaption { get; set; }
 
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
@@ -822,19 +702,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>What is under a point of the grid control.</summary>
         public GridHitInfo CalcHitInfo(Point pt)
         {
-            var info = new GridHitInfo { RowHandle = GridControl.InvalidRowHandle, HitPoint = pt };
+            var info = new GridHitInfo { RowHandle = GridControl.InvalidRowHandle };
             var g = Grid;
             if (g == null) return info;
             var h = g.HitTest(pt.X, pt.Y);
             info.Column = ShownColumn(h.ColumnIndex);
             info.InColumn = h.Type == DataGridViewHitTestType.ColumnHeader;
             info.InRow = h.Type == DataGridViewHitTestType.Cell || h.Type == DataGridViewHitTestType.RowHeader;
-            info.InRowCell = h.Type == DataGridViewHitTestType.Cell;
             if (info.InRow) info.RowHandle = h.RowIndex;
             return info;
         }
-
-        public GridHitInfo CalcHitInfo(int x, int y) => CalcHitInfo(new Point(x, y));
 
         public void InvalidateColumnHeader(GridColumn column)
         {
@@ -844,8 +721,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (i >= 0) g.InvalidateCell(i, -1); else g.Invalidate();
         }
 
-        public void InvalidateRow(int rowHandle) { if (Grid != null && IsValidRowHandle(rowHandle)) Grid.InvalidateRow(rowHandle); }
-        public void ExpandMasterRow(int rowHandle) { FocusedRowHandle = rowHandle; ShowDetails(); }
 
         internal bool DrawHeader(GridColumn column, Graphics graphics, Rectangle bounds)
         {
@@ -854,7 +729,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var e = new ColumnHeaderCustomDrawEventArgs
             {
                 Column = column, Graphics = graphics, Bounds = bounds, Painter = new ObjectPainter(),
-                Info = new GridColumnInfoArgs { Column = column, Caption = column.Caption, Bounds = bounds, Cache = cache }
+                Info = new GridColumnInfoArgs { Bounds = bounds, Cache = cache }
             };
             e.Info.InnerElements.Add(column.Caption);
             CustomDrawColumnHeader(this, e);
@@ -866,9 +741,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (me.Button != MouseButtons.Right || Grid == null) return;
             var hit = CalcHitInfo(me.Location);
             var type = hit.InColumn ? GridMenuType.Column : hit.InRow ? GridMenuType.Row : GridMenuType.User;
-            var e = new PopupMenuShowingEventArgs(type, new GridViewMenu(this), hit, me.Location);
+            var e = new PopupMenuShowingEventArgs(type, new GridViewMenu(), hit);
             PopupMenuShowing?.Invoke(this, e);
-            if (e.Allow && e.Menu != null) e.Menu.ShowPopup(Grid, me.Location);
+            e.Menu.ShowPopup(Grid, me.Location);
         }
 
         /// <summary>Shows, for the focused row, one tab per detail level with the rows of its relation.</summary>
@@ -885,7 +760,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             for (int i = 0; i < nodes.Count; i++)
             {
                 var node = nodes[i];
-                var args = new MasterRowGetRelationNameEventArgs(FocusedRowHandle, i, node.RelationName);
+                var args = new MasterRowGetRelationNameEventArgs(FocusedRowHandle, node.RelationName);
                 MasterRowGetRelationDisplayCaption?.Invoke(this, args);
                 var rows = RelationRows(row, node.RelationName);
                 var grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, AutoGenerateColumns = false, BackgroundColor = SystemColors.Window };
@@ -917,12 +792,8 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     {
         public bool InColumn { get; internal set; }
         public bool InRow { get; internal set; }
-        public bool InRowCell { get; internal set; }
         public GridColumn Column { get; internal set; }
         public int RowHandle { get; internal set; }
-        public Point HitPoint { get; internal set; }
-        public bool InColumnPanel => InColumn;
-        public bool InDataRow => InRow && RowHandle >= 0;
     }
 }
 
@@ -932,14 +803,12 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     {
         public bool AllowSize { get; set; } = true;
         public bool FixedWidth { get; set; }
-        public bool AllowMove { get; set; } = true;
-        public bool ShowCaption { get; set; } = true;
     }
 
     public class GridBandColumnCollection : List<BandedGridColumn>
     {
         internal GridBand band;
-        public new void Add(BandedGridColumn column) { base.Add(column); column.OwnerBand = band; band?.View?.LayoutChanged(); }
+        public new void Add(BandedGridColumn column) { base.Add(column); band?.View?.LayoutChanged(); }
     }
 
     /// <summary>A band: a header over a group of columns, which are shown in the band's order.</summary>
@@ -949,11 +818,9 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public string Caption { get; set; }
         public string Name { get; set; }
         public int Width { get; set; }
-        public bool Visible { get; set; } = true;
-        public int VisibleIndex { get; set; }
         public GridBandColumnCollection Columns { get; }
         public OptionsBand OptionsBand { get; } = new OptionsBand();
-        public AppearanceObjectEx AppearanceHeader { get; } = new AppearanceObjectEx();
+        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         internal BandedGridView View { get; set; }
         public override string ToString() => Caption;
     }
@@ -962,16 +829,9 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     {
         internal BandedGridView view;
         public void AddRange(GridBand[] bands) { foreach (var b in bands) b.View = view; base.AddRange(bands); view?.LayoutChanged(); }
-        public new void Add(GridBand band) { band.View = view; base.Add(band); view?.LayoutChanged(); }
     }
 
-    public class BandedGridColumn : GridColumn
-    {
-        public GridBand OwnerBand { get; set; }
-        public int RowIndex { get; set; }
-        public int ColVIndex { get; set; }
-        public bool AutoFillDown { get; set; }
-    }
+    public class BandedGridColumn : GridColumn { }
 
     /// <summary>A grid view whose columns are grouped in bands.</summary>
     public class BandedGridView : GridView
@@ -980,6 +840,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public GridBandCollection Bands { get; }
 
         protected internal override List<GridColumn> GetShownColumns() =>
-            Bands.Count == 0 ? base.GetShownColumns() : Bands.Where(b => b.Visible).SelectMany(b => b.Columns).Where(c => c.Visible && Columns.Contains(c)).Cast<GridColumn>().ToList();
+            Bands.Count == 0 ? base.GetShownColumns() : Bands.SelectMany(b => b.Columns).Where(c => c.Visible && Columns.Contains(c)).Cast<GridColumn>().ToList();
     }
 }

@@ -18,13 +18,11 @@ namespace DevExpress.XtraLayout.Utils
 
     public struct Padding
     {
-        public Padding(int all) : this(all, all, all, all) { }
         public Padding(int left, int right, int top, int bottom) { Left = left; Right = right; Top = top; Bottom = bottom; }
-        public int Left { get; set; }
-        public int Right { get; set; }
-        public int Top { get; set; }
-        public int Bottom { get; set; }
-        public int All { get => Left; set { Left = Right = Top = Bottom = value; } }
+        public int Left { get; }
+        public int Right { get; }
+        public int Top { get; }
+        public int Bottom { get; }
     }
 }
 
@@ -33,7 +31,6 @@ namespace DevExpress.XtraLayout
     public class OptionsCustomizationForm
     {
         public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
-        public bool ShowPropertyGrid { get; set; }
     }
 
     /// <summary>Base of the items and groups of a layout.</summary>
@@ -48,23 +45,19 @@ namespace DevExpress.XtraLayout
         public string CustomizationFormText { get; set; }
         public Point Location { get; set; }
         public Size Size { get; set; }
-        public Size MinSize { get; set; }
-        public Size MaxSize { get; set; }
         public Utils.Padding Padding { get; set; }
         public Utils.Padding Spacing { get; set; }
         public Size TextSize { get; set; }
         public bool TextVisible { get; set; } = true;
         public Locations TextLocation { get; set; }
         public int TextToControlDistance { get; set; } = 5;
-        public Image Image { get; set; }
         public bool AllowHotTrack { get; set; }
         public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
-        public object Tag { get; set; }
 
         /// <summary>Shown or hidden; hiding an item hides its control and caption.</summary>
         public LayoutVisibility Visibility { get => visibility; set { visibility = value; Changed(); } }
 
-        public bool IsHidden => visibility == LayoutVisibility.Never || visibility == LayoutVisibility.OnlyInCustomization;
+        private bool IsHidden => visibility == LayoutVisibility.Never || visibility == LayoutVisibility.OnlyInCustomization;
 
         internal LayoutControl Owner => ParentGroup?.Owner;
         internal bool ShownInParents => !IsHidden && (ParentGroup == null || (ParentGroup.Expanded && ParentGroup.ShownInParents));
@@ -79,14 +72,8 @@ namespace DevExpress.XtraLayout
     public class LayoutControlItem : BaseLayoutItem
     {
         private Control control;
-        public LayoutControlItem() { }
-        public LayoutControlItem(LayoutControl layoutControl, Control control) { Control = control; layoutControl?.Root.Items.Add(this); }
         public Control Control { get => control; set { control = value; Changed(); } }
-        public bool ShowInCustomizationForm { get; set; } = true;
-        public SizeConstraintsType SizeConstraintsType { get; set; }
     }
-
-    public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
 
     /// <summary>Empty space of a layout.</summary>
     public class EmptySpaceItem : BaseLayoutItem { }
@@ -94,7 +81,6 @@ namespace DevExpress.XtraLayout
     public class LayoutGroupItemCollection : List<BaseLayoutItem>
     {
         internal LayoutControlGroup group;
-        public new void Add(BaseLayoutItem item) { AddRange(new[] { item }); }
         public void AddRange(BaseLayoutItem[] items)
         {
             base.AddRange(items);
@@ -117,7 +103,6 @@ namespace DevExpress.XtraLayout
         public bool GroupBordersVisible { get; set; } = true;
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public Image CaptionImage { get; set; }
-        public LayoutControlItem AddItem(string text, Control control) { var i = new LayoutControlItem { Text = text, Control = control }; Items.Add(i); return i; }
 
         /// <summary>Sets Enabled of every control in the group (and its groups) to the group's state.</summary>
         internal void ApplyEnabled(bool onlyDisable = false)
@@ -164,8 +149,6 @@ namespace DevExpress.XtraLayout
 
         public bool AllowCustomizationMenu { get; set; } = true;
         public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public object LookAndFeel { get; set; }
 
         internal void UpdateItem(BaseLayoutItem item)
         {
@@ -204,8 +187,6 @@ namespace DevExpress.XtraLayout
             base.OnLayout(levent);
             foreach (var item in captions.Keys.ToList()) UpdateItem(item);
         }
-        public void BeginUpdate() { BeginInit(); }
-        public void EndUpdate() { EndInit(); }
 
         protected override void OnControlAdded(ControlEventArgs e)
         {

@@ -19,7 +19,7 @@ namespace DevExpress.XtraNavBar
 
     public class NavBarGroupEventArgs : EventArgs
     {
-        public NavBarGroupEventArgs(NavBarGroup group) { Group = group; }
+        internal NavBarGroupEventArgs(NavBarGroup group) { Group = group; }
         public NavBarGroup Group { get; }
     }
 
@@ -46,40 +46,25 @@ namespace DevExpress.XtraNavBar
     /// <summary>A navigation entry; shown in groups through its links.</summary>
     public class NavBarItem : Component
     {
-        private bool enabled = true, visible = true;
+        private bool enabled = true;
         private string caption;
         public NavBarItem() { }
         public NavBarItem(string caption) { Caption = caption; }
         public string Caption { get => caption; set { caption = value; Changed(); } }
         public bool Enabled { get => enabled; set { enabled = value; Changed(); } }
-        public bool Visible { get => visible; set { visible = value; Changed(); } }
         public string Name { get; set; }
         public object Tag { get; set; }
         public int SmallImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
-        public Image SmallImage { get; set; }
-        public Image LargeImage { get; set; }
-        public string Hint { get; set; }
         public NavLinkCollection Links { get; } = new NavLinkCollection();
-        public event EventHandler<NavBarLinkEventArgs> LinkClicked;
-        internal void RaiseLinkClicked(NavBarItemLink link) { LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link)); }
         private void Changed() { foreach (var l in Links) l.Group?.NavBar?.Rebuild(); }
-    }
-
-    public class NavBarLinkEventArgs : EventArgs
-    {
-        public NavBarLinkEventArgs(NavBarItemLink link) { Link = link; }
-        public NavBarItemLink Link { get; }
     }
 
     public class NavBarItemLink
     {
         public NavBarItemLink(NavBarItem item) { Item = item; item?.Links.Add(this); }
         public NavBarItem Item { get; }
-        public NavBarGroup Group { get; internal set; }
-        public NavBarControl NavBar => Group?.NavBar;
-        public string Caption => Item?.Caption;
-        public bool Enabled => Item?.Enabled ?? false;
+        internal NavBarGroup Group { get; set; }
     }
 
     public class NavLinkCollection : List<NavBarItemLink>
@@ -105,13 +90,12 @@ namespace DevExpress.XtraNavBar
     public class NavBarGroup : Component
     {
         private string caption;
-        private bool expanded = true, visible = true;
+        private bool expanded = true;
         public NavBarGroup() { ItemLinks = new NavLinkCollection { group = this }; }
         public NavBarGroup(string caption) : this() { Caption = caption; }
         public string Caption { get => caption; set { caption = value; NavBar?.Rebuild(); } }
         public string Name { get; set; }
         public bool Expanded { get => expanded; set { expanded = value; NavBar?.Rebuild(); } }
-        public bool Visible { get => visible; set { visible = value; NavBar?.Rebuild(); } }
         public NavLinkCollection ItemLinks { get; }
         public NavBarGroupStyle GroupStyle { get; set; }
         public NavBarGroupControlContainer ControlContainer { get; set; }
@@ -121,8 +105,7 @@ namespace DevExpress.XtraNavBar
         public Size LargeImageSize { get; set; }
         public NavBarImage GroupCaptionUseImage { get; set; }
         public bool NavigationPaneVisible { get; set; } = true;
-        public object Tag { get; set; }
-        public NavBarControl NavBar { get; internal set; }
+        internal NavBarControl NavBar { get; set; }
 
         /// <summary>Selecting a link of the group selects it in the nav bar (and raises SelectedLinkChanged).</summary>
         public NavBarItemLink SelectedLink
@@ -172,11 +155,9 @@ namespace DevExpress.XtraNavBar
         public NavBarViewKind PaintStyleKind { get; set; }
         public object SmallImages { get; set; }
         public object LargeImages { get; set; }
-        public object LookAndFeel { get; set; }
 
         public event NavBarGroupEventHandler ActiveGroupChanged;
         public event NavBarSelectedLinkChangedEventHandler SelectedLinkChanged;
-        public event NavBarLinkEventHandler LinkClicked;
 
         public NavBarGroup ActiveGroup
         {
@@ -200,7 +181,7 @@ namespace DevExpress.XtraNavBar
                 selectedLink = value;
                 if (value?.Group != null && value.Group != activeGroup) ActiveGroup = value.Group;
                 Rebuild();
-                SelectedLinkChanged?.Invoke(this, new NavBarSelectedLinkChangedEventArgs(value?.Group, value));
+                SelectedLinkChanged?.Invoke(this, new NavBarSelectedLinkChangedEventArgs(value));
             }
         }
 
@@ -214,7 +195,7 @@ namespace DevExpress.XtraNavBar
             foreach (var container in Controls.OfType<NavBarGroupControlContainer>()) container.Visible = false;
             // Docked controls are laid out from the back of the z-order, so the first part is sent to the back last.
             var parts = new List<Control>();
-            foreach (var group in Groups.Where(g => g.Visible))
+            foreach (var group in Groups)
             {
                 var header = new Button { Text = group.Caption, Dock = DockStyle.Top, Height = 28, FlatStyle = FlatStyle.Flat, TextAlign = ContentAlignment.MiddleLeft, Font = new Font(Font, FontStyle.Bold) };
                 header.Click += (s, e) => ActiveGroup = group;
@@ -230,7 +211,7 @@ namespace DevExpress.XtraNavBar
                     parts.Add(cc);
                     continue;
                 }
-                foreach (var link in group.ItemLinks.Where(l => l.Item != null && l.Item.Visible))
+                foreach (var link in group.ItemLinks.Where(l => l.Item != null))
                 {
                     bool selected = AllowSelectedLink && link == selectedLink;
                     var b = new Button
@@ -249,25 +230,19 @@ namespace DevExpress.XtraNavBar
 
         private void ClickLink(NavBarItemLink link)
         {
-            if (!link.Item.Enabled) return;
-            link.Item.RaiseLinkClicked(link);
-            LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link));
-            if (AllowSelectedLink) SelectedLink = link;
+            if (link.Item.Enabled && AllowSelectedLink) SelectedLink = link;
         }
 
         public void BeginInit() { initializing = true; }
         public void EndInit() { initializing = false; Rebuild(); }
     }
-
-    public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
 }
 
 namespace DevExpress.XtraNavBar.ViewInfo
 {
     public class NavBarSelectedLinkChangedEventArgs : EventArgs
     {
-        public NavBarSelectedLinkChangedEventArgs(NavBarGroup group, NavBarItemLink link) { Group = group; Link = link; }
-        public NavBarGroup Group { get; }
+        internal NavBarSelectedLinkChangedEventArgs(NavBarItemLink link) { Link = link; }
         public NavBarItemLink Link { get; }
     }
 
