@@ -123,7 +123,6 @@ namespace DevExpress.XtraEditors
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Inner?.Focus(); }
-
     }
 
     /// <summary>A one-line text box; EditValue is the typed text.</summary>

@@ -451,6 +451,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     DataGridViewColumn dc = type == typeof(bool) || c.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                     dc.HeaderText = c.Caption;
                     dc.Width = Math.Max(c.Width, 20);
+                    if (c.OptionsColumn.FixedWidth) dc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                     dc.Tag = c;
                     dc.SortMode = DataGridViewColumnSortMode.NotSortable;
                     dc.ToolTipText = c.ToolTip;
