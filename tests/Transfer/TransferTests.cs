@@ -104,7 +104,7 @@ namespace PELSANIA.RALSAVEL.Tests.Transfer
         [Fact]
         public void WrongSftpPasswordEndsTheReceiveWithTheLoginError()
         {
-            var error = Assert.Throws<BokSFTPException>(() => TransferDanych.OdbiorDanych(Task(taskID, NewRemoteFolder(), "złe hasło", 2m, 1)));
+            var error = Assert.Throws<BokSFTPException>(() => TransferDanych.OdbiorDanych(Task(taskID, "brak", "złe hasło", 2m, 1)));
             Assert.Equal(-2, error.ErrorCode);
         }
 
