@@ -97,7 +97,10 @@ namespace PELSANIA.RALSAVEL.Tests.DataAccess
             int serverID = SaveServer("srv-" + Guid.NewGuid(), "Wysyłka", "x");
             int? sftpFirmID = SaveSftpFirm(serverID);
 
-            // Due a minute ago today; the same hour on tomorrow's weekday; today's weekday an hour later.
+            // Due a minute ago today; the same hour on tomorrow's weekday; today's weekday an hour later
+            // (away from midnight, where "today" of the test and of the planner could differ).
+            while (DateTime.Now.TimeOfDay < TimeSpan.FromMinutes(2) || DateTime.Now.TimeOfDay > new TimeSpan(23, 57, 0))
+                System.Threading.Thread.Sleep(10000);
             DateTime due = DateTime.Now.AddMinutes(-1);
             int today = ((int)due.DayOfWeek + 6) % 7;
             int dueTask = SaveWeeklyTask(sftpFirmID, today, due);
