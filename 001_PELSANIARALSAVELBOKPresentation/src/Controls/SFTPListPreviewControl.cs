@@ -281,7 +281,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
 
             if (item != null)
             {
-                result = item.ServerID;
+                result = item.SftpFirmID;
             }
 
             return result;

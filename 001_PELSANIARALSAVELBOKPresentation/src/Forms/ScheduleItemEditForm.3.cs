@@ -22,14 +22,15 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
         private int ZapiszZmianyWZadaniu()
         {
             // The confirmation comes before any check, so a user who answers Yes can still be
-            // stopped by a message below. Answering No returns 0 without saving anything.
+            // stopped by a message below. Answering No returns -1 without saving anything, so the
+            // form stays open.
             if (LogEx.Instance.ShowMessage(
                         "Czy chcesz zapisać zmiany w zadaniu harmonogramu?",
                         "Zmiana w zadaniu",
                         MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question
                     ) == System.Windows.Forms.DialogResult.No)
-                return 0;
+                return -1;
 
             var retVal = 0;
 
@@ -631,8 +632,8 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                 ZapiszWybraneTypyDokumentowDoTransferu();
             }
 
-            // retVal is never changed, so this is always 0. The caller gets 0 both when the user
-            // answered No and after a save, and -1 only when a check failed.
+            // retVal is never changed, so this is always 0. The caller gets 0 after a save, and -1
+            // when the user answered No or a check failed.
             return retVal;
         }
         #endregion Private Methods
