@@ -397,7 +397,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms {
                         // An empty result shows a message and locks the lookup but leaves the
                         // previous list bound.
                         if (dataTable != null && dataTable.Rows.Count == 0) {
-                            var message = String.Format("W bazie {0} dla firmy {1} nie zdefiniowano źródeł danych.", databaseName, lookUpEdit_SFTP_Program.Text);
+                            var message = String.Format("W bazie {0} dla firmy {1} nie zdefiniowano źródeł danych.", databaseName, lookUpEdit_Firma.Text);
                             LogEx.Instance.ShowMessage(message, "Informacja", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             lookUpEdit_zrodloDanych.Properties.ReadOnly = true;
                         } else {
