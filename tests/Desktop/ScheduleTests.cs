@@ -119,6 +119,37 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             }
         }
 
+        [Fact]
+        public void EditingChangesTheKindAfterTheEditChecksAndLoadsItBack()
+        {
+            int? scheduleItemID;
+            using (var form = NewForm("Najpierw jednorazowo"))
+            {
+                Dialogs.Press(form, Keys.F10);
+                scheduleItemID = form.ScheduleItemID;
+            }
+            using (var form = new ScheduleItemEditForm(scheduleItemID, context))
+            {
+                Assert.Equal(0, Get<RadioGroup>(form, "radioGroup_rodzajHarmonogramu").EditValue);
+                Get<RadioGroup>(form, "radioGroup_rodzajHarmonogramu").EditValue = 1;
+                Get<RadioGroup>(form, "radioGroup_Czestotliwosc").EditValue = 0;
+                Get<RadioGroup>(form, "radioGroup_czestotliwoscDzienna").EditValue = 1;
+                Get<TimeEdit>(form, "timeEdit_dzienneCoInterwalGodzinaPoczatku").EditValue = DateTime.Today.AddHours(8);
+                Get<TimeEdit>(form, "timeEdit_dzienneCoInterwalGodzinaKonca").EditValue = DateTime.Today.AddHours(16);
+                Get<NumericUpDown>(form, "numericUpDown_CoTyleGodzinDziennieCoInterwal").Value = 0;
+                Dialogs.Press(form, Keys.F10);
+                Assert.Equal("Interwał godzin musi być większy od 0 w zadaniach cyklicznych.", log.Messages.Last());
+                Get<NumericUpDown>(form, "numericUpDown_CoTyleGodzinDziennieCoInterwal").Value = 4;
+                Dialogs.Press(form, Keys.F10);
+                Assert.Equal(new[] { 2, 1, 2, 4 }, Values(Saved(form), Codes.Concat(new[] { "WYKONAJ_CO_TYLE_GODZIN" }).ToArray()));
+            }
+            using (var form = new ScheduleItemEditForm(scheduleItemID, context))
+            {
+                Assert.Equal(1, Get<RadioGroup>(form, "radioGroup_czestotliwoscDzienna").EditValue);
+                Assert.Equal(4, Get<NumericUpDown>(form, "numericUpDown_CoTyleGodzinDziennieCoInterwal").Value);
+            }
+        }
+
         /// <summary>
         /// Selects the row of the signature in one document list (DoWyboru: to choose from, Wybrane: assigned).
         /// </summary>
