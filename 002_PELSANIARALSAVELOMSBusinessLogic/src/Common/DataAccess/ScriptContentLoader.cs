@@ -53,7 +53,8 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess
 
         private string GetExecutableDirectoryPath()
         {
-            return Application.StartupPath;
+            // The program's own folder also under a service host (mono-service), whose StartupPath is the host's.
+            return System.AppDomain.CurrentDomain.BaseDirectory;
         }
 
         private string GetScriptFileBody(string scriptFilePath)
