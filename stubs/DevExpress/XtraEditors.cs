@@ -122,6 +122,8 @@ namespace DevExpress.XtraEditors
         protected internal virtual void ApplyProperties() { }
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
+        /// <summary>The inner control has a colour of its own (text boxes do), so the editor's is handed on.</summary>
+        protected override void OnForeColorChanged(EventArgs e) { base.OnForeColorChanged(e); if (Inner != null) Inner.ForeColor = ForeColor; }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Inner?.Focus(); }
     }
 
@@ -236,6 +238,8 @@ namespace DevExpress.XtraEditors
             try
             {
                 int i = Properties.Items.IndexOf(value);
+                // A text set as the value (Text = "...") is shown like the item that shows the same text.
+                if (i < 0 && value is string text) i = Combo.FindStringExact(text);
                 if (Combo.SelectedIndex != i && i < Combo.Items.Count) Combo.SelectedIndex = i;
                 if (i < 0 && Combo.DropDownStyle == ComboBoxStyle.DropDown) Combo.Text = DisplayText(value);
             }
