@@ -277,10 +277,11 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 		{
 			string appName = AssemblyHelper.AssemblyTitle;
 
-			// When a port is known it is appended as "server,port" and the TCP network library is
-			// forced. Each value passes through GetSafeConnectionStringValue so that ';' or '=' in
+			// When a port is known it is appended as "server,port" and, on Windows, the TCP network
+			// library is forced (Mono's SqlClient refuses that keyword and always uses TCP). Each
+			// value passes through GetSafeConnectionStringValue so that ';' or '=' in
 			// it cannot inject extra keywords.
-			return String.Format("Data Source={0}{1};", StrHelpers.GetSafeConnectionStringValue(serverName), tcpPort.HasValue ? String.Format(",{0};Network Library=DBMSSOCN", StrHelpers.ToInvariantCultureString(tcpPort)) : null)
+			return String.Format("Data Source={0}{1};", StrHelpers.GetSafeConnectionStringValue(serverName), tcpPort.HasValue ? String.Format(Environment.OSVersion.Platform == PlatformID.Win32NT ? ",{0};Network Library=DBMSSOCN" : ",{0}", StrHelpers.ToInvariantCultureString(tcpPort)) : null)
 				 + String.Format("Initial Catalog={0};", StrHelpers.GetSafeConnectionStringValue(database))
 				 + (integratedSecurity ? "Integrated Security=True;" : String.Format("User ID={0};Password={1};", StrHelpers.GetSafeConnectionStringValue(userID), StrHelpers.GetSafeConnectionStringValue(password)))
 				 + "MultipleActiveResultSets=True;"
