@@ -506,7 +506,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             catch (Exception ex)
             {
                 // Called on the worker thread. It disposes whatever is in connectio, then reloads
-                // the grid through BeginInvoke and EndInvoke.
+                // the grid through Invoke.
                 OnDatabaseAktualizationFailure();
                 LogEx.Instance.ShowMessage(ex.Message);
                 Log.WriteError(ex);
@@ -527,7 +527,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             connectio.Clear();
 
             isDatabaseAktualizationFailed = true;
-            IAsyncResult ar = gridControl.BeginInvoke((MethodInvoker)delegate {
+            gridControl.Invoke((MethodInvoker)delegate {
                 gridView.BeginSelection();
                 // Reloading through RefreshDataSource brings back the stored statuses, so
                 // temporary 100 or 2 values set during the run are replaced.
@@ -535,7 +535,6 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 gridView.RefreshData();
                 gridView.EndSelection();
             });
-            gridControl.EndInvoke(ar);
         }
      
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -30,7 +30,35 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
 
         public override IEnumerable<FirmOnline> GetPreparedItems()
         {
-            return GetPreparedItemsFromDataTable(FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsOnline(null));
+            IList<FirmOnline> firmsOnline = GetPreparedItemsFromDataTable(FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsOnline(null));
+            if (firmsOnline != null)
+            {
+                FillDetails(firmsOnline);
+            }
+            return firmsOnline;
+        }
+
+        /// <summary>
+        /// Details shown under each firm online: its SFTP configurations (on the database server of
+        /// the firm's name) and the users online it is assigned to.
+        /// </summary>
+        private static void FillDetails(IList<FirmOnline> firmsOnline)
+        {
+            var sftpConfigurations = (new ServerItemsList().GetPreparedItems() ?? new List<ServerItem>())
+                .SelectMany(server => (new SftpConfigurationItemsList { ServerID = server.ServerID }.GetPreparedItems() ?? new List<SftpConfigurationItem>())
+                    .Select(item => new { server.ServerName, Item = item })).ToList();
+            var usersOnline = (new UsersOnlineList().GetPreparedItems() ?? new List<UserOnline>())
+                .Select(user => new { User = user, FirmOnlineIDs = user.GetAssignedFirmOnlineIDs() }).ToList();
+
+            foreach (FirmOnline firmOnline in firmsOnline)
+            {
+                firmOnline.SftpConfigurationItems = new NamedBindingList<SftpConfigurationItem>("Konfiguracje SFTP", sftpConfigurations
+                    .Where(s => s.ServerName == firmOnline.ServerName && s.Item.DatabaseName == firmOnline.DatabaseName && s.Item.FirmID == firmOnline.FirmID)
+                    .Select(s => s.Item).ToList());
+                firmOnline.UsersOnline = new NamedBindingList<UserOnline>("Użytkownicy on-line", usersOnline
+                    .Where(u => firmOnline.FirmOnlineID.HasValue && u.FirmOnlineIDs.Contains(firmOnline.FirmOnlineID.Value))
+                    .Select(u => u.User).ToList());
+            }
         }
 
         /// <summary>
