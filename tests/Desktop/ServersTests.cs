@@ -54,22 +54,26 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         static void Press(Form form, string button, Keys key) { Get<OperationButton>(form, button).HandleOnKeyDown(new KeyEventArgs(key)); }
 
         /// <summary>
-        /// Presses the view's key; the edit form it opens is handed to the action, and closed afterwards if still open.
+        /// Presses the view's key; the edit form it opens is handed to the action, and closed afterwards if still open (an
+        /// exception of the action is thrown once the form is closed, so nothing waits on the modal form).
         /// </summary>
         void PressWithForm(Keys key, Action<ServerItemEditForm> action)
         {
             var timer = new Timer { Interval = 100 };
+            Exception failure = null;
             timer.Tick += (sender, e) =>
             {
                 ServerItemEditForm form = Application.OpenForms.OfType<ServerItemEditForm>().FirstOrDefault(f => f.Visible);
                 if (form == null) return;
                 timer.Dispose();
                 try { action(form); }
+                catch (Exception exception) { failure = exception; }
                 finally { if (form.Visible) form.Close(); }
             };
             timer.Start();
             Assert.True(view.HandleOnKeyDown(new KeyEventArgs(key)));
             timer.Dispose();
+            if (failure != null) throw failure;
         }
 
         void Focus(int serverID)
