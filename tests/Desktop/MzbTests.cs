@@ -12,6 +12,9 @@ using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Common.DbHelpers;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 
@@ -98,14 +101,15 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             get { return MsSqlScriptCaller.Instance.CreateConnectionConfiguration("localhost", "RALSAVEL_DEMO"); }
         }
 
-        static List<object> Query(IDatabaseConnectionConfiguration database, string sql)
+        static List<object> Query(IDatabaseConnectionConfiguration database, string sql, params object[] parameters)
         {
             var values = new List<object>();
             using (SqlConnection connection = database.CreateConnection())
             using (var command = new SqlCommand(sql, connection))
-            using (SqlDataReader reader = command.ExecuteReader())
             {
-                while (reader.Read()) values.Add(reader[0]);
+                for (int i = 0; i < parameters.Length; i++) command.Parameters.AddWithValue("@p" + i, parameters[i]);
+                using (SqlDataReader reader = command.ExecuteReader())
+                    while (reader.Read()) values.Add(reader[0]);
             }
             return values;
         }
@@ -113,6 +117,33 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         static void Press(Control control, Keys keys)
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(keys) });
+        }
+
+        static void Press(BaseUserControl view, Keys keys)
+        {
+            Assert.True(view.HandleOnKeyDown(new KeyEventArgs(keys)));
+        }
+
+        /// <summary>
+        /// A view shown in a window of its own, as the main window hosts it.
+        /// </summary>
+        static Form Host(Control view)
+        {
+            var host = new Form { Size = new System.Drawing.Size(900, 600) };
+            view.Dock = DockStyle.Fill;
+            host.Controls.Add(view);
+            host.Show();
+            return host;
+        }
+
+        /// <summary>
+        /// Focuses the row of the first grid under the root that shows the matching item.
+        /// </summary>
+        static void Focus<T>(Control root, Func<T, bool> match)
+        {
+            var gridView = (GridView)Find<GridControl>(root).MainView;
+            int rowHandle = Enumerable.Range(0, gridView.RowCount).First(i => gridView.GetRow(i) is T && match((T)gridView.GetRow(i)));
+            gridView.FocusedRowHandle = rowHandle;
         }
 
         static T Find<T>(Control root, string name = null) where T : Control
@@ -189,6 +220,141 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
 
                 Press(form, Keys.Escape);
                 Assert.False(form.Visible);
+            }
+        }
+
+        [Fact]
+        public void FirmsOnlineAreImportedFromAPickedClientDatabaseListedWithTheirDetailsAndDeletedWhenUnused()
+        {
+            var log = Prepare();
+            var view = new FirmsOnlinePreviewControl();
+            using (Form host = Host(view))
+            {
+                view.RefreshDataSource();
+                Press(view, Keys.Delete);
+                Assert.Equal("Nie zaznaczono firm on-line do usunięcia.", log.Messages.Last());
+
+                using (new Dialogs(form =>
+                {
+                    var import = Find<FirmsOnlineImportControl>(form);
+                    var server = Find<LoadingEditBoxHolderControl>(import, "sqlServerNameLoadingEditBoxHolderControl");
+                    var database = Find<LoadingEditBoxHolderControl>(import, "databaseNameLoadingEditBoxHolderControl");
+                    server.ForceQueryItemsSource();
+                    server.ComboBoxEdit.SelectedIndex = server.ComboBoxEdit.Properties.Items.Cast<object>().ToList().IndexOf("localhost");
+                    database.ComboBoxEdit.SelectedIndex = database.ComboBoxEdit.Properties.Items.Cast<object>().ToList().IndexOf("RALSAVEL_DEMO");
+                    Assert.Equal(new[] { 1m, 2m, 3m }, import.GetCurrentDataSource().Select(f => f.FirmID.Value).OrderBy(id => id));
+
+                    Press(form, Keys.F10);
+                    Assert.Equal("Nie zaznaczono firm do zaimportowania.", log.Messages.Last());
+                    Assert.True(form.Visible);
+
+                    foreach (Firm firm in import.GetCurrentDataSource()) firm.Selected = true;
+                    Press(form, Keys.F10);
+                }))
+                {
+                    Press(view, Keys.Insert);
+                }
+
+                Func<List<FirmOnline>> demoFirms = () => Find<FirmsOnlineBrowserControl>(view).GetCurrentDataSource().Where(f => f.ServerName == "localhost" && f.DatabaseName == "RALSAVEL_DEMO").OrderBy(f => f.FirmID).ToList();
+                List<FirmOnline> firms = demoFirms();
+                Assert.Equal(new[] { 1m, 2m, 3m }, firms.Select(f => f.FirmID.Value));
+
+                // A user online given the first firm shows under it, and keeps it from being deleted.
+                var user = new UserOnline { EmailAddress = Guid.NewGuid().ToString("N") + "@example.com", Name = "Jan Kowalski" };
+                Assert.True(FirmAndUserOnlineLogicScriptCaller.Instance.SaveUserOnline(user));
+                Query(CommonDatabaseConnectionConfiguration.Instance, "INSERT INTO dbo.BR_UZYTKOWNICY_FIRMY_ONLINE VALUES (@p0, @p1); SELECT 1", user.UserOnlineID, firms[0].FirmOnlineID);
+                view.RefreshDataSource();
+                firms = demoFirms();
+                Assert.Contains(user.EmailAddress, firms[0].UsersOnline.Select(u => u.EmailAddress));
+                Assert.Equal("Użytkownicy on-line", firms[0].UsersOnline.Name);
+
+                foreach (FirmOnline firm in firms) firm.Selected = true;
+                Press(view, Keys.Delete);
+                Assert.StartsWith("Podczas wykonania próby usunięcia wybranych firm on-line wystąpiły błędy.", log.Messages.Last());
+                Assert.Equal(firms.Where(f => f.UsersOnline.Any() || f.SftpConfigurationItems.Any()).Select(f => f.FirmOnlineID), demoFirms().Select(f => f.FirmOnlineID));
+                Assert.True(user.DeleteUserOnline());
+            }
+        }
+
+        [Fact]
+        public void UsersOnlineAreAddedWithValidationGivenFirmsOnlineEditedAndDeleted()
+        {
+            var log = Prepare();
+            ImportDemoFirmsOnline();
+            string email = "anna." + Guid.NewGuid().ToString("N") + "@example.com";
+            Func<FirmOnline, bool> firm2 = f => f.ServerName == "localhost" && f.DatabaseName == "RALSAVEL_DEMO" && f.FirmID == 2m;
+            var view = new UsersOnlinePreviewControl();
+            using (Form host = Host(view))
+            {
+                view.RefreshDataSource();
+
+                // "Dodaj": the e-mail and, for a shareholder, the NIP are required; then the firms are chosen.
+                log.Answer = DialogResult.Yes;
+                using (new Dialogs(form =>
+                {
+                    var edit = Find<UserOnlineEditControl>(form);
+                    Find<TextEdit>(edit, "emailAddressEditControl").Text = "anna-bez-malpy";
+                    Find<TextEdit>(edit, "nameEditControl").Text = "Anna Nowak";
+                    Press(form, Keys.F10);
+                    Assert.True(form.Visible);
+                    Find<TextEdit>(edit, "emailAddressEditControl").Text = email;
+                    Find<CheckEdit>(edit, "checkEditUdzialowiec").Checked = true;
+                    Press(form, Keys.F10);
+                    Assert.True(form.Visible);
+                    Find<TextEdit>(edit, "nipEditControl").Text = "5260000002";
+                    Press(form, Keys.F10);
+                },
+                form =>
+                {
+                    Assert.Equal("Czy chcesz wybrać firmy, które dodany użytkownik będzie mógł przeglądać w Portalu Klienta?", log.Messages.Last());
+                    var unassigned = Find<FirmsOnlineBrowserControl>(form, "unassignedFirmsOnlineBrowserControl");
+                    Focus(unassigned, firm2);
+                    Press(form, Keys.Control | Keys.Right);
+                    Press(form, Keys.F10);
+                }))
+                {
+                    Press(view, Keys.Insert);
+                }
+
+                UserOnline user = view.GetCurrentDataSource().Single(u => u.EmailAddress == email);
+                Assert.Equal(new object[] { "Anna Nowak", 1, "5260000002" }, new object[] { user.Name, user.Udzialowiec, user.Nip });
+                FirmOnline firm = new FirmsOnlineList(null).GetPreparedItems().Single(firm2);
+                Assert.Equal(new[] { firm.FirmOnlineID.Value }, user.GetAssignedFirmOnlineIDs());
+                Assert.Equal(new object[] { "5260000002" }, Query(Demo, "SELECT NIP FROM dbo.BR_DOSTEPY_FIRM WHERE ADRES_EMAIL = @p0 AND ID_FIRMY = 2", email));
+
+                // "Popraw": with a firm given, the e-mail is locked; the new NIP reaches the client database.
+                Focus<UserOnline>(view, u => u.EmailAddress == email);
+                using (new Dialogs(form =>
+                {
+                    var edit = Find<UserOnlineEditControl>(form);
+                    Assert.True(Find<TextEdit>(edit, "emailAddressEditControl").Properties.ReadOnly);
+                    Find<TextEdit>(edit, "nameEditControl").Text = "Anna Nowak-Kowalska";
+                    Find<TextEdit>(edit, "nipEditControl").Text = "5260000003";
+                    Press(form, Keys.F10);
+                }))
+                {
+                    Press(view, Keys.F2);
+                }
+                Assert.Equal("Anna Nowak-Kowalska", view.GetCurrentDataSource().Single(u => u.EmailAddress == email).Name);
+                Assert.Equal(new object[] { "5260000003" }, Query(Demo, "SELECT NIP FROM dbo.BR_DOSTEPY_FIRM WHERE ADRES_EMAIL = @p0 AND ID_FIRMY = 2", email));
+
+                // "Firmy on-line": taking all firms away revokes the access.
+                Focus<UserOnline>(view, u => u.EmailAddress == email);
+                using (new Dialogs(form =>
+                {
+                    Press(form, Keys.Control | Keys.Shift | Keys.Left);
+                    Press(form, Keys.F10);
+                }))
+                {
+                    Press(view, Keys.Control | Keys.F2);
+                }
+                Assert.Equal(0, view.GetCurrentDataSource().Single(u => u.EmailAddress == email).GetAssignedFirmOnlineIDsCount());
+                Assert.Empty(Query(Demo, "SELECT NIP FROM dbo.BR_DOSTEPY_FIRM WHERE ADRES_EMAIL = @p0", email));
+
+                // "Usuń".
+                Focus<UserOnline>(view, u => u.EmailAddress == email);
+                Press(view, Keys.Delete);
+                Assert.DoesNotContain(email, view.GetCurrentDataSource().Select(u => u.EmailAddress));
             }
         }
     }
