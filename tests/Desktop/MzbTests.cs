@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PELSANIA.RALSAVEL.BOK.Presentation.Controls;
 using PELSANIA.RALSAVEL.BOK.Presentation.Forms;
@@ -29,63 +28,6 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
     public class MzbTests
     {
         #region Helpers
-
-        /// <summary>
-        /// Registers itself as LogEx.Instance, keeps the messages and gives Answer instead of showing them.
-        /// </summary>
-        class AnsweringLogEx : LogEx
-        {
-            public readonly List<string> Messages = new List<string>();
-            public DialogResult Answer = DialogResult.OK;
-            protected override void RegisterLogExInstances() { RegisterLogExInstanceStatic(this); }
-            protected override DialogResult ShowMessage(LogExOutputType outputTypeLocal, string messageText, string messageCaption, MessageBoxButtons buttons, MessageBoxIcon icon)
-            {
-                Messages.Add(messageText);
-                return Answer;
-            }
-        }
-
-        /// <summary>
-        /// Runs one step for each modal window that opens (in order) from a timer of the UI thread;
-        /// a window beyond the steps, or after a failed step, is closed. Dispose rethrows a failure.
-        /// </summary>
-        sealed class Dialogs : IDisposable
-        {
-            readonly Queue<Action<Form>> steps;
-            readonly HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            readonly Timer timer = new Timer { Interval = 50 };
-            Exception failure;
-
-            public Dialogs(params Action<Form>[] steps)
-            {
-                this.steps = new Queue<Action<Form>>(steps);
-                timer.Tick += (s, e) =>
-                {
-                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !seen.Contains(f));
-                    if (form == null) return;
-                    seen.Add(form);
-                    try
-                    {
-                        if (failure != null || this.steps.Count == 0) throw failure ?? new InvalidOperationException("Unexpected window " + form.Text);
-                        this.steps.Dequeue()(form);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = failure ?? ex;
-                        form.DialogResult = DialogResult.Cancel;
-                        form.Close();
-                    }
-                };
-                timer.Start();
-            }
-
-            public void Dispose()
-            {
-                timer.Dispose();
-                if (failure != null) throw new Exception("Dialog step failed", failure);
-                Assert.Empty(steps);
-            }
-        }
 
         static AnsweringLogEx Prepare()
         {
@@ -114,14 +56,19 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             return values;
         }
 
-        static void Press(Control control, Keys keys)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(keys) });
-        }
-
-        static void Press(BaseUserControl view, Keys keys)
+        static void Key(BaseUserControl view, Keys keys)
         {
             Assert.True(view.HandleOnKeyDown(new KeyEventArgs(keys)));
+        }
+
+        /// <summary>
+        /// A key of the view whose modal windows are handed, in the order they open, to the steps.
+        /// </summary>
+        static void Key(BaseUserControl view, Keys keys, params Action<Form>[] steps)
+        {
+            var queue = new Queue<Action<Form>>(steps);
+            Dialogs.While(() => Key(view, keys), form => queue.Dequeue()(form));
+            Assert.Empty(queue);
         }
 
         /// <summary>
@@ -141,20 +88,9 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         /// </summary>
         static void Focus<T>(Control root, Func<T, bool> match)
         {
-            var gridView = (GridView)Find<GridControl>(root).MainView;
+            var gridView = (GridView)Dialogs.All<GridControl>(root).First().MainView;
             int rowHandle = Enumerable.Range(0, gridView.RowCount).First(i => gridView.GetRow(i) is T && match((T)gridView.GetRow(i)));
             gridView.FocusedRowHandle = rowHandle;
-        }
-
-        static T Find<T>(Control root, string name = null) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T && (name == null || child.Name == name)) return (T)child;
-                T found = Find<T>(child, name);
-                if (found != null) return found;
-            }
-            return null;
         }
 
         static void WaitUntil(Func<bool> condition)
@@ -194,31 +130,31 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 Assert.True(CommonLogicScriptCaller.Instance.UpdateMZBDiagnosticObject());
                 Assert.False(form.DiagnosticDatabases());
                 form.Show();
-                var view = Find<DiagnosticsBrowserControl>(form);
-                var close = Find<OperationButton>(view, "operationButtonZamknij");
+                var view = Dialogs.All<DiagnosticsBrowserControl>(form).First();
+                var close = Dialogs.Get<OperationButton>(view, "operationButtonZamknij");
                 Func<DiagnosticsOnlineDataBase> demoRow = () => view.GetCurrentDataSource().Single(d => d.DataBaseName == "RALSAVEL_DEMO");
                 Assert.Equal(1, demoRow().Diagnostyka);
 
                 // "Zamknij" asks while a database needs the update; No keeps the dialog open.
                 log.Answer = DialogResult.No;
-                Press(form, Keys.Escape);
+                Dialogs.Press(form, Keys.Escape);
                 Assert.StartsWith("Istnieją bazy danych wymagające aktualizacji", log.Messages.Last());
                 Assert.True(form.Visible);
 
                 // Pressed again at once, the button cancels the update, and nothing is committed.
-                Press(form, Keys.F10);
-                Press(form, Keys.F10);
+                Dialogs.Press(form, Keys.F10);
+                Dialogs.Press(form, Keys.F10);
                 WaitUntil(() => close.Enabled);
                 Assert.Equal(1, demoRow().Diagnostyka);
                 Assert.Empty(Query(Demo, "SELECT MZB_DBWER FROM dbo.BR_MZBDBSTATE"));
 
-                Press(form, Keys.F10);
+                Dialogs.Press(form, Keys.F10);
                 WaitUntil(() => close.Enabled);
                 Assert.Equal(2, demoRow().Diagnostyka);
                 Assert.Equal(new object[] { AssemblyHelper.MzbDbWer }, Query(Demo, "SELECT MZB_DBWER FROM dbo.BR_MZBDBSTATE"));
                 Assert.Equal(new object[] { AssemblyHelper.MzbPrgWer }, Query(CommonDatabaseConnectionConfiguration.Instance, "SELECT MZB_PRGWER FROM dbo.BR_MZBDBSTATE"));
 
-                Press(form, Keys.Escape);
+                Dialogs.Press(form, Keys.Escape);
                 Assert.False(form.Visible);
             }
         }
@@ -231,31 +167,28 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             using (Form host = Host(view))
             {
                 view.RefreshDataSource();
-                Press(view, Keys.Delete);
+                Key(view, Keys.Delete);
                 Assert.Equal("Nie zaznaczono firm on-line do usunięcia.", log.Messages.Last());
 
-                using (new Dialogs(form =>
+                Key(view, Keys.Insert, form =>
                 {
-                    var import = Find<FirmsOnlineImportControl>(form);
-                    var server = Find<LoadingEditBoxHolderControl>(import, "sqlServerNameLoadingEditBoxHolderControl");
-                    var database = Find<LoadingEditBoxHolderControl>(import, "databaseNameLoadingEditBoxHolderControl");
+                    var import = Dialogs.All<FirmsOnlineImportControl>(form).First();
+                    var server = Dialogs.Get<LoadingEditBoxHolderControl>(import, "sqlServerNameLoadingEditBoxHolderControl");
+                    var database = Dialogs.Get<LoadingEditBoxHolderControl>(import, "databaseNameLoadingEditBoxHolderControl");
                     server.ForceQueryItemsSource();
                     server.ComboBoxEdit.SelectedIndex = server.ComboBoxEdit.Properties.Items.Cast<object>().ToList().IndexOf("localhost");
                     database.ComboBoxEdit.SelectedIndex = database.ComboBoxEdit.Properties.Items.Cast<object>().ToList().IndexOf("RALSAVEL_DEMO");
                     Assert.Equal(new[] { 1m, 2m, 3m }, import.GetCurrentDataSource().Select(f => f.FirmID.Value).OrderBy(id => id));
 
-                    Press(form, Keys.F10);
+                    Dialogs.Press(form, Keys.F10);
                     Assert.Equal("Nie zaznaczono firm do zaimportowania.", log.Messages.Last());
                     Assert.True(form.Visible);
 
                     foreach (Firm firm in import.GetCurrentDataSource()) firm.Selected = true;
-                    Press(form, Keys.F10);
-                }))
-                {
-                    Press(view, Keys.Insert);
-                }
+                    Dialogs.Press(form, Keys.F10);
+                });
 
-                Func<List<FirmOnline>> demoFirms = () => Find<FirmsOnlineBrowserControl>(view).GetCurrentDataSource().Where(f => f.ServerName == "localhost" && f.DatabaseName == "RALSAVEL_DEMO").OrderBy(f => f.FirmID).ToList();
+                Func<List<FirmOnline>> demoFirms = () => Dialogs.All<FirmsOnlineBrowserControl>(view).First().GetCurrentDataSource().Where(f => f.ServerName == "localhost" && f.DatabaseName == "RALSAVEL_DEMO").OrderBy(f => f.FirmID).ToList();
                 List<FirmOnline> firms = demoFirms();
                 Assert.Equal(new[] { 1m, 2m, 3m }, firms.Select(f => f.FirmID.Value));
 
@@ -269,7 +202,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 Assert.Equal("Użytkownicy on-line", firms[0].UsersOnline.Name);
 
                 foreach (FirmOnline firm in firms) firm.Selected = true;
-                Press(view, Keys.Delete);
+                Key(view, Keys.Delete);
                 Assert.StartsWith("Podczas wykonania próby usunięcia wybranych firm on-line wystąpiły błędy.", log.Messages.Last());
                 Assert.Equal(firms.Where(f => f.UsersOnline.Any() || f.SftpConfigurationItems.Any()).Select(f => f.FirmOnlineID), demoFirms().Select(f => f.FirmOnlineID));
                 Assert.True(user.DeleteUserOnline());
@@ -290,31 +223,28 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
 
                 // "Dodaj": the e-mail and, for a shareholder, the NIP are required; then the firms are chosen.
                 log.Answer = DialogResult.Yes;
-                using (new Dialogs(form =>
+                Key(view, Keys.Insert, form =>
                 {
-                    var edit = Find<UserOnlineEditControl>(form);
-                    Find<TextEdit>(edit, "emailAddressEditControl").Text = "anna-bez-malpy";
-                    Find<TextEdit>(edit, "nameEditControl").Text = "Anna Nowak";
-                    Press(form, Keys.F10);
+                    var edit = Dialogs.All<UserOnlineEditControl>(form).First();
+                    Dialogs.Get<TextEdit>(edit, "emailAddressEditControl").Text = "anna-bez-malpy";
+                    Dialogs.Get<TextEdit>(edit, "nameEditControl").Text = "Anna Nowak";
+                    Dialogs.Press(form, Keys.F10);
                     Assert.True(form.Visible);
-                    Find<TextEdit>(edit, "emailAddressEditControl").Text = email;
-                    Find<CheckEdit>(edit, "checkEditUdzialowiec").Checked = true;
-                    Press(form, Keys.F10);
+                    Dialogs.Get<TextEdit>(edit, "emailAddressEditControl").Text = email;
+                    Dialogs.Get<CheckEdit>(edit, "checkEditUdzialowiec").Checked = true;
+                    Dialogs.Press(form, Keys.F10);
                     Assert.True(form.Visible);
-                    Find<TextEdit>(edit, "nipEditControl").Text = "5260000002";
-                    Press(form, Keys.F10);
+                    Dialogs.Get<TextEdit>(edit, "nipEditControl").Text = "5260000002";
+                    Dialogs.Press(form, Keys.F10);
                 },
                 form =>
                 {
                     Assert.Equal("Czy chcesz wybrać firmy, które dodany użytkownik będzie mógł przeglądać w Portalu Klienta?", log.Messages.Last());
-                    var unassigned = Find<FirmsOnlineBrowserControl>(form, "unassignedFirmsOnlineBrowserControl");
+                    var unassigned = Dialogs.Get<FirmsOnlineBrowserControl>(form, "unassignedFirmsOnlineBrowserControl");
                     Focus(unassigned, firm2);
-                    Press(form, Keys.Control | Keys.Right);
-                    Press(form, Keys.F10);
-                }))
-                {
-                    Press(view, Keys.Insert);
-                }
+                    Dialogs.Press(form, Keys.Control | Keys.Right);
+                    Dialogs.Press(form, Keys.F10);
+                });
 
                 UserOnline user = view.GetCurrentDataSource().Single(u => u.EmailAddress == email);
                 Assert.Equal(new object[] { "Anna Nowak", 1, "5260000002" }, new object[] { user.Name, user.Udzialowiec, user.Nip });
@@ -324,37 +254,71 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
 
                 // "Popraw": with a firm given, the e-mail is locked; the new NIP reaches the client database.
                 Focus<UserOnline>(view, u => u.EmailAddress == email);
-                using (new Dialogs(form =>
+                Key(view, Keys.F2, form =>
                 {
-                    var edit = Find<UserOnlineEditControl>(form);
-                    Assert.True(Find<TextEdit>(edit, "emailAddressEditControl").Properties.ReadOnly);
-                    Find<TextEdit>(edit, "nameEditControl").Text = "Anna Nowak-Kowalska";
-                    Find<TextEdit>(edit, "nipEditControl").Text = "5260000003";
-                    Press(form, Keys.F10);
-                }))
-                {
-                    Press(view, Keys.F2);
-                }
+                    var edit = Dialogs.All<UserOnlineEditControl>(form).First();
+                    Assert.True(Dialogs.Get<TextEdit>(edit, "emailAddressEditControl").Properties.ReadOnly);
+                    Dialogs.Get<TextEdit>(edit, "nameEditControl").Text = "Anna Nowak-Kowalska";
+                    Dialogs.Get<TextEdit>(edit, "nipEditControl").Text = "5260000003";
+                    Dialogs.Press(form, Keys.F10);
+                });
                 Assert.Equal("Anna Nowak-Kowalska", view.GetCurrentDataSource().Single(u => u.EmailAddress == email).Name);
                 Assert.Equal(new object[] { "5260000003" }, Query(Demo, "SELECT NIP FROM dbo.BR_DOSTEPY_FIRM WHERE ADRES_EMAIL = @p0 AND ID_FIRMY = 2", email));
 
                 // "Firmy on-line": taking all firms away revokes the access.
                 Focus<UserOnline>(view, u => u.EmailAddress == email);
-                using (new Dialogs(form =>
+                Key(view, Keys.Control | Keys.F2, form =>
                 {
-                    Press(form, Keys.Control | Keys.Shift | Keys.Left);
-                    Press(form, Keys.F10);
-                }))
-                {
-                    Press(view, Keys.Control | Keys.F2);
-                }
+                    Dialogs.Press(form, Keys.Control | Keys.Shift | Keys.Left);
+                    Dialogs.Press(form, Keys.F10);
+                });
                 Assert.Equal(0, view.GetCurrentDataSource().Single(u => u.EmailAddress == email).GetAssignedFirmOnlineIDsCount());
                 Assert.Empty(Query(Demo, "SELECT NIP FROM dbo.BR_DOSTEPY_FIRM WHERE ADRES_EMAIL = @p0", email));
 
                 // "Usuń".
                 Focus<UserOnline>(view, u => u.EmailAddress == email);
-                Press(view, Keys.Delete);
+                Key(view, Keys.Delete);
                 Assert.DoesNotContain(email, view.GetCurrentDataSource().Select(u => u.EmailAddress));
+            }
+        }
+
+        [Fact]
+        public void PermissionsViewShowsItsPlaceholderOnly()
+        {
+            using (var view = new PermissionsPreviewControl())
+            {
+                view.RefreshDataSource();
+                Assert.StartsWith("TODO: Zaimlementować kontrolkę podgląu i edycji listy uprawnień", Dialogs.All<LabelControl>(view).Single().Text);
+            }
+        }
+
+        [Fact]
+        public void AdditionalInformationIsShownAndEditedFromItsView()
+        {
+            var log = Prepare();
+            string text = "Biuro czynne do 15:00 " + Guid.NewGuid();
+            var view = new AdditionalInfoPreviewControl();
+            using (Form host = Host(view))
+            {
+                view.RefreshMemoEdit();
+                var browser = Dialogs.All<AdditionalInfoBrowserControl>(view).First();
+                string before = browser.GetMemoText();
+
+                // "Popraw" opens the form with the text shown; Esc leaves the text as it was.
+                Key(view, Keys.F2, form =>
+                {
+                    Assert.Equal(before, Dialogs.Get<MemoEdit>(form, "memoEdit").Text);
+                    Dialogs.Get<MemoEdit>(form, "memoEdit").Text = "porzucone";
+                    Dialogs.Press(form, Keys.Escape);
+                });
+                Assert.Equal(before, browser.GetMemoText());
+
+                Key(view, Keys.F2, form =>
+                {
+                    Dialogs.Get<MemoEdit>(form, "memoEdit").Text = text;
+                    Dialogs.Press(form, Keys.F10);
+                });
+                Assert.Equal(text, browser.GetMemoText());
             }
         }
     }
