@@ -199,11 +199,12 @@ namespace DevExpress.Data
 
 namespace DevExpress.LookAndFeel
 {
-    /// <summary>The application's look and feel (skins are looks: choosing one changes nothing here).</summary>
+    /// <summary>The application's look and feel: the name of the chosen skin (skins are looks: the controls do not change).</summary>
     public class UserLookAndFeel
     {
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
-        public void SetSkinStyle(string skinName) { }
+        internal string SkinName { get; private set; }
+        public void SetSkinStyle(string skinName) { SkinName = skinName; DevExpress.Skins.SkinManager.Register(skinName); }
     }
 }
 
@@ -233,8 +234,11 @@ namespace DevExpress.Skins
         public static Skin GetSkin(UserLookAndFeel lookAndFeel) => skin;
     }
 
+    /// <summary>The skins of this stand-in: the two the program names, and any other name it chooses.</summary>
     public static class SkinManager
     {
+        internal static readonly List<string> SkinNames = new List<string> { "Office 2013", "Office 2010 Silver" };
+        internal static void Register(string skinName) { if (!string.IsNullOrEmpty(skinName) && !SkinNames.Contains(skinName)) SkinNames.Add(skinName); }
         public static void EnableFormSkins() { }
     }
 }

@@ -63,6 +63,7 @@ namespace DevExpress.XtraBars
 
         public event ItemClickEventHandler ItemClick;
 
+        internal void OnChanged() { Changed?.Invoke(); }
         internal void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this)); }
     }
 
@@ -73,8 +74,11 @@ namespace DevExpress.XtraBars
     /// <summary>A text item (status bars).</summary>
     public class BarStaticItem : BarItem { }
 
-    /// <summary>A skin gallery item (skins are looks only, so it lists nothing).</summary>
-    public class RibbonGalleryBarItem : BarItem { }
+    /// <summary>A gallery item; filled with the skins by SkinHelper, choosing one sets the application's skin.</summary>
+    public class RibbonGalleryBarItem : BarItem
+    {
+        internal bool ListsSkins { get; set; }
+    }
 
     public class BarItemLink
     {
@@ -121,7 +125,8 @@ namespace DevExpress.XtraBars.Helpers
     public static class SkinHelper
     {
         /// <summary>Fills a gallery with the skins: skins are looks here, so there are none to list.</summary>
-        public static void InitSkinGallery(RibbonGalleryBarItem galleryItem, bool useDefaultCustomization) { }
+        /// <summary>Makes the gallery list the skins (shown by the ribbon as a drop-down of skin names).</summary>
+        public static void InitSkinGallery(RibbonGalleryBarItem galleryItem, bool useDefaultCustomization) { galleryItem.ListsSkins = true; galleryItem.OnChanged(); }
     }
 }
 
@@ -287,7 +292,8 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (var group in page.Groups)
                 {
                     if (strip.Items.Count > 0 && group.ItemLinks.Count > 0) strip.Items.Add(new ToolStripSeparator());
-                    foreach (var link in group.ItemLinks) strip.Items.Add(MakeItem(link.Item, () => new ToolStripButton()));
+                    foreach (var link in group.ItemLinks)
+                        strip.Items.Add(link.Item is RibbonGalleryBarItem gallery ? MakeGallery(gallery) : MakeItem(link.Item, () => new ToolStripButton()));
                 }
             foreach (var link in PageHeaderItemLinks)
             {
@@ -303,9 +309,22 @@ namespace DevExpress.XtraBars.Ribbon
             var item = make();
             item.Text = barItem.Caption;
             item.ToolTipText = barItem.SuperTip?.ToString();
-            if (barItem is RibbonGalleryBarItem) item.Enabled = false;
             item.Click += (s, e) => barItem.PerformClick();
             return item;
+        }
+
+        /// <summary>A skin gallery: one entry per skin, the chosen one ticked; choosing one sets the application's skin.</summary>
+        private ToolStripItem MakeGallery(RibbonGalleryBarItem gallery)
+        {
+            var button = new ToolStripDropDownButton(gallery.Caption) { Enabled = gallery.ListsSkins };
+            if (!gallery.ListsSkins) return button;
+            foreach (var name in DevExpress.Skins.SkinManager.SkinNames)
+            {
+                var entry = new ToolStripMenuItem(name) { Checked = name == DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName };
+                entry.Click += (s, e) => { DevExpress.LookAndFeel.UserLookAndFeel.Default.SetSkinStyle(name); Rebuild(); };
+                button.DropDownItems.Add(entry);
+            }
+            return button;
         }
 
         /// <summary>Runs the item whose shortcut is pressed anywhere on the form.</summary>
