@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -99,7 +100,8 @@ namespace DevExpress.XtraRichEdit
     /// <summary>A read-mostly RTF viewer: <see cref="RtfText"/> is the RTF of the text box.</summary>
     public class RichEditControl : RichTextBox
     {
-        public string RtfText { get => Rtf; set => Rtf = value ?? ""; }
+        /// <summary>Characters beyond ASCII written as they are are sent as \uN (Mono's reader would show '?').</summary>
+        public string RtfText { get => Rtf; set => Rtf = string.Concat((value ?? "").Select(c => c > 127 ? "\\u" + (short)c + "?" : c.ToString())); }
         public RichEditViewType ActiveViewType { get; set; }
         public DragDropMode DragDropMode { get; set; }
         public RichEditControlOptions Options { get; } = new RichEditControlOptions();
