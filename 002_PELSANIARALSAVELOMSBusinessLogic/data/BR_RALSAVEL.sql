@@ -1,4 +1,4 @@
--- Obiekty Biura Online w bazie klienta (programów RALSAVEL): tabele i procedury wo³ane przez program w tej bazie,
+-- Obiekty konektora w bazie klienta (programów RALSAVEL): tabele i procedury wo³ane przez program w tej bazie,
 -- wersja obiektów w BR_MZBDBSTATE. Tworzy brakuj¹ce, procedury zastêpuje.
 IF OBJECT_ID(N'dbo.BR_MZBDBSTATE') IS NULL
     CREATE TABLE dbo.BR_MZBDBSTATE (MZB_DBWER decimal(18, 2) NULL, MZB_PRGWER varchar(20) NULL);

@@ -1,8 +1,8 @@
--- Obiekty diagnostyki w bazie klienta: wersje programów (WAPRODBSTATE) i obiektów Biura Online (BR_MZBDBSTATE).
+-- Obiekty diagnostyki w bazie klienta: wersje programów (WAPRODBSTATE) i obiektów konektora (BR_MZBDBSTATE).
 IF OBJECT_ID(N'dbo.BR_MZBDBSTATE') IS NULL
     CREATE TABLE dbo.BR_MZBDBSTATE (MZB_DBWER decimal(18, 2) NULL, MZB_PRGWER varchar(20) NULL);
 GO
--- DIAGNOSTYKA: 0 - wersja bazy FaKir/Kaper ni¿sza od wymaganej, 1 - obiekty Biura Online do aktualizacji, 2 - aktualna.
+-- DIAGNOSTYKA: 0 - wersja bazy FaKir/Kaper ni¿sza od wymaganej, 1 - obiekty konektora do aktualizacji, 2 - aktualna.
 CREATE OR ALTER PROCEDURE dbo.BR_PobierzDaneDoDiagnostyki @NAZWA_SERWERA nvarchar(max), @NAZWA_BAZY nvarchar(max), @MIN_DBFAKIR decimal(18, 2),
     @MIN_DBKAPER decimal(18, 2), @MZB_DBWER decimal(18, 2)
 AS
@@ -18,4 +18,4 @@ AS
         @KAPER_PRGWER AS KAPER_PRGWER, @KAPER_DBWER AS KAPER_DBWER, @FAKIR_PRGWER AS FAKIR_PRGWER, @FAKIR_DBWER AS FAKIR_DBWER,
         @BAZA_PRGWER AS MZB_PRGWER, @BAZA_DBWER AS MZB_DBWER, @DIAGNOSTYKA AS DIAGNOSTYKA,
         CAST(CASE @DIAGNOSTYKA WHEN 0 THEN 'Wersja bazy danych programu jest ni¿sza od wymaganej.'
-            WHEN 1 THEN 'Baza danych wymaga aktualizacji obiektów Biura Online.' ELSE 'Baza danych jest aktualna.' END AS varchar(255)) AS DIAGNOSTYKA_INFO;
+            WHEN 1 THEN 'Baza danych wymaga aktualizacji obiektów konektora.' ELSE 'Baza danych jest aktualna.' END AS varchar(255)) AS DIAGNOSTYKA_INFO;

@@ -39,7 +39,7 @@ namespace PELSANIA.RALSAVEL.Tests.DataAccess
             Assert.Equal(new object[] { 3m, 2m }, firms.Rows.Cast<DataRow>().Select(r => r["ID_FIRMY"]).ToArray());
 
             DataTable sources = FirmSFTPLogicScriptCaller.Instance.PobierzListeZrodelDanychDlaDanejFirmy("localhost", "RALSAVEL_DEMO", 2, 2m);
-            Assert.Equal(new object[] { "Biuro Online - kadry", 3, 2 }, new[] { "NAZWA", "ID_MK_ZRDANYCH", "ID_FIRMY_KAPER" }.Select(c => sources.Rows[0][c]).ToArray());
+            Assert.Equal(new object[] { "Konektor - kadry", 3, 2 }, new[] { "NAZWA", "ID_MK_ZRDANYCH", "ID_FIRMY_KAPER" }.Select(c => sources.Rows[0][c]).ToArray());
 
             DataTable types = ScheduleLogicScriptCaller.Instance.PobierzTypyDokumentuHandlowego("localhost", "RALSAVEL_DEMO", 1m);
             Assert.Equal(new object[] { "FV", "PA" }, types.Rows.Cast<DataRow>().Select(r => r["Sygnatura"]).ToArray());

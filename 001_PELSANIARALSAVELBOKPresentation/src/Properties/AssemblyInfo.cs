@@ -1,8 +1,8 @@
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-[assembly: AssemblyTitle("Biuro Online Konektor")]
-[assembly: AssemblyProduct("RALSAVEL Biuro Online")]
+[assembly: AssemblyTitle("Konektor Syvafen RALSAVEL")]
+[assembly: AssemblyProduct("Syvafen RALSAVEL")]
 [assembly: AssemblyCompany("PELSANIA")]
 [assembly: AssemblyCopyright("Copyright © PELSANIA")]
 [assembly: ComVisible(false)]

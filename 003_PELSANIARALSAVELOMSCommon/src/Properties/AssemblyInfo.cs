@@ -2,7 +2,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 
 [assembly: AssemblyTitle("PELSANIA.RALSAVEL.OMS.Common")]
-[assembly: AssemblyProduct("RALSAVEL Biuro Online")]
+[assembly: AssemblyProduct("Syvafen RALSAVEL")]
 [assembly: AssemblyCompany("PELSANIA")]
 [assembly: AssemblyCopyright("Copyright © PELSANIA")]
 [assembly: ComVisible(false)]

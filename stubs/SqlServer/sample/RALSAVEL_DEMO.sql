@@ -50,9 +50,9 @@ INSERT INTO dbo.DOKUMENTY (ID_FIRMY, RODZAJ, SYGNATURA, NUMER, DATA, KWOTA, ID_M
     (1, 'DF', 'KP', 'KP 1/2026', '20261203', 1230.00, NULL, NULL), (1, 'DM', 'WZ', 'WZ 1/2026', '20261201', 1000.00, NULL, NULL),
     (3, 'DM', 'MM', 'MM 1/2026', '20261205', 300.00, NULL, NULL), (2, 'DF', 'KP', 'KP 7/2026', '20261110', 99.00, 1, 17),
     (2, 'DF', 'KW', 'KW 8/2026', '20261111', 19.00, 1, 18);
-INSERT INTO dbo.ZRODLA_DANYCH VALUES (1, 2, 1, 'Biuro Online', 'Dane klienta przyjmowane z Biura Online', NULL, NULL, NULL),
-    (2, 1, 1, 'Biuro Online', 'Dane klienta przyjmowane z Biura Online', NULL, NULL, NULL),
-    (3, 2, 2, 'Biuro Online - kadry', 'Dane kadrowe z Biura Online', 1, 2, 1), (4, 3, 2, 'Biuro Online - kadry', 'Dane kadrowe z Biura Online', 2, 3, 1);
+INSERT INTO dbo.ZRODLA_DANYCH VALUES (1, 2, 1, 'Konektor', 'Dane klienta przyjmowane z konektora', NULL, NULL, NULL),
+    (2, 1, 1, 'Konektor', 'Dane klienta przyjmowane z konektora', NULL, NULL, NULL),
+    (3, 2, 2, 'Konektor - kadry', 'Dane kadrowe z konektora', 1, 2, 1), (4, 3, 2, 'Konektor - kadry', 'Dane kadrowe z konektora', 2, 3, 1);
 INSERT INTO dbo.REJESTR_VAT (ID_FIRMY, RODZAJ, NUMER, DATA, NETTO, VAT) VALUES (1, 'S', 'FV 1/2026', '20261201', 1000.00, 230.00),
     (1, 'Z', 'FZ 12/2026', '20261203', 200.00, 46.00);
 INSERT INTO dbo.ARCHIWUM_DOKUMENTOW (ID_FIRMY, NUMER, NAZWA_PLIKU, TRESC) VALUES (1, 'FV 1/2026', 'FV_1_2026.pdf', 'JVBERi0xLjQKJcOkw7zDtsOf'),

@@ -29,7 +29,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
             {
                 new Parameter { Code = WebActivationUrl, Name = "Adres usługi sieciowej aktywacji", Value = "https://activation.example/webactivation/service.asmx" },
                 new Parameter { Code = MagikExecutableFileFullPath, Name = "Ścieżka programu Magik", Value = @"%ProgramFiles%\Magik\Magik.exe" },
-                new Parameter { Code = SFTPDataExchangeDirectoryPath, Name = "Folder wymiany danych SFTP", Value = @"%CommonAppData%\Biuro Online\SFTP" },
+                new Parameter { Code = SFTPDataExchangeDirectoryPath, Name = "Folder wymiany danych SFTP", Value = @"%CommonAppData%\RALSAVEL\SFTP" },
                 new Parameter { Code = ServicesMachineName, Name = "Komputer usług (puste - każdy)", Value = "" },
             };
         }
