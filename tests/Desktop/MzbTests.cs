@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.XtraNavBar;
 using PELSANIA.RALSAVEL.BOK.Presentation.Controls;
 using PELSANIA.RALSAVEL.BOK.Presentation.Forms;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
+using PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching;
 using PELSANIA.RALSAVEL.OMS.Common.DbHelpers;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls;
@@ -320,6 +324,83 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 });
                 Assert.Equal(text, browser.GetMemoText());
             }
+        }
+
+        /// <summary>
+        /// Runs the program's Main with "/mzb" in the AppDomain it is created in; a timer drives
+        /// what opens and tells what was seen.
+        /// </summary>
+        public class MzbStart : MarshalByRefObject
+        {
+            public string[] Run()
+            {
+                var seen = new List<string>();
+                int ticks = 0;
+                bool updateStarted = false;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    Form main = ApplicationLauncher.Instance.MainWindow;
+                    var diagnostics = modal as DiagnosticsForm;
+                    var view = diagnostics == null ? null : Dialogs.All<DiagnosticsBrowserControl>(diagnostics).Single();
+                    if (++ticks > 300 || (modal != null && diagnostics == null))
+                    {
+                        seen.Add("stopped: " + (modal == null ? "timeout" : modal.Text));
+                        timer.Stop();
+                        modal?.Close();
+                        ApplicationLauncher.Instance.ApplicationExit();
+                    }
+                    else if (view != null && (!updateStarted || Dialogs.Get<OperationButton>(view, "operationButtonZamknij").Enabled))
+                    {
+                        seen.Add("RALSAVEL_DEMO: " + view.GetCurrentDataSource().Single(d => d.DataBaseName == "RALSAVEL_DEMO").Diagnostyka);
+                        Dialogs.Press(diagnostics, updateStarted ? Keys.Escape : Keys.F10);
+                        updateStarted = true;
+                    }
+                    else if (modal == null && main != null && main.Visible && updateStarted)
+                    {
+                        timer.Stop();
+                        seen.Add("enabled: " + string.Join(", ", Dialogs.All<NavBarControl>(main).Single().Items.Cast<NavBarItem>().Where(i => i.Enabled).Select(i => i.Caption)));
+                        ApplicationLauncher.Instance.ApplicationExit();
+                    }
+                };
+                timer.Start();
+                typeof(TrayIconMainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "/mzb" } });
+                timer.Dispose();
+                return seen.ToArray();
+            }
+        }
+
+        [Fact]
+        public void MzbStartShowsTheDiagnosticsWhenAClientDatabaseNeedsTheUpdateAndEnablesTheOnlineViews()
+        {
+            Prepare();
+            ImportDemoFirmsOnline();
+            Query(CommonDatabaseConnectionConfiguration.Instance, "DELETE FROM dbo.BR_FIRMY_ONLINE WHERE NAZWA_SERWERA <> 'localhost'; SELECT 1");
+            Query(Demo, "DELETE FROM dbo.BR_MZBDBSTATE; SELECT 1");
+
+            // The configuration server file in a folder of the test's own, named by the program's settings.
+            string bin = AppDomain.CurrentDomain.BaseDirectory, folder = Path.Combine(Path.GetTempPath(), "mzb_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"), "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>localhost</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
+            XDocument config = XDocument.Load(Path.Combine(bin, "PELSANIA.RALSAVEL.BOK.Presentation.exe.config"));
+            config.Root.Element("appSettings").Elements("add").Single(e => (string)e.Attribute("key") == "AdvancedOption.CommonAppDataOutputDirectoryPath").SetAttributeValue("value", folder);
+            config.Save(Path.Combine(folder, "program.config"));
+            AppDomain domain = AppDomain.CreateDomain("mzb", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(folder, "program.config") });
+            string[] seen;
+            try
+            {
+                seen = ((MzbStart)domain.CreateInstanceAndUnwrap(typeof(MzbStart).Assembly.FullName, typeof(MzbStart).FullName)).Run();
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+
+            Assert.Equal(new[] { "RALSAVEL_DEMO: 1", "RALSAVEL_DEMO: 2" }, seen.Take(2));
+            Assert.StartsWith("enabled: ", seen[2]);
+            Assert.Superset(new HashSet<string> { "Uprawnienia", "Firmy on-line", "Użytkownicy on-line" }, new HashSet<string>(seen[2].Substring(9).Split(new[] { ", " }, StringSplitOptions.None)));
+            Assert.Equal(new object[] { AssemblyHelper.MzbDbWer }, Query(Demo, "SELECT MZB_DBWER FROM dbo.BR_MZBDBSTATE"));
         }
     }
 }
