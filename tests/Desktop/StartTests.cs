@@ -30,7 +30,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         /// <summary>Runs in the program's domain: Main, and a timer that answers the windows it shows.</summary>
         public class ProgramRun : MarshalByRefObject
         {
-            public string[] Run(string[] args, string serverNameToCreate)
+            public string[] Run(string serverNameToCreate)
             {
                 var seen = new List<string>();
                 bool dialogAnswered = false, secondStarted = false;
@@ -60,7 +60,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                     {
                         var gridView = (GridView)Dialogs.Get<GridControl>(Dialogs.All<ServersListPreviewControl>(main).Single(), "gridControl").MainView;
                         seen.Add("servers: " + string.Join(", ", Enumerable.Range(0, gridView.RowCount).Select(i => ((ServerItem)gridView.GetRow(i)).ServerName)));
-                        // Hidden by Esc, brought forward by a second start, ended from the tray menu.
+                        // Hidden by Esc, brought forward by a second start.
                         Dialogs.Press(main, Keys.Escape);
                         seen.Add("hidden: " + !main.Visible);
                         secondStarted = true;
@@ -70,12 +70,16 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                     {
                         seen.Add("shown again");
                         timer.Stop();
-                        var trayMenu = (ContextMenu)typeof(TrayIconMainForm).GetField("trayContextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-                        trayMenu.MenuItems.Cast<MenuItem>().Single(i => i.Text == "Koniec pracy programu").PerformClick();
+                        // Closing the window hides it; the tray menu shows it again and ends the program.
+                        main.Close();
+                        var trayMenu = ((ContextMenu)typeof(TrayIconMainForm).GetField("trayContextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).MenuItems.Cast<MenuItem>();
+                        trayMenu.First().PerformClick();
+                        seen.Add("closed to the tray and shown from it: " + main.Visible);
+                        trayMenu.Single(i => i.Text == "Koniec pracy programu").PerformClick();
                     }
                 };
                 timer.Start();
-                typeof(TrayIconMainForm).Assembly.EntryPoint.Invoke(null, new object[] { args });
+                typeof(TrayIconMainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
                 timer.Dispose();
                 return seen.ToArray();
             }
@@ -96,7 +100,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         }
 
         /// <summary>Main of the program in a new domain whose configuration keeps SerwerSQLKonfiguracji.xml in folder.</summary>
-        static string[] RunProgram(string folder, string serverNameToCreate, params string[] args)
+        static string[] RunProgram(string folder, string serverNameToCreate)
         {
             XDocument config = XDocument.Load(Path.Combine(Bin, "PELSANIA.RALSAVEL.BOK.Presentation.exe.config"));
             config.Root.Element("appSettings").Elements("add").Single(e => (string)e.Attribute("key") == "AdvancedOption.CommonAppDataOutputDirectoryPath").SetAttributeValue("value", folder);
@@ -106,7 +110,9 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             try
             {
                 var run = (ProgramRun)domain.CreateInstanceAndUnwrap(typeof(ProgramRun).Assembly.FullName, typeof(ProgramRun).FullName);
-                return run.Run(args, serverNameToCreate);
+                string[] seen = run.Run(serverNameToCreate);
+                Assert.True(seen.Length > 0, "Main ended at once: another copy of the edition runs on this machine?");
+                return seen;
             }
             finally
             {
@@ -140,7 +146,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 string[] seen = RunProgram(folder, null);
 
                 Assert.Contains(name, seen[0]);
-                Assert.Equal(new[] { "hidden: True", "second start exit code: 0", "shown again" }, seen.Skip(1));
+                Assert.Equal(new[] { "hidden: True", "second start exit code: 0", "shown again", "closed to the tray and shown from it: True" }, seen.Skip(1));
             }
             finally
             {
@@ -177,7 +183,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                     string[] created = RunProgram(folder, serverName);
 
                     Assert.StartsWith("Baza konfiguracji", created[0]);
-                    Assert.Equal(new[] { "servers: ", "hidden: True", "second start exit code: 0", "shown again" }, created.Skip(1));
+                    Assert.Equal(new[] { "servers: ", "hidden: True", "second start exit code: 0", "shown again", "closed to the tray and shown from it: True" }, created.Skip(1));
                     Assert.Contains(serverName, File.ReadAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml")));
                 }
                 finally
@@ -199,6 +205,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             {
                 Assert.Equal(0, StartExe(string.Format("deploy mergegss \"{0}\" \"{1}\"", folder, output)));
                 Assert.Equal("GO -- a.sql\nSELECT 1\nGO -- b.sql\nSELECT 2\n", File.ReadAllText(output).Replace("\r\n", "\n"));
+                Assert.Equal(0, StartExe("deploy"));
             }
             finally
             {
