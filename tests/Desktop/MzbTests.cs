@@ -220,6 +220,8 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             ImportDemoFirmsOnline();
             string email = "anna." + Guid.NewGuid().ToString("N") + "@example.com";
             Func<FirmOnline, bool> firm2 = f => f.ServerName == "localhost" && f.DatabaseName == "RALSAVEL_DEMO" && f.FirmID == 2m;
+            var other = new UserOnline { EmailAddress = "inny." + Guid.NewGuid().ToString("N") + "@example.com", Name = "Inny" };
+            Assert.True(FirmAndUserOnlineLogicScriptCaller.Instance.SaveUserOnline(other));
             var view = new UsersOnlinePreviewControl();
             using (Form host = Host(view))
             {
@@ -234,11 +236,15 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                     Dialogs.Get<TextEdit>(edit, "nameEditControl").Text = "Anna Nowak";
                     Dialogs.Press(form, Keys.F10);
                     Assert.True(form.Visible);
-                    Dialogs.Get<TextEdit>(edit, "emailAddressEditControl").Text = email;
+                    Dialogs.Get<TextEdit>(edit, "emailAddressEditControl").Text = other.EmailAddress;
                     Dialogs.Get<CheckEdit>(edit, "checkEditUdzialowiec").Checked = true;
                     Dialogs.Press(form, Keys.F10);
                     Assert.True(form.Visible);
                     Dialogs.Get<TextEdit>(edit, "nipEditControl").Text = "5260000002";
+                    // The e-mail of another user is refused by the database.
+                    Dialogs.Press(form, Keys.F10);
+                    Assert.True(form.Visible);
+                    Dialogs.Get<TextEdit>(edit, "emailAddressEditControl").Text = email;
                     Dialogs.Press(form, Keys.F10);
                 },
                 form =>
@@ -283,6 +289,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 Focus<UserOnline>(view, u => u.EmailAddress == email);
                 Key(view, Keys.Delete);
                 Assert.DoesNotContain(email, view.GetCurrentDataSource().Select(u => u.EmailAddress));
+                Assert.True(other.DeleteUserOnline());
             }
         }
 
@@ -397,6 +404,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 AppDomain.Unload(domain);
             }
 
+            Assert.True(seen.Length > 0, "Main ended at once: another copy of the MZB edition runs on this machine?");
             Assert.Equal(new[] { "RALSAVEL_DEMO: 1", "RALSAVEL_DEMO: 2" }, seen.Take(2));
             Assert.StartsWith("enabled: ", seen[2]);
             Assert.Superset(new HashSet<string> { "Uprawnienia", "Firmy on-line", "Użytkownicy on-line" }, new HashSet<string>(seen[2].Substring(9).Split(new[] { ", " }, StringSplitOptions.None)));
