@@ -215,7 +215,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // Widoki edycji MZB (MainControlsHolder tworzy je tylko w tej edycji) we własnej grupie.
             if (ApplicationLauncher.Instance.IsMZBApplicationKind)
             {
-                var onlineNavBarGroup = new NavBarGroup("Biuro Online");
+                var onlineNavBarGroup = new NavBarGroup("On-line");
                 navBarControl.Groups.Add(onlineNavBarGroup);
                 foreach (var modeAndCaption in new Dictionary<EnumMainControlsHolderMode, string>()
                 {
