@@ -76,13 +76,13 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         }
 
         /// <summary>
-        /// Makes the appSettings writable and sets one for the test (the settings are read when used).
+        /// Makes the appSettings writable and sets one for the test (the settings are read when used); null removes it.
         /// </summary>
         public static void SetAppSetting(string key, string value)
         {
             var settings = NameValueCollectionExtensions.ConfigurationAppSettings;
             typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings[key] = value;
+            if (value == null) settings.Remove(key); else settings[key] = value;
         }
     }
 }
