@@ -391,7 +391,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"), "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>localhost</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
             XDocument config = XDocument.Load(Path.Combine(bin, "PELSANIA.RALSAVEL.BOK.Presentation.exe.config"));
-            config.Root.Element("appSettings").Elements("add").Single(e => (string)e.Attribute("key") == "AdvancedOption.CommonAppDataOutputDirectoryPath").SetAttributeValue("value", folder);
+            config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "AdvancedOption.CommonAppDataOutputDirectoryPath"), new XAttribute("value", folder)));
             config.Save(Path.Combine(folder, "program.config"));
             AppDomain domain = AppDomain.CreateDomain("mzb", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(folder, "program.config") });
             string[] seen;

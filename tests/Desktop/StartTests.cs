@@ -103,7 +103,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         static string[] RunProgram(string folder, string serverNameToCreate)
         {
             XDocument config = XDocument.Load(Path.Combine(Bin, "PELSANIA.RALSAVEL.BOK.Presentation.exe.config"));
-            config.Root.Element("appSettings").Elements("add").Single(e => (string)e.Attribute("key") == "AdvancedOption.CommonAppDataOutputDirectoryPath").SetAttributeValue("value", folder);
+            config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "AdvancedOption.CommonAppDataOutputDirectoryPath"), new XAttribute("value", folder)));
             string configFile = Path.Combine(folder, "program.config");
             config.Save(configFile);
             AppDomain domain = AppDomain.CreateDomain("desktop", null, new AppDomainSetup { ApplicationBase = Bin, ConfigurationFile = configFile });
