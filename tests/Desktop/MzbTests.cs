@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using DevExpress.XtraNavBar;
 using PELSANIA.RALSAVEL.BOK.Presentation.Controls;
 using PELSANIA.RALSAVEL.BOK.Presentation.Forms;
@@ -387,24 +386,18 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             Query(Demo, "DELETE FROM dbo.BR_MZBDBSTATE; SELECT 1");
 
             // The configuration server file in a folder of the test's own, named by the program's settings.
-            string bin = AppDomain.CurrentDomain.BaseDirectory, folder = Path.Combine(Path.GetTempPath(), "mzb_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"), "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>localhost</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
-            XDocument config = XDocument.Load(Path.Combine(bin, "PELSANIA.RALSAVEL.BOK.Presentation.exe.config"));
-            config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "AdvancedOption.CommonAppDataOutputDirectoryPath"), new XAttribute("value", folder)));
-            config.Save(Path.Combine(folder, "program.config"));
-            AppDomain domain = AppDomain.CreateDomain("mzb", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(folder, "program.config") });
+            string folder = StartTests.NewFolder("mzb");
+            StartTests.WriteServerFile(folder, "localhost");
             string[] seen;
             try
             {
-                seen = ((MzbStart)domain.CreateInstanceAndUnwrap(typeof(MzbStart).Assembly.FullName, typeof(MzbStart).FullName)).Run();
+                seen = StartTests.RunProgram<MzbStart>(folder, start => start.Run());
             }
             finally
             {
-                AppDomain.Unload(domain);
+                Directory.Delete(folder, true);
             }
 
-            Assert.True(seen.Length > 0, "Main ended at once: another copy of the MZB edition runs on this machine?");
             Assert.Equal(new[] { "RALSAVEL_DEMO: 1", "RALSAVEL_DEMO: 2" }, seen.Take(2));
             Assert.StartsWith("enabled: ", seen[2]);
             Assert.Superset(new HashSet<string> { "Uprawnienia", "Firmy on-line", "Użytkownicy on-line" }, new HashSet<string>(seen[2].Substring(9).Split(new[] { ", " }, StringSplitOptions.None)));

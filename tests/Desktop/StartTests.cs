@@ -99,8 +99,11 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             }
         }
 
-        /// <summary>Main of the program in a new domain whose configuration keeps SerwerSQLKonfiguracji.xml in folder.</summary>
-        static string[] RunProgram(string folder, string serverNameToCreate)
+        /// <summary>
+        /// Main of the program, run by T in a new domain whose configuration keeps SerwerSQLKonfiguracji.xml in folder;
+        /// what T saw.
+        /// </summary>
+        internal static string[] RunProgram<T>(string folder, Func<T, string[]> run) where T : MarshalByRefObject
         {
             XDocument config = XDocument.Load(Path.Combine(Bin, "PELSANIA.RALSAVEL.BOK.Presentation.exe.config"));
             config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "AdvancedOption.CommonAppDataOutputDirectoryPath"), new XAttribute("value", folder)));
@@ -109,8 +112,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             AppDomain domain = AppDomain.CreateDomain("desktop", null, new AppDomainSetup { ApplicationBase = Bin, ConfigurationFile = configFile });
             try
             {
-                var run = (ProgramRun)domain.CreateInstanceAndUnwrap(typeof(ProgramRun).Assembly.FullName, typeof(ProgramRun).FullName);
-                string[] seen = run.Run(serverNameToCreate);
+                string[] seen = run((T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName));
                 Assert.True(seen.Length > 0, "Main ended at once: another copy of the edition runs on this machine?");
                 return seen;
             }
@@ -120,11 +122,17 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             }
         }
 
-        static string NewFolder(string name)
+        internal static string NewFolder(string name)
         {
             string folder = Path.Combine(Path.GetTempPath(), name + "_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
+        }
+
+        /// <summary>SerwerSQLKonfiguracji.xml in the folder, naming the configuration server.</summary>
+        internal static void WriteServerFile(string folder, string serverName)
+        {
+            File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"), "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>" + serverName + "</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
         }
 
         /// <summary>
@@ -140,10 +148,10 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             string name = "srv-" + Guid.NewGuid();
             ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem { ServerName = name, UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka", ActiveTransfer = true });
             string folder = NewFolder("desktop");
-            File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"), "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>localhost</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
+            WriteServerFile(folder, "localhost");
             try
             {
-                string[] seen = RunProgram(folder, null);
+                string[] seen = RunProgram<ProgramRun>(folder, run => run.Run(null));
 
                 Assert.Contains(name, seen[0]);
                 Assert.Equal(new[] { "hidden: True", "second start exit code: 0", "shown again", "closed to the tray and shown from it: True" }, seen.Skip(1));
@@ -175,12 +183,12 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 try
                 {
                     sqlServer.StandardOutput.ReadLine();
-                    string[] cancelled = RunProgram(folder, null);
+                    string[] cancelled = RunProgram<ProgramRun>(folder, run => run.Run(null));
                     Assert.Single(cancelled);
                     Assert.False(File.Exists(Path.Combine(folder, "SerwerSQLKonfiguracji.xml")));
 
                     string serverName = "localhost," + port;
-                    string[] created = RunProgram(folder, serverName);
+                    string[] created = RunProgram<ProgramRun>(folder, run => run.Run(serverName));
 
                     Assert.StartsWith("Baza konfiguracji", created[0]);
                     Assert.Equal(new[] { "servers: ", "hidden: True", "second start exit code: 0", "shown again", "closed to the tray and shown from it: True" }, created.Skip(1));
