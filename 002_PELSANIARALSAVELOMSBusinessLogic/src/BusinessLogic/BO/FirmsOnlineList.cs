@@ -30,12 +30,17 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
 
         public override IEnumerable<FirmOnline> GetPreparedItems()
         {
-            IList<FirmOnline> firmsOnline = GetPreparedItemsFromDataTable(FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsOnline(null));
+            IList<FirmOnline> firmsOnline = GetFirmsOnlineWithoutDetails();
             if (firmsOnline != null)
             {
                 FillDetails(firmsOnline);
             }
             return firmsOnline;
+        }
+
+        private IList<FirmOnline> GetFirmsOnlineWithoutDetails()
+        {
+            return GetPreparedItemsFromDataTable(FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsOnline(null));
         }
 
         /// <summary>
@@ -62,12 +67,13 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
         }
 
         /// <summary>
-        /// Splits all firms online: returns those not assigned to the user and gives the assigned
-        /// ones (by BR_PobierzIDFirmOnlineUzytkownikaOnline) in assignedFirmsOnline.
+        /// Splits all firms online (without their details, which only the firms online view shows):
+        /// returns those not assigned to the user and gives the assigned ones (by
+        /// BR_PobierzIDFirmOnlineUzytkownikaOnline) in assignedFirmsOnline.
         /// </summary>
         public IEnumerable<FirmOnline> GetPreparedItems(UserOnline userOnline, out IEnumerable<FirmOnline> assignedFirmsOnline, bool userOnlineChanged)
         {
-            IEnumerable<FirmOnline> firmsOnline = GetPreparedItems() ?? new List<FirmOnline>();
+            IEnumerable<FirmOnline> firmsOnline = GetFirmsOnlineWithoutDetails() ?? new List<FirmOnline>();
             HashSet<int> assignedIDs = userOnline == null ? new HashSet<int>() : userOnline.GetAssignedFirmOnlineIDs();
             assignedFirmsOnline = firmsOnline.Where(firmOnline => firmOnline.FirmOnlineID.HasValue && assignedIDs.Contains(firmOnline.FirmOnlineID.Value)).ToList();
             return firmsOnline.Except(assignedFirmsOnline).ToList();
