@@ -59,10 +59,6 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
 
         #region Methods
 
-        public SftpConfigurationItem()
-        {
-        }
-
         public SftpConfigurationItem(DataRow dataRow)
         {
             ServerID = MsSqlHelper.Instance.GetNullableStructValue<Int32>(dataRow[SftpConfigurationItem_FieldNames.ID_SERWERA_BAZY_DANYCH]);
