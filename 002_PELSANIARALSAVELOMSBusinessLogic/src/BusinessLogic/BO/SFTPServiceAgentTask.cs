@@ -20,8 +20,6 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
 
         public Int32? SftpFirmID { get; private set; }
 
-        public Int32? ServerID { get; private set; }
-
         /// <summary>
         /// 1 Wysyłka, 2 Odbiór (EnumDataTransferDirection).
         /// </summary>
@@ -84,7 +82,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
             TaskConfirmationID = helper.GetNullableStructValue<Int32>(Value(dataRow, FieldNames.ID_POTWIERDZENIA_REALIZACJI_ZADANIA));
             ScheduleItemID = helper.GetNullableStructValue<Int32>(Value(dataRow, FieldNames.ID_ZADANIA));
             SftpFirmID = helper.GetNullableStructValue<Int32>(Value(dataRow, FieldNames.ID_FIRMY_SFTP));
-            ServerID = helper.GetNullableStructValue<Int32>(Value(dataRow, FieldNames.ID_SERWERA_BAZY_DANYCH));
+            Int32? serverID = helper.GetNullableStructValue<Int32>(Value(dataRow, FieldNames.ID_SERWERA_BAZY_DANYCH));
             DataTransferDirectionID = helper.GetNullableStructValue<Int32>(Value(dataRow, FieldNames.ID_KIERUNKU_TRANSFERU_DANYCH));
             string sftpAddress = helper.GetClassValue<String>(Value(dataRow, FieldNames.SFTP_HOST)) ?? String.Empty;
             int pathIndex = sftpAddress.IndexOf('/');
@@ -103,7 +101,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO
             object kupy = Value(dataRow, FieldNames.CZY_EXPORTOWAC_KUPY);
             CzyTransferowacZapisyKUP = kupy != null && kupy != DBNull.Value && Convert.ToInt32(kupy) != 0;
             DataDlaKUP = helper.GetNullableStructValue<DateTime>(Value(dataRow, FieldNames.DATA_DLA_KUP)) ?? DateTime.Today;
-            SFTPDataExchangeDirectoryPath = ParametersSettings.GetSFTPDataExchangeDirectoryPathForSFTPFirm(ServerID, SftpFirmID);
+            SFTPDataExchangeDirectoryPath = ParametersSettings.GetSFTPDataExchangeDirectoryPathForSFTPFirm(serverID, SftpFirmID);
         }
 
         /// <summary>
