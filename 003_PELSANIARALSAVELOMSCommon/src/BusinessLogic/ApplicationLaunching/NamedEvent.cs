@@ -12,7 +12,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
     /// process, so elsewhere the event is a listening Unix socket in Linux's abstract namespace
     /// (released with the process): created = bound, Set = a connection, WaitOne = accepting one.
     /// </summary>
-    public sealed class NamedEvent : IDisposable
+    public sealed class NamedEvent
     {
         readonly EventWaitHandle eventWaitHandle;
         readonly Socket listeningSocket;
@@ -77,11 +77,6 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
         }
 
         public void Close()
-        {
-            Dispose();
-        }
-
-        public void Dispose()
         {
             if (eventWaitHandle != null)
             {
