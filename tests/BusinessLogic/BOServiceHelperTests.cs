@@ -8,6 +8,7 @@ using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
+using PELSANIA.RALSAVEL.Tests.Service;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.BusinessLogic
@@ -36,22 +37,12 @@ namespace PELSANIA.RALSAVEL.Tests.BusinessLogic
             string previousFile = File.Exists(file) ? File.ReadAllText(file) : null;
             BOServiceHelper service = BOServiceHelper.Instance;
             service.StopAndDeleteService();
-            int? serverID = null, sftpFirmID = null;
+            int serverID = 0, sftpFirmID = 0;
             try
             {
-                CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
                 Assert.True(CommonDatabaseServerConfiguration.SaveServerNameToConfigurationFile("localhost"));
-                Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"));
                 // An active server with an SFTP configuration of the sample client database and a one-time task due a minute ago.
-                serverID = ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem
-                {
-                    ServerName = "localhost", UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka", ActiveTransfer = true
-                });
-                sftpFirmID = FirmSFTPLogicScriptCaller.Instance.ZapiszFirmeSFTP(serverID.Value, null, "127.0.0.1/out", 22, "klient", "tajne",
-                    "RALSAVEL_DEMO", 0, "ul. Prosta 1", "00-001", "Warszawa", "klient@example.com", 1m, "Przykładowa Firma Handlowa Sp. z o.o.", "5260000001", 1, 0, 1, 3, 0);
-                DateTime due = DateTime.Now.AddMinutes(-1), never = due.AddYears(100);
-                Assert.NotNull(ScheduleLogicScriptCaller.Instance.ZapiszZadanie("Jednorazowe", sftpFirmID.Value, 1, due.Date, due, 4, 0, 3, never, 0, never, never, 0,
-                    0, 0, 0, 0, 0, 0, 0, 0, 0, due.Date, never, true, 0, 0, 0, 0, 0, 0, 0, 0, 0));
+                ServiceAgentTests.PrepareDueTask(out serverID, out sftpFirmID);
 
                 service.ServiceStartType = EnumServiceStartType.OnDemand;
                 Assert.True(service.CreateService());
@@ -72,8 +63,8 @@ namespace PELSANIA.RALSAVEL.Tests.BusinessLogic
             finally
             {
                 service.StopAndDeleteService();
-                if (sftpFirmID.HasValue) FirmSFTPLogicScriptCaller.Instance.UsunSerwerSFTP(sftpFirmID.Value);
-                if (serverID.HasValue) ServerLogicScriptCaller.Instance.UsunSerwerBazyDanych(serverID.Value);
+                if (sftpFirmID > 0) FirmSFTPLogicScriptCaller.Instance.UsunSerwerSFTP(sftpFirmID);
+                if (serverID > 0) ServerLogicScriptCaller.Instance.UsunSerwerBazyDanych(serverID);
                 if (previousFile != null) File.WriteAllText(file, previousFile); else File.Delete(file);
             }
             Assert.Equal("Nie zainstalowano", service.GetServiceState().ServiceStatusText);

@@ -5,6 +5,7 @@ using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
+using PELSANIA.RALSAVEL.Tests.Desktop;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.DataAccess
@@ -17,10 +18,19 @@ namespace PELSANIA.RALSAVEL.Tests.DataAccess
     {
         public ConfigurationDatabaseTests()
         {
+            PrepareConfigurationDatabase();
+        }
+
+        /// <summary>
+        /// The program's configuration database on the stand-in, created (or completed) as the "Baza konfiguracji"
+        /// dialog does; messages go to the LogEx of the test, or of the service when the test has none.
+        /// </summary>
+        internal static void PrepareConfigurationDatabase()
+        {
             if (LogEx.Instance == null)
                 ServiceLogEx.RegisterLogExInstanceStatic();
             CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"));
+            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"), (LogEx.Instance as AnsweringLogEx)?.Messages.LastOrDefault());
         }
 
         private static int SaveServer(string name, string direction, string password)

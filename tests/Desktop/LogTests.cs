@@ -7,8 +7,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using PELSANIA.RALSAVEL.BOK.Presentation.Controls;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common;
+using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.Desktop
@@ -21,9 +21,8 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         [Fact]
         public void EventLogShowsTheTaskConfirmationsOfTheConfigurationWithTheImageOfTheirStatus()
         {
-            var log = new AnsweringLogEx();
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"), string.Join(" | ", log.Messages));
+            new AnsweringLogEx();
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             int serverID = ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem { ServerName = "localhost", UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka" }).Value;
             int? sftpFirmID = FirmSFTPLogicScriptCaller.Instance.ZapiszFirmeSFTP(serverID, null, "127.0.0.1/wymiana", 2222, "ralsavel", "ralsavel-sftp", "RALSAVEL_DEMO", 0,
                 "ul. Prosta 1", "00-001", "Warszawa", "klient@example.com", 1m, "Przykładowa Firma Handlowa Sp. z o.o.", "5260000001", 1, 0, 1, 3, 0);

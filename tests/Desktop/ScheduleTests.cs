@@ -12,9 +12,9 @@ using PELSANIA.RALSAVEL.BOK.Presentation.Controls;
 using PELSANIA.RALSAVEL.BOK.Presentation.Forms;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls;
+using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.Desktop
@@ -30,8 +30,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
 
         public ScheduleTests()
         {
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"), string.Join(" | ", log.Messages));
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             int? serverID = ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem { ServerName = "localhost", UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka" });
             int? sftpFirmID = FirmSFTPLogicScriptCaller.Instance.ZapiszFirmeSFTP(serverID, null, "127.0.0.1/wymiana", 2222, "ralsavel", "ralsavel-sftp", "RALSAVEL_DEMO", 0,
                 "ul. Prosta 1", "00-001", "Warszawa", "klient@example.com", 1m, "Przykładowa Firma Handlowa Sp. z o.o.", "5260000001", 1, 0, 1, 3, 0);

@@ -9,9 +9,9 @@ using PELSANIA.RALSAVEL.BOK.Presentation.Controls;
 using PELSANIA.RALSAVEL.BOK.Presentation.Forms;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls;
+using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.Desktop
@@ -27,8 +27,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
 
         public SftpConfigurationTests()
         {
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"), string.Join(" | ", log.Messages));
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             Assert.True(ParameterLogicScriptCaller.Instance.SaveParameter(new Parameter { Code = "WebActivationUrl", Name = "Adres usługi sieciowej aktywacji", Value = "http://127.0.0.1:8077/" }, false));
             // The office last saved is the installation's one: branch 1, the branch of the stand-in's configurations.
             var office = new OfficeConfiguration { Name = "Biuro", Nip = DateTime.Now.Ticks.ToString(), OfficeBranchNumber = 1 };

@@ -1,8 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
+using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.Service
@@ -13,25 +12,45 @@ namespace PELSANIA.RALSAVEL.Tests.Service
     /// </summary>
     public class ServiceStartTests
     {
-        static string RunService(string serverName, params string[] args)
+        /// <summary>
+        /// A new folder with a copy of the program and its data\ (the SQL scripts), configured to log to the console and
+        /// to read SerwerSQLKonfiguracji.xml, naming the server, from there.
+        /// </summary>
+        internal static string NewServiceFolder(string serverName)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string folder = Path.Combine(Path.GetTempPath(), "boserwis_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(Path.Combine(folder, "data"));
+            File.Copy(Path.Combine(bin, "BOSerwis.exe"), Path.Combine(folder, "BOSerwis.exe"));
+            foreach (string script in Directory.GetFiles(Path.Combine(bin, "data")))
+            {
+                File.Copy(script, Path.Combine(folder, "data", Path.GetFileName(script)));
+            }
+            File.WriteAllText(Path.Combine(folder, "BOSerwis.exe.config"), "<configuration><appSettings>"
+                + "<add key=\"AdvancedOption.LogExOutputType\" value=\"Console\" />"
+                + "<add key=\"AdvancedOption.CommonAppDataOutputDirectoryPath\" value=\"" + folder + "\" /></appSettings></configuration>");
+            File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"),
+                "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>" + serverName + "</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
+            return folder;
+        }
+
+        /// <summary>The copy in the folder started under mono with its arguments; the libraries are the output folder's.</summary>
+        internal static ProcessStartInfo ServiceStartInfo(string folder, string args)
+        {
+            var startInfo = new ProcessStartInfo("mono", "BOSerwis.exe " + args)
+            {
+                WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true
+            };
+            startInfo.EnvironmentVariables["MONO_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
+            return startInfo;
+        }
+
+        static string RunService(string serverName, params string[] args)
+        {
+            string folder = NewServiceFolder(serverName);
             try
             {
-                File.Copy(Path.Combine(bin, "BOSerwis.exe"), Path.Combine(folder, "BOSerwis.exe"));
-                File.WriteAllText(Path.Combine(folder, "BOSerwis.exe.config"), "<configuration><appSettings>"
-                    + "<add key=\"AdvancedOption.LogExOutputType\" value=\"Console\" />"
-                    + "<add key=\"AdvancedOption.CommonAppDataOutputDirectoryPath\" value=\"" + folder + "\" /></appSettings></configuration>");
-                File.WriteAllText(Path.Combine(folder, "SerwerSQLKonfiguracji.xml"),
-                    "<BazaDanychZKonfiguracjaMZB><NazwaSerwera>" + serverName + "</NazwaSerwera></BazaDanychZKonfiguracjaMZB>");
-                var startInfo = new ProcessStartInfo("mono", "BOSerwis.exe " + string.Join(" ", args))
-                {
-                    WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true
-                };
-                startInfo.EnvironmentVariables["MONO_PATH"] = bin;
-                using (Process process = Process.Start(startInfo))
+                using (Process process = Process.Start(ServiceStartInfo(folder, string.Join(" ", args))))
                 {
                     process.StandardInput.WriteLine();
                     string output = process.StandardOutput.ReadToEnd();
@@ -58,8 +77,7 @@ namespace PELSANIA.RALSAVEL.Tests.Service
         [Fact]
         public void WithTheConfigurationDatabaseTheAgentsStartAndStopOnEnter()
         {
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"));
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             string output = RunService("localhost", "ralsavel", "/mode", "i");
             Assert.Contains("connectionTestResult: \"True\"", output);
             Assert.Contains("Agent - SFTPSingleServiceAgent - aktywowano.", output);

@@ -10,7 +10,9 @@ using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching;
+using PELSANIA.RALSAVEL.OMS.Common.DbHelpers;
 using PELSANIA.RALSAVEL.OMS.Common.Helpers;
+using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 using F = PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO.SFTPServiceAgentTask.FieldNames;
 
@@ -32,13 +34,8 @@ namespace PELSANIA.RALSAVEL.Tests.Transfer
         {
             // As in the service (its Main and its agent threads): file names carry DateTime.Now in this culture.
             Thread.CurrentThread.SetCultures();
-            if (LogEx.Instance == null)
-                ServiceLogEx.RegisterLogExInstanceStatic();
-            var caller = MsSqlScriptCaller.Instance;
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"));
-            Assert.True(caller.ExecuteScriptFile("localhost", "master", Path.Combine(Bin, "..", "stubs", "SqlServer"), @"sample\RALSAVEL_DEMO.sql", "sample"));
-            using (SqlConnection connection = caller.CreateConnection("localhost", "RALSAVEL_DEMO"))
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
+            using (SqlConnection connection = ClientDatabaseTests.PrepareSampleDatabase().CreateConnection())
                 Assert.True(CommonLogicScriptCaller.Instance.UpdateRalsavelDatabase(connection, false, null));
             Assert.True(ParameterLogicScriptCaller.Instance.SaveParameter(new Parameter { Code = "MagikExecutableFileFullPath", Name = "Magik", Value = Path.Combine(Bin, "Magik.exe") }, false));
             ParametersSettings.Refresh();
