@@ -35,8 +35,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         static AnsweringLogEx Prepare()
         {
             var log = new AnsweringLogEx();
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"), string.Join(" | ", log.Messages));
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             ClientDatabaseTests.PrepareSampleDatabase();
             return log;
         }
@@ -115,18 +114,26 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             Assert.True(FirmAndUserOnlineLogicScriptCaller.Instance.ImportFirmsOnline(new FirmsList(null).GetPreparedItems(Demo), Demo));
         }
 
+        /// <summary>
+        /// The sample database's firms made online, and only they (firms online other tests left on servers that do
+        /// not exist would each take the connection time-out when diagnosed); its Biuro Online objects are from no
+        /// version yet: it needs the update.
+        /// </summary>
+        static AnsweringLogEx PrepareDemoNeedingUpdate()
+        {
+            var log = Prepare();
+            ImportDemoFirmsOnline();
+            Query(CommonDatabaseConnectionConfiguration.Instance, "DELETE FROM dbo.BR_FIRMY_ONLINE WHERE NAZWA_SERWERA <> 'localhost'; SELECT 1");
+            Query(Demo, "DELETE FROM dbo.BR_MZBDBSTATE; SELECT 1");
+            return log;
+        }
+
         #endregion
 
         [Fact]
         public void DiagnosticsAtStartOfferTheClientDatabaseUpdateWhichCanBeCancelledOrRun()
         {
-            var log = Prepare();
-            ImportDemoFirmsOnline();
-            // Firms online other tests left on servers that do not exist would each take the
-            // connection time-out; only the sample database's firms are diagnosed here.
-            Query(CommonDatabaseConnectionConfiguration.Instance, "DELETE FROM dbo.BR_FIRMY_ONLINE WHERE NAZWA_SERWERA <> 'localhost'; SELECT 1");
-            // The sample database's Biuro Online objects are from no version yet: it needs the update.
-            Query(Demo, "DELETE FROM dbo.BR_MZBDBSTATE; SELECT 1");
+            var log = PrepareDemoNeedingUpdate();
 
             using (var form = new DiagnosticsForm())
             {
@@ -380,10 +387,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         [Fact]
         public void MzbStartShowsTheDiagnosticsWhenAClientDatabaseNeedsTheUpdateAndEnablesTheOnlineViews()
         {
-            Prepare();
-            ImportDemoFirmsOnline();
-            Query(CommonDatabaseConnectionConfiguration.Instance, "DELETE FROM dbo.BR_FIRMY_ONLINE WHERE NAZWA_SERWERA <> 'localhost'; SELECT 1");
-            Query(Demo, "DELETE FROM dbo.BR_MZBDBSTATE; SELECT 1");
+            PrepareDemoNeedingUpdate();
 
             // The configuration server file in a folder of the test's own, named by the program's settings.
             string folder = StartTests.NewFolder("mzb");

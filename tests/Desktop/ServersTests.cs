@@ -9,9 +9,8 @@ using PELSANIA.RALSAVEL.BOK.Presentation.Controls;
 using PELSANIA.RALSAVEL.BOK.Presentation.Forms;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
-using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
-using PELSANIA.RALSAVEL.OMS.Common.Helpers;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls;
+using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.Desktop
@@ -23,62 +22,22 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
     /// </summary>
     public class ServersTests : IDisposable
     {
-        class AnsweringLogEx : LogEx
-        {
-            public readonly List<string> Messages = new List<string>();
-            public DialogResult Answer = DialogResult.Yes;
-            protected override void RegisterLogExInstances() { RegisterLogExInstanceStatic(this); }
-            protected override DialogResult ShowMessage(LogExOutputType outputTypeLocal, string messageText, string messageCaption, MessageBoxButtons buttons, MessageBoxIcon icon)
-            {
-                Messages.Add(messageText);
-                return buttons == MessageBoxButtons.YesNo ? Answer : DialogResult.OK;
-            }
-        }
-
         readonly AnsweringLogEx log = new AnsweringLogEx();
         readonly Form window = new Form();
         readonly ServersListPreviewControl view = new ServersListPreviewControl();
 
         public ServersTests()
         {
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"));
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             window.Controls.Add(view);
             window.Show();
         }
 
         public void Dispose() { window.Dispose(); }
 
-        static T Get<T>(Control parent, string name) where T : Control { return (T)parent.Controls.Find(name, true).Single(); }
-
-        static void Press(Form form, string button, Keys key) { Get<OperationButton>(form, button).HandleOnKeyDown(new KeyEventArgs(key)); }
-
-        /// <summary>
-        /// Presses the view's key; the edit form it opens is handed to the action, and closed afterwards if still open (an
-        /// exception of the action is thrown once the form is closed, so nothing waits on the modal form).
-        /// </summary>
-        void PressWithForm(Keys key, Action<ServerItemEditForm> action)
-        {
-            var timer = new Timer { Interval = 100 };
-            Exception failure = null;
-            timer.Tick += (sender, e) =>
-            {
-                ServerItemEditForm form = Application.OpenForms.OfType<ServerItemEditForm>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Dispose();
-                try { action(form); }
-                catch (Exception exception) { failure = exception; }
-                finally { if (form.Visible) form.Close(); }
-            };
-            timer.Start();
-            Assert.True(view.HandleOnKeyDown(new KeyEventArgs(key)));
-            timer.Dispose();
-            if (failure != null) throw failure;
-        }
-
         void Focus(int serverID)
         {
-            var gridView = (GridView)Get<GridControl>(view, "gridControl").MainView;
+            var gridView = (GridView)Dialogs.Get<GridControl>(view, "gridControl").MainView;
             var items = (ServerItemsList)((BindingSource)gridView.GridControl.DataSource).DataSource;
             gridView.FocusedRowHandle = gridView.GetRowHandle(items.IndexOf(items.Single(item => item.ServerID == serverID)));
         }
@@ -98,17 +57,17 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             int? addedID = null;
             var shown = new List<DialogResult>();
 
-            PressWithForm(Keys.Insert, form =>
+            Dialogs.While(() => Assert.True(view.HandleOnKeyDown(new KeyEventArgs(Keys.Insert))), form =>
             {
-                var name = Get<SqlServerNameLoadingEditBoxHolderControl>(form, "sqlServerNameLoadingEditBoxHolderControl");
-                Press(form, "operationButtonSave", Keys.F10);
+                var name = Dialogs.Get<SqlServerNameLoadingEditBoxHolderControl>(form, "sqlServerNameLoadingEditBoxHolderControl");
+                Dialogs.Press(form, Keys.F10);
                 name.Text = "brak-serwera.invalid";
-                Press(form, "operationButtonSave", Keys.F10);
+                Dialogs.Press(form, Keys.F10);
                 shown.Add(form.DialogResult);
                 name.Text = "LOCALHOST";
-                Press(form, "operationButtonSave", Keys.F10);
+                Dialogs.Press(form, Keys.F10);
                 shown.Add(form.DialogResult);
-                addedID = form.ServerID;
+                addedID = ((ServerItemEditForm)form).ServerID;
             });
 
             Assert.Equal("Proszę wprowadzić Nazwę serwera.", log.Messages.First());
@@ -132,18 +91,18 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             string password = null;
             bool nameReadOnly = false;
 
-            PressWithForm(Keys.F2, form =>
+            Dialogs.While(() => Assert.True(view.HandleOnKeyDown(new KeyEventArgs(Keys.F2))), form =>
             {
-                password = Get<TextEdit>(form, "textEdit_MSSQL_Password").Text;
-                nameReadOnly = Get<SqlServerNameLoadingEditBoxHolderControl>(form, "sqlServerNameLoadingEditBoxHolderControl").ReadOnly;
-                Get<CheckEdit>(form, "activeTransferEditControl").Checked = false;
-                Press(form, "operationButtonSave", Keys.F10);
+                password = Dialogs.Get<TextEdit>(form, "textEdit_MSSQL_Password").Text;
+                nameReadOnly = Dialogs.Get<SqlServerNameLoadingEditBoxHolderControl>(form, "sqlServerNameLoadingEditBoxHolderControl").ReadOnly;
+                Dialogs.Get<CheckEdit>(form, "activeTransferEditControl").Checked = false;
+                Dialogs.Press(form, Keys.F10);
             });
 
             Assert.Equal("Hasło zażółć 1", password);
             Assert.True(nameReadOnly);
             ServerItem edited = view.GetFocusedItem();
-            Assert.Equal(new object[] { serverID, name, "Odbiór", false }, new object[] { edited.ServerID, edited.ServerName, edited.DataTransferDirectionName, edited.ActiveTransfer });
+            Assert.Equal(new object[] { serverID, name, "Odbiór", false, false }, new object[] { edited.ServerID, edited.ServerName, edited.DataTransferDirectionName, edited.ActiveTransfer, edited.UseCommonAuthentication });
 
             log.Answer = DialogResult.No;
             view.HandleOnKeyDown(new KeyEventArgs(Keys.Delete));
