@@ -16,6 +16,8 @@ using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.Common.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching;
+using PELSANIA.RALSAVEL.OMS.Common.Helpers;
+using PELSANIA.RALSAVEL.Tests.DataAccess;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.Desktop
@@ -142,9 +144,8 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         [Fact]
         public void MainWindowListsTheServersOfTheConfigurationDatabaseAndStaysASingleCopy()
         {
-            var log = new AnsweringLogEx();
-            CommonDatabaseConnectionConfiguration.Instance.SetServerName("localhost");
-            Assert.True(CommonLogicScriptCaller.Instance.CreateConfigDatabase("localhost"), string.Join(" | ", log.Messages));
+            new AnsweringLogEx();
+            ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             string name = "srv-" + Guid.NewGuid();
             ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem { ServerName = name, UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka", ActiveTransfer = true });
             string folder = NewFolder("desktop");
@@ -205,14 +206,20 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         [Fact]
         public void DeployMergeGssOfTheExeMergesAFolderAndEnds()
         {
+            // Only the folder's own .sql files, in name order; the output's folder is created.
             string folder = NewFolder("mergegss");
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
             File.WriteAllText(Path.Combine(folder, "b.sql"), "SELECT 2");
-            File.WriteAllText(Path.Combine(folder, "a.sql"), "SELECT 1");
-            string output = Path.Combine(folder, "merged.sql");
+            File.WriteAllText(Path.Combine(folder, "a.sql"), "SELECT 'zażółć'");
+            File.WriteAllText(Path.Combine(folder, "note.txt"), "not sql");
+            File.WriteAllText(Path.Combine(folder, "sub", "c.sql"), "SELECT 3");
+            string output = Path.Combine(folder, "out", "merged.sql");
             try
             {
                 Assert.Equal(0, StartExe(string.Format("deploy mergegss \"{0}\" \"{1}\"", folder, output)));
-                Assert.Equal("GO -- a.sql\nSELECT 1\nGO -- b.sql\nSELECT 2\n", File.ReadAllText(output).Replace("\r\n", "\n"));
+                string merged = File.ReadAllText(output);
+                Assert.Equal("GO -- a.sql\nSELECT 'zażółć'\nGO -- b.sql\nSELECT 2\n", merged.Replace("\r\n", "\n"));
+                Assert.Equal(new[] { "SELECT 'zażółć'", "SELECT 2" }, Strings.SplitGss(merged));
                 Assert.Equal(0, StartExe("deploy"));
             }
             finally
