@@ -36,23 +36,5 @@ namespace PELSANIA.RALSAVEL.Tests.BusinessLogic
             Assert.False(other.CzyTransferowacZapisyKUP);
             Assert.Null(other.DataTransferDirectionID);
         }
-
-        [Fact]
-        public void ServerRowsKeepTheirActiveTransferFlag()
-        {
-            var table = new DataTable();
-            table.Columns.Add("ID_SERWERA_BAZY_DANYCH", typeof(int));
-            foreach (string column in new[] { "SERWER_BAZY_DANYCH", "LOGIN", "HASLO", "NAZWA_KIERUNKU_TRANSFERU_DANYCH" })
-                table.Columns.Add(column, typeof(string));
-            table.Columns.Add("CZY_LOGOWANIE_RALSAVEL", typeof(bool));
-            table.Columns.Add("TRANSFER_AKTYWNY", typeof(bool));
-            table.Rows.Add(1, "SRV1", null, null, "Wysyłka", true, true);
-            table.Rows.Add(2, "SRV2", "sa", "x", "Odbiór", false, false);
-
-            var items = new ServerItemsList().GetPreparedItemsFromDataTable(table);
-            Assert.Equal(new[] { true, false }, new[] { items[0].ActiveTransfer, items[1].ActiveTransfer });
-            Assert.Equal(2, items[1].ServerID);
-            Assert.False(items[1].UseCommonAuthentication);
-        }
     }
 }

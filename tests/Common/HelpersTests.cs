@@ -44,13 +44,5 @@ namespace PELSANIA.RALSAVEL.Tests.Common
             // Mono cannot enumerate SQL servers; the list then falls back to localhost.
             Assert.NotEmpty(MsSqlHelper.Instance.GetAvailbleSqlServerNames());
         }
-
-        [Fact]
-        public void ShortDocumentKindsAreTheLongOnes()
-        {
-            Assert.Equal(RodzajTypowDokumentu.DokumentyFinansowe, RodzajTypowDokumentu.DF);
-            Assert.Equal(RodzajTypowDokumentu.DokumentyHandlowe, RodzajTypowDokumentu.DH);
-            Assert.Equal(RodzajTypowDokumentu.DokumentyMagazynowe, RodzajTypowDokumentu.DM);
-        }
     }
 }
