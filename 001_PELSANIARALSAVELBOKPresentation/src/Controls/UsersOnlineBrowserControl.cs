@@ -34,10 +34,6 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
 
         #region Inner controls properties
 
-        [DefaultValue("Użytkownicy on-line")]
-        [Category("Inner controls properties")]
-        public string GroupControlText { get { return groupControl.Text; } set { groupControl.Text = value; } }
-
         [DefaultValue(null)]
         [Category("Inner controls properties")]
         public Image GroupControlCaptionImage { get { return groupControl.CaptionImage; } set { groupControl.CaptionImage = value; } }
