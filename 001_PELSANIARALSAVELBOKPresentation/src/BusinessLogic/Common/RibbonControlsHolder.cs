@@ -27,18 +27,6 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.BusinessLogic.Common
             private set;
         }
 
-        public RibbonStatusBar RibbonStatusBar
-        {
-            get;
-            private set;
-        }
-
-        public ApplicationMenu ApplicationMenu
-        {
-            get;
-            private set;
-        }
-
         #endregion
 
         #region Constructors
@@ -49,15 +37,13 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.BusinessLogic.Common
         public RibbonControlsHolder(RibbonControl ribbon, RibbonStatusBar ribbonStatusBar, ApplicationMenu applicationMenu)
         {
             Ribbon = ribbon;
-            RibbonStatusBar = ribbonStatusBar;
-            ApplicationMenu = applicationMenu;
 
             contextBarStaticItem = new BarStaticItem { Name = "contextBarStaticItem" };
             configurationDatabaseBarStaticItem = new BarStaticItem { Name = "configurationDatabaseBarStaticItem", Alignment = BarItemLinkAlignment.Right };
 
             Ribbon.Items.AddRange(new BarItem[] { contextBarStaticItem, configurationDatabaseBarStaticItem });
-            RibbonStatusBar.ItemLinks.Add(contextBarStaticItem);
-            RibbonStatusBar.ItemLinks.Add(configurationDatabaseBarStaticItem);
+            ribbonStatusBar.ItemLinks.Add(contextBarStaticItem);
+            ribbonStatusBar.ItemLinks.Add(configurationDatabaseBarStaticItem);
         }
 
         #endregion
