@@ -23,7 +23,6 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.BO.Filtering
             ControlName = controlName;
             Caption = caption;
             Items = items ?? new List<IGenericComboBoxEditItem<TValue>>();
-            StateType = EnumComboBoxEditStateType.ComboBoxOnly;
         }
 
         #endregion
@@ -38,17 +37,17 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.BO.Filtering
 
         #region IComboBoxEditState Members
 
-        public bool ReadOnly { get; set; }
+        public bool ReadOnly { get { return false; } }
 
-        public EnumComboBoxEditStateType StateType { get; set; }
+        public EnumComboBoxEditStateType StateType { get { return EnumComboBoxEditStateType.ComboBoxOnly; } }
 
-        public int? TextMaxLength { get; set; }
+        public int? TextMaxLength { get { return null; } }
 
         public string ControlName { get; private set; }
 
         public string Caption { get; private set; }
 
-        public string ToolTip { get; set; }
+        public string ToolTip { get { return null; } }
 
         ICollection IComboBoxEditState.Items
         {
