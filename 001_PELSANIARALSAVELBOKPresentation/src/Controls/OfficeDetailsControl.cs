@@ -17,7 +17,6 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
     {
         #region Private fields
 
-        private bool readOnly = false;
         private OfficeConfiguration office = null;
 
         #endregion
@@ -44,10 +43,9 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         [Category("Inner controls properties")]
         public bool ReadOnly
         {
-            get { return readOnly; }
+            get { return officeBranchNumberEditControl.Properties.ReadOnly; }
             set
             {
-                readOnly = value;
                 officeBranchNumberEditControl.Properties.ReadOnly = value;
                 nameEditControl.Properties.ReadOnly = value;
                 nipEditControl.Properties.ReadOnly = value;
