@@ -9,6 +9,7 @@ using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
 using PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common;
 using PELSANIA.RALSAVEL.Tests.DataAccess;
+using PELSANIA.RALSAVEL.Tests.Service;
 using Xunit;
 
 namespace PELSANIA.RALSAVEL.Tests.Desktop
@@ -24,15 +25,10 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             new AnsweringLogEx();
             ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             int serverID = ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem { ServerName = "localhost", UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka" }).Value;
-            int? sftpFirmID = FirmSFTPLogicScriptCaller.Instance.ZapiszFirmeSFTP(serverID, null, "127.0.0.1/wymiana", 2222, "ralsavel", "ralsavel-sftp", "RALSAVEL_DEMO", 0,
-                "ul. Prosta 1", "00-001", "Warszawa", "klient@example.com", 1m, "Przykładowa Firma Handlowa Sp. z o.o.", "5260000001", 1, 0, 1, 3, 0);
+            int? sftpFirmID = ScheduleTests.SaveSampleFirmConfiguration(serverID);
             // Two one-time tasks due a while ago: both are planned, the earlier one is taken by the service.
             foreach (int minutes in new[] { 2, 1 })
-            {
-                DateTime due = DateTime.Now.AddMinutes(-minutes), never = due.AddYears(100);
-                Assert.NotNull(ScheduleLogicScriptCaller.Instance.ZapiszZadanie("Zadanie " + minutes, sftpFirmID, 1, due.Date, due, 4, 0, 3, never, 0, never, never, 0,
-                    0, 0, 0, 0, 0, 0, 0, 0, 0, due.Date, never, true, 0, 0, 0, 0, 0, 0, 0, 0, 0));
-            }
+                ServiceAgentTests.SaveOneTimeTask("Zadanie " + minutes, sftpFirmID, DateTime.Now.AddMinutes(-minutes));
             Assert.True(SFTPServiceAgentLogicScriptCaller.Instance.ZaplanujRealizacjeZadan(serverID));
             Assert.NotNull(SFTPServiceAgentLogicScriptCaller.Instance.RozpocznijRealizacjeKolejnegoZadania(serverID));
             // As the main window does before it shows the views.

@@ -32,10 +32,16 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         {
             ConfigurationDatabaseTests.PrepareConfigurationDatabase();
             int? serverID = ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem { ServerName = "localhost", UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka" });
-            int? sftpFirmID = FirmSFTPLogicScriptCaller.Instance.ZapiszFirmeSFTP(serverID, null, "127.0.0.1/wymiana", 2222, "ralsavel", "ralsavel-sftp", "RALSAVEL_DEMO", 0,
-                "ul. Prosta 1", "00-001", "Warszawa", "klient@example.com", 1m, "Przykładowa Firma Handlowa Sp. z o.o.", "5260000001", 1, 0, 1, 3, 0);
+            int? sftpFirmID = SaveSampleFirmConfiguration(serverID);
             context = new MainControlsContext { ServerID = serverID, ServerName = "localhost", DataTransferDirectionName = "Wysyłka", SftpFirmID = sftpFirmID,
                 DatabaseName = "RALSAVEL_DEMO", FirmName = "Przykładowa Firma Handlowa Sp. z o.o.", FirmID = 1m, Prgkod = 3 };
+        }
+
+        /// <summary>The SFTP configuration of firm 1 of the sample client database (program WF-Mag) on the SFTP stand-in.</summary>
+        internal static int? SaveSampleFirmConfiguration(int? serverID)
+        {
+            return FirmSFTPLogicScriptCaller.Instance.ZapiszFirmeSFTP(serverID, null, "127.0.0.1/wymiana", 2222, "ralsavel", "ralsavel-sftp", "RALSAVEL_DEMO", 0,
+                "ul. Prosta 1", "00-001", "Warszawa", "klient@example.com", 1m, "Przykładowa Firma Handlowa Sp. z o.o.", "5260000001", 1, 0, 1, 3, 0);
         }
 
         static T Get<T>(Control form, string name) where T : Control { return Dialogs.Get<T>(form, name); }
