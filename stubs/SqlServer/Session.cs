@@ -1,7 +1,6 @@
 // A stand-in for Microsoft SQL Server used by the product: one client connection's session — the T-SQL
 // interpreter (statements, control flow, variables, procedures, transactions, errors) over SQLite.
 using System.Collections.Concurrent;
-using System.Text;
 using Microsoft.Data.Sqlite;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 
@@ -10,7 +9,7 @@ namespace SqlServerStandIn;
 sealed class Var { public SqlT Type; public object Value; }
 sealed class Frame { public Dictionary<string, Var> Vars = new(StringComparer.OrdinalIgnoreCase); public object ScopeIdentity; public string Proc; }
 sealed class ReturnSignal : Exception { public int Value; }
-sealed class LoopSignal : Exception { public bool Break; }
+sealed class LoopSignal : Exception { } // BREAK
 /// <summary>An argument of a procedure call; Back receives an OUTPUT value.</summary>
 sealed class Arg { public string Name; public object Value; public bool Output; public Action<object> Back; }
 
@@ -18,9 +17,9 @@ sealed class Session : IDisposable
 {
 	public readonly Server Server; public readonly int Spid;
 	public SqliteConnection Db; public string CurDb, LoginDb;
-	public long RowCount; public int TranCount, LastError; public object Identity; public bool NoCount, XactAbort;
-	public Frame Frame = new(); public SqlError Caught; public Reply R;
-	int tryDepth; long tranId;
+	public long RowCount; public int TranCount; public bool NoCount;
+	public Frame Frame = new(); public Reply R;
+	long tranId;
 	readonly Dictionary<string, string> attached = new(StringComparer.OrdinalIgnoreCase);
 	static readonly ConcurrentDictionary<string, TSqlFragment> parsed = new();
 
@@ -54,7 +53,6 @@ sealed class Session : IDisposable
 	public void Use(string db) { Schema(db); CurDb = (string)Scalar("SELECT name FROM main.__databases WHERE name = @n COLLATE TSQL", ("@n", db)); }
 
 	public object DbId(string name) => name == null ? null : Scalar("SELECT database_id FROM main.__databases WHERE name = @n COLLATE TSQL", ("@n", name));
-	public object DbName(object id) => id == null ? null : Scalar("SELECT name FROM main.__databases WHERE database_id = @n", ("@n", id));
 
 	/// <summary>OBJECT_ID: a table or procedure of a database given by a one-, two- or three-part name.</summary>
 	public object ObjectId(string name, string type, bool mayAttach = true)
@@ -154,7 +152,6 @@ sealed class Session : IDisposable
 	{
 		if (e.Class > 10) Console.Error.WriteLine($"[{Spid}] error {e.Number} in {CurDb}{(e.Proc != null ? "." + e.Proc : "")} line {e.Line}: {e.Message}");
 		R.Message(e.Number, e.Class, e.State, e.Message, Server.Name, e.Proc ?? "", e.Line == 0 ? 1 : e.Line);
-		if (e.Class > 10) LastError = e.Number;
 	}
 
 	/// <summary>Runs an RPC: a stored procedure or sp_executesql; sends RETURNSTATUS, RETURNVALUEs, DONEPROC.</summary>
@@ -198,7 +195,7 @@ sealed class Session : IDisposable
 		var sa = args.FirstOrDefault(a => "@statement".Equals(a.Name, StringComparison.OrdinalIgnoreCase)) ?? args[0];
 		var pa = args.FirstOrDefault(a => "@params".Equals(a.Name, StringComparison.OrdinalIgnoreCase)) ?? (args.Count > 1 && args[1].Name == null ? args[1] : null);
 		string stmt = Values.ToStr(sa.Value), decl = pa != null ? Values.ToStr(pa.Value) : "";
-		var saved = Frame; var f = new Frame { ScopeIdentity = null };
+		var saved = Frame; var f = new Frame();
 		var named = args.Where(a => a != sa && a != pa).ToList();
 		if (!string.IsNullOrWhiteSpace(decl))
 		{
@@ -230,9 +227,9 @@ sealed class Session : IDisposable
 		if (TranCount == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
 		if (--TranCount == 0) { Sql("COMMIT"); R.EnvChangeBytes(9, Array.Empty<byte>(), BitConverter.GetBytes(tranId)); }
 	}
-	public void Rollback(bool quiet = false)
+	public void Rollback()
 	{
-		if (TranCount == 0) { if (quiet) return; throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION."); }
+		if (TranCount == 0) return;
 		TranCount = 0; Sql("ROLLBACK"); R.EnvChangeBytes(10, Array.Empty<byte>(), BitConverter.GetBytes(tranId));
 	}
 
@@ -240,7 +237,7 @@ sealed class Session : IDisposable
 	public void Reset()
 	{
 		if (TranCount > 0) { TranCount = 0; Sql("ROLLBACK"); }
-		CurDb = LoginDb; NoCount = false; XactAbort = false; Frame = new Frame(); LastError = 0;
+		CurDb = LoginDb; NoCount = false; Frame = new Frame();
 	}
 
 	#endregion
@@ -253,16 +250,14 @@ sealed class Session : IDisposable
 	{
 		try
 		{
-			try { Exec(st); LastError = 0; }
+			try { Exec(st); }
 			catch (SqliteException ex) { throw Map(ex); }
 		}
 		catch (SqlError e)
 		{
 			if (e.Line == 0) e.Line = st.StartLine;
 			e.Proc ??= Frame.Proc;
-			LastError = e.Number;
-			if (XactAbort && TranCount > 0) { Rollback(true); throw; }
-			if (e.StatementOnly && tryDepth == 0) { Send(e); return; }
+			if (e.StatementOnly) { Send(e); return; }
 			throw;
 		}
 	}
@@ -273,11 +268,9 @@ sealed class Session : IDisposable
 	{
 		switch (st)
 		{
-			case PredicateSetStatement ps:
+			case PredicateSetStatement ps: // SET NOCOUNT
 				if ((ps.Options & SetOptions.NoCount) != 0) NoCount = ps.IsOn;
-				if ((ps.Options & SetOptions.XactAbort) != 0) XactAbort = ps.IsOn;
 				return;
-			case SetOnOffStatement: return;
 			case UseStatement u: Use(u.DatabaseName.Value); R.EnvChange(1, CurDb, ""); return;
 			case CreateDatabaseStatement cd: CreateDatabase(cd.DatabaseName.Value); return;
 			case DeclareVariableStatement d:
@@ -290,10 +283,7 @@ sealed class Session : IDisposable
 			case SetVariableStatement sv:
 				{
 					var v = Frame.Vars.TryGetValue(sv.Variable.Name, out var x) ? x : throw new SqlError(137, $"Must declare the scalar variable \"{sv.Variable.Name}\".");
-					object val = Eval(sv.Expression, out _);
-					if (sv.AssignmentKind == AssignmentKind.AddEquals) val = v.Type.IsString ? Values.ToStr(v.Value) + Values.ToStr(val) : v.Value == null || val == null ? null : (object)(Convert.ToDecimal(v.Value) + Convert.ToDecimal(val));
-					else if (sv.AssignmentKind != AssignmentKind.Equals) throw new SqlError(102, "Compound assignment not supported here.");
-					v.Value = Values.Convert(val, v.Type);
+					v.Value = Values.Convert(Eval(sv.Expression, out _), v.Type);
 					return;
 				}
 			case SelectStatement s: Select(s); return;
@@ -307,70 +297,25 @@ sealed class Session : IDisposable
 				while (Cond(w.Predicate))
 				{
 					try { Run(w.Statement); }
-					catch (LoopSignal l) { if (l.Break) break; }
+					catch (LoopSignal) { break; }
 				}
 				return;
-			case BreakStatement: throw new LoopSignal { Break = true };
-			case ContinueStatement: throw new LoopSignal { Break = false };
+			case BreakStatement: throw new LoopSignal();
 			case BeginEndBlockStatement b: RunList(b.StatementList.Statements); return;
 			case ReturnStatement r: throw new ReturnSignal { Value = r.Expression != null ? Convert.ToInt32(Values.Convert(Eval(r.Expression, out _), SqlT.Int) ?? 0L) : 0 };
 			case ProcedureStatementBody p: SaveProc(p); return;
 			case DropProcedureStatement dp:
-				foreach (var o in dp.Objects) DropObject(o, "P", dp.IsIfExists);
+				foreach (var o in dp.Objects) DropObject(o, "P");
 				return;
 			case DropTableStatement dt:
-				foreach (var o in dt.Objects) DropObject(o, "U", dt.IsIfExists);
+				foreach (var o in dt.Objects) DropObject(o, "U");
 				return;
 			case CreateTableStatement ct: CreateTable(ct); return;
-			case AlterTableAddTableElementStatement at: AlterTableAdd(at); return;
-			case CreateIndexStatement: case AlterTableConstraintModificationStatement: return;
 			case ExecuteStatement ex: Execute(ex.ExecuteSpecification); return;
-			case BeginTransactionStatement: Begin(); return;
-			case CommitTransactionStatement: Commit(); return;
-			case RollbackTransactionStatement: Rollback(); return;
-			case PrintStatement pr: R.Message(0, 0, 1, Values.ToStr(Eval(pr.Expression, out _)) ?? "", Server.Name, Frame.Proc ?? "", pr.StartLine); return;
-			case RaiseErrorStatement re:
-				{
-					object first = Eval(re.FirstParameter, out _);
-					int sev = Convert.ToInt32(Eval(re.SecondParameter, out _)), state = Convert.ToInt32(Eval(re.ThirdParameter, out _));
-					string msg = first is string s ? Format(s, re.OptionalParameters.Select(p => Eval(p, out _)).ToList()) : $"Error {first}, severity {sev}, state {state} was raised.";
-					var e = new SqlError(first is string ? 50000 : Convert.ToInt32(first), msg, (byte)sev, (byte)state, statementOnly: true) { Line = re.StartLine };
-					if (sev <= 10) { R.Message(e.Number, (byte)sev, (byte)state, msg, Server.Name, Frame.Proc ?? "", re.StartLine); return; }
-					throw e;
-				}
-			case ThrowStatement th:
-				if (th.ErrorNumber == null) throw Caught ?? new SqlError(10704, "To rethrow an error, a THROW statement must be used inside a CATCH block.");
-				throw new SqlError(Convert.ToInt32(Eval(th.ErrorNumber, out _)), Values.ToStr(Eval(th.Message, out _)), 16, Convert.ToByte(Eval(th.State, out _))) { Line = th.StartLine };
-			case TryCatchStatement tc:
-				{
-					SqlError caught = null;
-					tryDepth++;
-					try { RunList(tc.TryStatements.Statements); }
-					catch (SqlError e) { caught = e; }
-					finally { tryDepth--; }
-					if (caught == null) return;
-					var savedCaught = Caught; Caught = caught;
-					try { RunList(tc.CatchStatements.Statements); } finally { Caught = savedCaught; }
-					return;
-				}
+			case RaiseErrorStatement re: // RAISERROR(N'message', severity, state): an error of the statement
+				throw new SqlError(50000, Values.ToStr(Eval(re.FirstParameter, out _)), Convert.ToByte(Eval(re.SecondParameter, out _)), Convert.ToByte(Eval(re.ThirdParameter, out _)), statementOnly: true) { Line = re.StartLine };
 		}
 		throw new SqlError(102, $"The stand-in does not run this statement: {st.GetType().Name}.");
-	}
-
-	static string Format(string fmt, List<object> args)
-	{
-		var sb = new StringBuilder(); int k = 0;
-		for (int i = 0; i < fmt.Length; i++)
-		{
-			if (fmt[i] == '%' && i + 1 < fmt.Length)
-			{
-				int j = i + 1; while (j < fmt.Length && "-+ #0123456789.lhI".Contains(fmt[j])) j++;
-				if (j < fmt.Length && "sdiuxXo".Contains(fmt[j])) { sb.Append(k < args.Count ? Values.ToStr(args[k++]) ?? "(null)" : ""); i = j; continue; }
-				if (fmt[i + 1] == '%') { sb.Append('%'); i++; continue; }
-			}
-			sb.Append(fmt[i]);
-		}
-		return sb.ToString();
 	}
 
 	/// <summary>Value of an expression (literals and variables directly, the rest through SQLite).</summary>
@@ -416,7 +361,6 @@ sealed class Session : IDisposable
 			RowCount = rows.Count;
 			return;
 		}
-		if (s.Into != null) throw new SqlError(102, "SELECT INTO is not run by the stand-in.");
 		var rs = Rows(tr.Query(s.QueryExpression, out var cs), tr);
 		SendRows(cs, rs);
 		RowCount = rs.Count;
@@ -439,7 +383,7 @@ sealed class Session : IDisposable
 		return (sch, name, cols);
 	}
 
-	static string Conv(Col c, string sql) => c.Type.IsInteger && c.Type.Name != "bit" || (c.Type.IsString && c.Type.Size < 0) ? sql : $"__conv('{c.Type}', {sql}, -1)";
+	static string Conv(Col c, string sql) => c.Type.IsInteger && c.Type.Name != "bit" || (c.Type.IsString && c.Type.Size < 0) ? sql : $"__conv('{c.Type}', {sql}, 1)";
 
 	void Insert(InsertSpecification spec)
 	{
@@ -453,26 +397,22 @@ sealed class Session : IDisposable
 		string sql;
 		switch (spec.InsertSource)
 		{
-			case ValuesInsertSource vs when vs.IsDefaultValues:
-				sql = dflt.Count > 0 ? $"INSERT INTO {sch}.{Q(name)} ({colSql}) VALUES ({string.Join(", ", dflt.Select(c => c.Dflt))})" : $"INSERT INTO {sch}.{Q(name)} DEFAULT VALUES";
-				break;
 			case ValuesInsertSource vs:
 				sql = $"INSERT INTO {sch}.{Q(name)} ({colSql}) VALUES " + string.Join(", ", vs.RowValues.Select(r =>
 				{
 					if (r.ColumnValues.Count != targets.Count) throw new SqlError(110, "There are fewer columns in the INSERT statement than values specified in the VALUES clause.");
-					return "(" + string.Join(", ", r.ColumnValues.Select((v, i) => v is DefaultLiteral ? (targets[i].Dflt ?? "NULL") : Conv(targets[i], tr.Expr(v).Sql)).Concat(dflt.Select(c => c.Dflt))) + ")";
+					return "(" + string.Join(", ", r.ColumnValues.Select((v, i) => Conv(targets[i], tr.Expr(v).Sql)).Concat(dflt.Select(c => c.Dflt))) + ")";
 				}));
 				break;
-			case SelectInsertSource ss:
+			default:
 				{
-					string q = tr.Query(ss.Select, out var qc);
+					string q = tr.Query(((SelectInsertSource)spec.InsertSource).Select, out _);
 					sql = $"INSERT INTO {sch}.{Q(name)} ({colSql}) SELECT *{string.Concat(dflt.Select(c => ", " + c.Dflt))} FROM ({q})";
 					break;
 				}
-			default: throw new SqlError(102, "INSERT ... EXEC is not run by the stand-in.");
 		}
 		RowCount = Sql(sql, tr);
-		if (RowCount > 0 && cols.Any(c => c.Ident)) Frame.ScopeIdentity = Identity = (decimal)(long)Scalar("SELECT last_insert_rowid()");
+		if (RowCount > 0 && cols.Any(c => c.Ident)) Frame.ScopeIdentity = (decimal)(long)Scalar("SELECT last_insert_rowid()");
 		Done(RowCount);
 	}
 
@@ -480,23 +420,17 @@ sealed class Session : IDisposable
 	{
 		var (sch, name, cols) = Target(spec.Target);
 		var tr = new Translator(this);
-		string alias = ((NamedTableReference)spec.Target).SchemaObject.BaseIdentifier.Value, from = null;
-		if (spec.FromClause != null) tr.PushFrom(spec.FromClause, out from);
-		else tr.PushTable(alias, cols.Select(c => (c.Name, c.Type)).ToList());
-		string where = spec.WhereClause != null ? tr.Bool(spec.WhereClause.SearchCondition) : "1";
+		string alias = ((NamedTableReference)spec.Target).SchemaObject.BaseIdentifier.Value;
+		tr.PushTable(alias, cols.Select(c => (c.Name, c.Type)).ToList());
 		var sets = new List<string>();
-		foreach (var sc in spec.SetClauses)
+		foreach (AssignmentSetClause a in spec.SetClauses) // SET column = value
 		{
-			if (sc is not AssignmentSetClause a || a.Column == null || a.AssignmentKind != AssignmentKind.Equals) throw new SqlError(102, "The stand-in runs only SET column = value in UPDATE.");
 			string cn = a.Column.MultiPartIdentifier.Identifiers[^1].Value;
 			var col = cols.FirstOrDefault(c => c.Name.Equals(cn, StringComparison.OrdinalIgnoreCase)) ?? throw new SqlError(207, $"Invalid column name '{cn}'.");
-			string v = Conv(col, tr.Expr(a.NewValue).Sql);
-			sets.Add(Q(col.Name) + " = " + (from == null ? v : $"(SELECT {v} FROM {from} WHERE {where} AND {Q(alias)}.rowid = \"__t\".rowid)"));
+			sets.Add(Q(col.Name) + " = " + Conv(col, tr.Expr(a.NewValue).Sql));
 		}
+		string sql = $"UPDATE {sch}.{Q(name)} AS {Q(alias)} SET {string.Join(", ", sets)}" + (spec.WhereClause != null ? " WHERE " + tr.Bool(spec.WhereClause.SearchCondition) : "");
 		tr.Pop();
-		string sql = from == null
-			? $"UPDATE {sch}.{Q(name)} AS {Q(alias)} SET {string.Join(", ", sets)} WHERE {where}"
-			: $"UPDATE {sch}.{Q(name)} AS \"__t\" SET {string.Join(", ", sets)} WHERE \"__t\".rowid IN (SELECT {Q(alias)}.rowid FROM {from} WHERE {where})";
 		RowCount = Sql(sql, tr);
 		Done(RowCount);
 	}
@@ -505,17 +439,9 @@ sealed class Session : IDisposable
 	{
 		var (sch, name, cols) = Target(spec.Target);
 		var tr = new Translator(this);
-		string alias = ((NamedTableReference)spec.Target).SchemaObject.BaseIdentifier.Value, sql;
-		if (spec.FromClause != null)
-		{
-			tr.PushFrom(spec.FromClause, out var from);
-			sql = $"DELETE FROM {sch}.{Q(name)} WHERE rowid IN (SELECT {Q(alias)}.rowid FROM {from}{(spec.WhereClause != null ? " WHERE " + tr.Bool(spec.WhereClause.SearchCondition) : "")})";
-		}
-		else
-		{
-			tr.PushTable(alias, cols.Select(c => (c.Name, c.Type)).ToList());
-			sql = $"DELETE FROM {sch}.{Q(name)} AS {Q(alias)}" + (spec.WhereClause != null ? " WHERE " + tr.Bool(spec.WhereClause.SearchCondition) : "");
-		}
+		string alias = ((NamedTableReference)spec.Target).SchemaObject.BaseIdentifier.Value;
+		tr.PushTable(alias, cols.Select(c => (c.Name, c.Type)).ToList());
+		string sql = $"DELETE FROM {sch}.{Q(name)} AS {Q(alias)}" + (spec.WhereClause != null ? " WHERE " + tr.Bool(spec.WhereClause.SearchCondition) : "");
 		tr.Pop();
 		RowCount = Sql(sql, tr);
 		Done(RowCount);
@@ -538,25 +464,16 @@ sealed class Session : IDisposable
 	void CreateTable(CreateTableStatement ct)
 	{
 		var n = ct.SchemaObjectName; string name = n.BaseIdentifier.Value;
-		if (name.StartsWith('#')) throw new SqlError(102, "Temporary tables are not run by the stand-in.");
 		string sch = Schema(n.DatabaseIdentifier?.Value ?? CurDb);
 		if (Scalar($"SELECT 1 FROM {sch}.__objects WHERE name = @n COLLATE TSQL", ("@n", name)) != null) throw new SqlError(2714, $"There is already an object named '{name}' in the database.");
 		var def = ct.Definition; var tr = new Translator(this);
-		var pk = new List<string>(); var uniques = new List<List<string>>();
-		foreach (var c in def.ColumnDefinitions)
-			foreach (var k in c.Constraints.OfType<UniqueConstraintDefinition>())
-				if (k.IsPrimaryKey == true) pk.Add(c.ColumnIdentifier.Value); else uniques.Add(new() { c.ColumnIdentifier.Value });
-		foreach (var k in def.TableConstraints.OfType<UniqueConstraintDefinition>())
-		{
-			var cs = k.Columns.Select(x => x.Column.MultiPartIdentifier.Identifiers[^1].Value).ToList();
-			if (k.IsPrimaryKey == true) pk.AddRange(cs); else uniques.Add(cs);
-		}
+		// PRIMARY KEY of a column or of the table; an IDENTITY column is the table's primary key.
+		var pk = def.ColumnDefinitions.Where(c => c.Constraints.OfType<UniqueConstraintDefinition>().Any()).Select(c => c.ColumnIdentifier.Value)
+			.Concat(def.TableConstraints.OfType<UniqueConstraintDefinition>().SelectMany(k => k.Columns.Select(x => x.Column.MultiPartIdentifier.Identifiers[^1].Value))).ToList();
 		var ident = def.ColumnDefinitions.FirstOrDefault(c => c.IdentityOptions != null);
-		if (ident != null && !(pk.Count == 1 && pk[0].Equals(ident.ColumnIdentifier.Value, StringComparison.OrdinalIgnoreCase)) && pk.Count > 0) { uniques.Add(pk.ToList()); pk.Clear(); }
 		var parts = new List<string>(); var meta = new List<(string, string, int, int, string)>();
 		foreach (var c in def.ColumnDefinitions)
 		{
-			if (c.ComputedColumnExpression != null) throw new SqlError(102, "Computed columns are not run by the stand-in.");
 			var t = Translator.Type(c.DataType); string cn = c.ColumnIdentifier.Value;
 			bool isPk = pk.Any(p => p.Equals(cn, StringComparison.OrdinalIgnoreCase));
 			bool notNull = c.Constraints.OfType<NullableConstraintDefinition>().Any(x => !x.Nullable) || isPk || c == ident;
@@ -566,32 +483,11 @@ sealed class Session : IDisposable
 			meta.Add((cn, t.ToString(), c == ident ? 1 : 0, notNull ? 0 : 1, dflt));
 		}
 		if (pk.Count > 0 && ident == null) parts.Add("PRIMARY KEY (" + string.Join(", ", pk.Select(Q)) + ")");
-		foreach (var u in uniques) parts.Add("UNIQUE (" + string.Join(", ", u.Select(Q)) + ")");
 		Sql($"CREATE TABLE {sch}.{Q(name)} ({string.Join(", ", parts)})");
 		var id = AddObject(sch, name, "U", null);
 		int ord = 1;
 		foreach (var (cn, t, isId, nul, dflt) in meta)
 			Sql($"INSERT INTO {sch}.__cols VALUES (@o, @c, @n, @t, @i, @u, @d)", null, ("@o", id), ("@c", ord++), ("@n", cn), ("@t", t), ("@i", isId), ("@u", nul), ("@d", dflt));
-		if (ident?.IdentityOptions.IdentitySeed is ScalarExpression seed && Convert.ToInt64(Eval(seed, out _)) != 1)
-			Sql($"INSERT INTO {sch}.sqlite_sequence(name, seq) VALUES (@n, @s)", null, ("@n", name), ("@s", Convert.ToInt64(Eval(seed, out _)) - 1));
-	}
-
-	void AlterTableAdd(AlterTableAddTableElementStatement at)
-	{
-		var n = at.SchemaObjectName; string sch = Schema(n.DatabaseIdentifier?.Value ?? CurDb), name = n.BaseIdentifier.Value;
-		var id = Scalar($"SELECT object_id FROM {sch}.__objects WHERE name = @n COLLATE TSQL AND type = 'U'", ("@n", name)) ?? throw new SqlError(4902, $"Cannot find the object \"{name}\" because it does not exist or you do not have permissions.");
-		var tr = new Translator(this);
-		foreach (var c in at.Definition.ColumnDefinitions)
-		{
-			var t = Translator.Type(c.DataType); string cn = c.ColumnIdentifier.Value;
-			object dv = c.DefaultConstraint != null ? Values.Convert(Eval(c.DefaultConstraint.Expression, out _), t) : null;
-			string dflt = c.DefaultConstraint != null ? Conv(new Col(cn, t, false, null, true), "(" + tr.Expr(c.DefaultConstraint.Expression).Sql + ")") : null;
-			bool notNull = c.Constraints.OfType<NullableConstraintDefinition>().Any(x => !x.Nullable);
-			Sql($"ALTER TABLE {sch}.{Q(name)} ADD COLUMN {Q(cn)} {(t.Size < 0 ? t.Name : t.ToString())}{(dv != null ? " DEFAULT " + (Values.ToDb(dv) is string s ? Translator.Lit(s) : Values.ToStr(Values.ToDb(dv))) : "")}{(t.IsString ? " COLLATE TSQL" : "")}");
-			Sql($"INSERT INTO {sch}.__cols VALUES (@o, (SELECT count(*) + 1 FROM {sch}.__cols WHERE object_id = @o), @n, @t, 0, @u, @d)", null, ("@o", id), ("@n", cn), ("@t", t.ToString()), ("@u", notNull ? 0 : 1), ("@d", dflt));
-		}
-		foreach (var d in at.Definition.TableConstraints.OfType<DefaultConstraintDefinition>())
-			Sql($"UPDATE {sch}.__cols SET dflt = @d WHERE object_id = @o AND name = @n COLLATE TSQL", null, ("@o", id), ("@n", d.Column.Value), ("@d", "(" + tr.Expr(d.Expression).Sql + ")"));
 	}
 
 	long AddObject(string sch, string name, string type, string body)
@@ -600,11 +496,11 @@ sealed class Session : IDisposable
 		return (long)Scalar("SELECT last_insert_rowid()");
 	}
 
-	void DropObject(SchemaObjectName n, string type, bool ifExists)
+	void DropObject(SchemaObjectName n, string type)
 	{
 		string sch = Schema(n.DatabaseIdentifier?.Value ?? CurDb), name = n.BaseIdentifier.Value;
 		var id = Scalar($"SELECT object_id FROM {sch}.__objects WHERE name = @n COLLATE TSQL AND type = @t", ("@n", name), ("@t", type));
-		if (id == null) { if (ifExists) return; throw new SqlError(3701, $"Cannot drop the {(type == "U" ? "table" : "procedure")} '{name}', because it does not exist or you do not have permission."); }
+		if (id == null) throw new SqlError(3701, $"Cannot drop the {(type == "U" ? "table" : "procedure")} '{name}', because it does not exist or you do not have permission.");
 		if (type == "U") { Sql($"DROP TABLE {sch}.{Q(name)}"); Sql($"DELETE FROM {sch}.__cols WHERE object_id = @o", null, ("@o", id)); }
 		Sql($"DELETE FROM {sch}.__objects WHERE object_id = @o", null, ("@o", id));
 	}
@@ -615,46 +511,29 @@ sealed class Session : IDisposable
 		string sch = Schema(n.DatabaseIdentifier?.Value ?? CurDb);
 		var id = Scalar($"SELECT object_id FROM {sch}.__objects WHERE name = @n COLLATE TSQL", ("@n", name));
 		if (p is CreateProcedureStatement && id != null) throw new SqlError(2714, $"There is already an object named '{name}' in the database.");
-		if (p is AlterProcedureStatement && id == null) throw new SqlError(208, $"Invalid object name '{name}'.");
 		if (id != null) Sql($"UPDATE {sch}.__objects SET body = @b WHERE object_id = @o", null, ("@b", Text(p)), ("@o", id));
 		else AddObject(sch, name, "P", Text(p));
 	}
 
-	/// <summary>EXEC of a procedure (with arguments, OUTPUT and return value) or of a string.</summary>
+	/// <summary>EXEC of a procedure (with arguments and OUTPUT) or of sp_executesql.</summary>
 	void Execute(ExecuteSpecification spec)
 	{
-		switch (spec.ExecutableEntity)
+		var pr = (ExecutableProcedureReference)spec.ExecutableEntity;
+		var name = pr.ProcedureReference.ProcedureReference.Name;
+		var args = pr.Parameters.Select(p => new Arg
 		{
-			case ExecutableStringList sl:
-				{
-					string text = string.Concat(sl.Strings.Select(x => Values.ToStr(Eval(x, out _))));
-					var saved = Frame; Frame = new Frame();
-					try { RunScript(text); } finally { Frame = saved; }
-					return;
-				}
-			case ExecutableProcedureReference pr:
-				{
-					var name = pr.ProcedureReference.ProcedureReference?.Name ?? SchemaName(Values.ToStr(Eval(pr.ProcedureReference.ProcedureVariable, out _)));
-					var args = pr.Parameters.Select(p => new Arg
-					{
-						Name = p.Variable?.Name,
-						Value = p.ParameterValue is ColumnReferenceExpression c && c.ColumnType == ColumnType.Regular ? c.MultiPartIdentifier.Identifiers[0].Value : p.ParameterValue is DefaultLiteral ? null : Eval(p.ParameterValue, out _),
-						Output = p.IsOutput,
-						Back = p.IsOutput && p.ParameterValue is VariableReference vr ? v => Frame.Vars[vr.Name].Value = Values.Convert(v, Frame.Vars[vr.Name].Type) : null,
-					}).ToList();
-					bool inProc = R.InProc; R.InProc = true;
-					int status;
-					try
-					{
-						if (name.BaseIdentifier.Value.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) { ExecuteSql(args); status = 0; }
-						else status = CallProc(name, args);
-					}
-					finally { R.InProc = inProc; }
-					if (spec.Variable != null) Frame.Vars[spec.Variable.Name].Value = (long)status;
-					return;
-				}
+			Name = p.Variable?.Name,
+			Value = Eval(p.ParameterValue, out _),
+			Output = p.IsOutput,
+			Back = p.IsOutput && p.ParameterValue is VariableReference vr ? v => Frame.Vars[vr.Name].Value = Values.Convert(v, Frame.Vars[vr.Name].Type) : null,
+		}).ToList();
+		bool inProc = R.InProc; R.InProc = true;
+		try
+		{
+			if (name.BaseIdentifier.Value.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) ExecuteSql(args);
+			else CallProc(name, args);
 		}
-		throw new SqlError(102, "This EXEC is not run by the stand-in.");
+		finally { R.InProc = inProc; }
 	}
 
 	int CallProc(SchemaObjectName name, List<Arg> args)
@@ -680,11 +559,11 @@ sealed class Session : IDisposable
 			f.Vars[pn] = new Var { Type = t, Value = Values.Convert(v, t) };
 			if (a != null && a.Output && p.Modifier == ParameterModifier.Output && a.Back != null) outs.Add((a, pn));
 		}
-		var saved = Frame; string savedDb = CurDb; int status = 0; bool noCount = NoCount, xactAbort = XactAbort; // SET options end with the procedure
+		var saved = Frame; string savedDb = CurDb; int status = 0; bool noCount = NoCount; // SET NOCOUNT ends with the procedure
 		Frame = f; CurDb = (string)Scalar("SELECT name FROM main.__databases WHERE name = @n COLLATE TSQL", ("@n", db)) ?? db;
 		try { RunList(proc.StatementList?.Statements ?? new List<TSqlStatement>()); }
 		catch (ReturnSignal r) { status = r.Value; }
-		finally { Frame = saved; CurDb = savedDb; NoCount = noCount; XactAbort = xactAbort; }
+		finally { Frame = saved; CurDb = savedDb; NoCount = noCount; }
 		foreach (var (a, pn) in outs) a.Back(f.Vars[pn].Value);
 		return status;
 	}

@@ -9,38 +9,27 @@ namespace SqlServerStandIn;
 sealed record SqlT(string Name, int Size = 0, byte Prec = 0, byte Scale = 0)
 {
 	public static readonly SqlT Int = new("int"), BigInt = new("bigint"), Bit = new("bit"), Float = new("float"), DateTime = new("datetime"),
-		NVarMax = new("nvarchar", -1), VarBinMax = new("varbinary", -1), Guid = new("uniqueidentifier"), Ident = new("decimal", 0, 38, 0);
-	public bool IsString => Name is "varchar" or "nvarchar" or "char" or "nchar" or "text" or "ntext" or "xml" or "sysname";
-	public bool IsUnicode => Name is "nvarchar" or "nchar" or "ntext" or "xml" or "sysname";
+		NVarMax = new("nvarchar", -1), Ident = new("decimal", 0, 38, 0);
+	public bool IsString => Name is "varchar" or "nvarchar" or "char" or "nchar" or "xml";
+	public bool IsUnicode => Name is "nvarchar" or "nchar" or "xml";
 	public bool IsInteger => Name is "int" or "bigint" or "smallint" or "tinyint" or "bit";
-	public bool IsExact => IsInteger || Name is "decimal" or "numeric" or "money" or "smallmoney";
-	public bool IsDateLike => Name is "datetime" or "smalldatetime" or "date" or "time" or "datetime2" or "datetimeoffset";
 	/// <summary>Numeric precedence of T-SQL (higher wins in arithmetic).</summary>
-	public int Rank => Name switch { "datetime" or "smalldatetime" or "datetime2" or "date" => 9, "float" or "real" => 8, "decimal" or "numeric" or "money" or "smallmoney" => 7, "bigint" => 6, "int" => 5, "smallint" => 4, "tinyint" => 3, "bit" => 2, _ => 0 };
+	public int Rank => Name switch { "datetime" or "date" => 9, "float" => 8, "decimal" => 7, "bigint" => 6, "int" => 5, "smallint" => 4, "tinyint" => 3, "bit" => 2, _ => 0 };
 
 	/// <summary>Parses "nvarchar(128)", "decimal(18,2)", "varchar(max)".</summary>
 	public static SqlT Parse(string s)
 	{
 		s = s.Trim().ToLowerInvariant();
 		int p = s.IndexOf('(');
-		if (p < 0) return Norm(s, s is "varchar" or "char" or "nvarchar" or "nchar" or "varbinary" or "binary" ? 1 : 0, 0, 0);
+		if (p < 0) return Norm(s, s is "varchar" or "char" or "nvarchar" or "nchar" ? 1 : 0, 0, 0);
 		string name = s[..p].Trim(); var args = s[(p + 1)..s.LastIndexOf(')')].Split(',');
 		int a0 = args[0].Trim() == "max" ? -1 : int.Parse(args[0]);
 		int a1 = args.Length > 1 ? int.Parse(args[1]) : 0;
-		return name is "decimal" or "numeric" ? Norm(name, 0, a0, a1) : name is "time" or "datetime2" ? Norm(name, 0, 0, a0) : Norm(name, a0, 0, 0);
+		return name is "decimal" or "numeric" ? Norm(name, 0, a0, a1) : Norm(name, a0, 0, 0);
 	}
 	static SqlT Norm(string n, int size, int prec, int scale) => n switch
 	{
 		"decimal" or "numeric" => new SqlT("decimal", 0, (byte)(prec == 0 ? 18 : prec), (byte)scale),
-		"money" => new SqlT("decimal", 0, 19, 4),
-		"smallmoney" => new SqlT("decimal", 0, 10, 4),
-		"real" => Float,
-		"sysname" => new SqlT("nvarchar", 128),
-		"integer" => Int,
-		"time" or "datetime2" => new SqlT(n, 0, 0, (byte)(scale == 0 && prec == 0 ? 7 : scale)),
-		"text" => new SqlT("varchar", -1),
-		"ntext" => new SqlT("nvarchar", -1),
-		"image" => VarBinMax,
 		_ => new SqlT(n, size),
 	};
 	public override string ToString() => Name is "decimal" ? $"decimal({Prec},{Scale})" : Size != 0 ? $"{Name}({(Size < 0 ? "max" : Size)})" : Name;
@@ -90,36 +79,22 @@ static class Tds
 
 	#region Reading values sent by the client (RPC parameters)
 
-	/// <summary>Reads a TYPE_INFO; Plp marks a MAX type.</summary>
+	/// <summary>Reads a TYPE_INFO of the types SqlClient sends for the product's parameters; Plp marks a MAX type.</summary>
 	public static SqlT ReadType(BinaryReader r, out byte tds, out bool plp)
 	{
 		tds = r.ReadByte(); plp = false;
 		switch (tds)
 		{
-			case 0x30: return new SqlT("tinyint"); case 0x34: return new SqlT("smallint"); case 0x38: return SqlT.Int; case 0x7F: return SqlT.BigInt;
-			case 0x32: return SqlT.Bit; case 0x3E: return SqlT.Float; case 0x3B: return SqlT.Float; case 0x3D: return SqlT.DateTime;
-			case 0x3A: return new SqlT("smalldatetime"); case 0x3C: return new SqlT("decimal", 0, 19, 4); case 0x7A: return new SqlT("decimal", 0, 10, 4);
 			case 0x26: { int l = r.ReadByte(); return l switch { 1 => new SqlT("tinyint"), 2 => new SqlT("smallint"), 8 => SqlT.BigInt, _ => SqlT.Int }; }
 			case 0x68: r.ReadByte(); return SqlT.Bit;
-			case 0x6D: r.ReadByte(); return SqlT.Float;
-			case 0x6F: return r.ReadByte() == 4 ? new SqlT("smalldatetime") : SqlT.DateTime;
-			case 0x6E: r.ReadByte(); return new SqlT("decimal", 0, 19, 4);
-			case 0x24: r.ReadByte(); return SqlT.Guid;
+			case 0x6F: r.ReadByte(); return SqlT.DateTime;
 			case 0x6A: case 0x6C: { r.ReadByte(); byte p = r.ReadByte(), sc = r.ReadByte(); return new SqlT("decimal", 0, p, sc); }
-			case 0x28: return new SqlT("date");
-			case 0x29: return new SqlT("time", 0, 0, r.ReadByte());
-			case 0x2A: return new SqlT("datetime2", 0, 0, r.ReadByte());
-			case 0x2B: return new SqlT("datetimeoffset", 0, 0, r.ReadByte());
-			case 0xA7: case 0xAF: case 0xE7: case 0xEF:
+			case 0xA7: case 0xE7:
 				{
 					int ml = r.ReadUInt16(); r.ReadBytes(5); plp = ml == 0xFFFF;
-					bool uni = tds >= 0xE7; string n = (tds == 0xAF || tds == 0xEF) ? (uni ? "nchar" : "char") : (uni ? "nvarchar" : "varchar");
-					return new SqlT(n, plp ? -1 : uni ? ml / 2 : ml);
+					bool uni = tds == 0xE7;
+					return new SqlT(uni ? "nvarchar" : "varchar", plp ? -1 : uni ? ml / 2 : ml);
 				}
-			case 0xA5: case 0xAD: { int ml = r.ReadUInt16(); plp = ml == 0xFFFF; return new SqlT(tds == 0xA5 ? "varbinary" : "binary", plp ? -1 : ml); }
-			case 0x23: case 0x63: case 0x22:
-				r.ReadInt32(); if (tds != 0x22) r.ReadBytes(5);
-				return tds == 0x23 ? new SqlT("varchar", -1) : tds == 0x63 ? new SqlT("nvarchar", -1) : SqlT.VarBinMax;
 			case 0xF1:
 				if (r.ReadByte() != 0) { ReadBStr(r); ReadBStr(r); r.ReadBytes(r.ReadUInt16() * 2); }
 				plp = true; return new SqlT("xml", -1);
@@ -130,32 +105,16 @@ static class Tds
 	/// <summary>Reads a value of the type read by ReadType, as a CLR value (null for NULL).</summary>
 	public static object ReadValue(BinaryReader r, SqlT t, byte tds, bool plp)
 	{
-		int len;
-		switch (tds)
-		{
-			case 0x30: return (long)r.ReadByte(); case 0x34: return (long)r.ReadInt16(); case 0x38: return (long)r.ReadInt32(); case 0x7F: return r.ReadInt64();
-			case 0x32: return r.ReadByte() != 0; case 0x3E: return r.ReadDouble(); case 0x3B: return (double)r.ReadSingle();
-			case 0x3D: return DecodeDateTime(r.ReadBytes(8)); case 0x3A: { int d = r.ReadUInt16(); int m = r.ReadUInt16(); return new DateTime(1900, 1, 1).AddDays(d).AddMinutes(m); }
-			case 0x3C: return DecodeMoney(r.ReadBytes(8)); case 0x7A: return r.ReadInt32() / 10000m;
-		}
 		if (plp)
 		{
 			ulong total = r.ReadUInt64();
 			if (total == ulong.MaxValue) return null;
 			var ms = new MemoryStream();
 			for (int c; (c = r.ReadInt32()) != 0;) ms.Write(r.ReadBytes(c));
-			return Bytes(ms.ToArray(), t, tds);
+			return Text(ms.ToArray(), t);
 		}
-		switch (tds)
-		{
-			case 0xA7: case 0xAF: case 0xE7: case 0xEF: case 0xA5: case 0xAD:
-				len = r.ReadUInt16(); return len == 0xFFFF ? null : Bytes(r.ReadBytes(len), t, tds);
-			case 0x23: case 0x63: case 0x22:
-				{
-					int tp = r.ReadByte(); if (tp == 0) return null;
-					r.ReadBytes(tp + 8); len = r.ReadInt32(); return Bytes(r.ReadBytes(len), t, tds);
-				}
-		}
+		int len;
+		if (tds is 0xA7 or 0xE7) { len = r.ReadUInt16(); return len == 0xFFFF ? null : Text(r.ReadBytes(len), t); }
 		len = r.ReadByte();
 		if (len == 0) return null;
 		var b = r.ReadBytes(len);
@@ -163,44 +122,22 @@ static class Tds
 		{
 			case 0x26: return len switch { 1 => (long)b[0], 2 => (long)BitConverter.ToInt16(b), 4 => (long)BitConverter.ToInt32(b), _ => BitConverter.ToInt64(b) };
 			case 0x68: return b[0] != 0;
-			case 0x6D: return len == 4 ? BitConverter.ToSingle(b) : BitConverter.ToDouble(b);
-			case 0x6F: return len == 4 ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b)).AddMinutes(BitConverter.ToUInt16(b, 2)) : DecodeDateTime(b);
-			case 0x6E: return len == 4 ? BitConverter.ToInt32(b) / 10000m : DecodeMoney(b);
-			case 0x24: return new Guid(b);
-			case 0x6A: case 0x6C:
+			case 0x6F: return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * 100000m / 3m));
+			default: // 0x6A, 0x6C
 				{
 					var mag = new BigInteger(b.AsSpan(1), isUnsigned: true);
 					decimal v = (decimal)mag / Pow10(t.Scale);
 					return b[0] == 1 ? v : -v;
 				}
-			case 0x28: return new DateTime(1, 1, 1).AddDays(b[0] | b[1] << 8 | b[2] << 16);
-			case 0x29: return DecodeTime(b, t.Scale);
-			case 0x2A: case 0x2B:
-				{
-					int tl = len - 3 - (tds == 0x2B ? 2 : 0);
-					var tm = DecodeTime(b[..tl], t.Scale);
-					return new DateTime(1, 1, 1).AddDays(b[tl] | b[tl + 1] << 8 | b[tl + 2] << 16) + tm;
-				}
 		}
-		throw new NotSupportedException($"TDS value 0x{tds:X2}");
 	}
-	static object Bytes(byte[] b, SqlT t, byte tds)
+	static string Text(byte[] b, SqlT t)
 	{
-		if (t.Name is "varbinary" or "binary") return b;
 		if (t.Name == "xml") { var s = Encoding.Unicode.GetString(b); return s.Length > 0 && s[0] == '\uFEFF' ? s[1..] : s; }
 		return t.IsUnicode ? Encoding.Unicode.GetString(b) : Ansi.GetString(b);
 	}
 	static decimal Pow10(int n) { decimal d = 1; while (n-- > 0) d *= 10; return d; }
-	static DateTime DecodeDateTime(byte[] b) => new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * 100000m / 3m));
-	static decimal DecodeMoney(byte[] b) => ((long)BitConverter.ToInt32(b) << 32 | BitConverter.ToUInt32(b, 4)) / 10000m;
-	static TimeSpan DecodeTime(byte[] b, int scale)
-	{
-		long v = 0; for (int i = b.Length - 1; i >= 0; i--) v = v << 8 | b[i];
-		for (int i = scale; i < 7; i++) v *= 10;
-		return new TimeSpan(v);
-	}
 	public static string ReadBStr(BinaryReader r) => Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2));
-	public static string ReadUsStr(BinaryReader r) => Encoding.Unicode.GetString(r.ReadBytes(r.ReadUInt16() * 2));
 
 	#endregion
 
@@ -218,19 +155,15 @@ static class Tds
 			case "bit": w.Write((byte)0x68); w.Write((byte)1); break;
 			case "float": w.Write((byte)0x6D); w.Write((byte)8); break;
 			case "decimal": w.Write((byte)0x6A); w.Write((byte)17); w.Write(t.Prec); w.Write(t.Scale); break;
-			case "datetime": case "smalldatetime": w.Write((byte)0x6F); w.Write((byte)8); break;
+			case "datetime": w.Write((byte)0x6F); w.Write((byte)8); break;
 			case "date": w.Write((byte)0x28); break;
-			case "time": w.Write((byte)0x29); w.Write(t.Scale); break;
-			case "datetime2": case "datetimeoffset": w.Write((byte)0x2A); w.Write(t.Scale); break;
-			case "uniqueidentifier": w.Write((byte)0x24); w.Write((byte)16); break;
-			case "varbinary": case "binary": w.Write((byte)0xA5); w.Write((ushort)(t.Size < 0 || t.Size > 8000 ? 0xFFFF : t.Size)); break;
 			case "xml": w.Write((byte)0xF1); w.Write((byte)0); break;
 			default:
 				bool uni = t.IsUnicode; int max = uni ? 4000 : 8000;
 				w.Write((byte)(uni ? 0xE7 : 0xA7)); w.Write((ushort)(t.Size < 0 || t.Size > max ? 0xFFFF : uni ? t.Size * 2 : t.Size)); w.Write(Collation); break;
 		}
 	}
-	static bool IsPlp(SqlT t) => t.Name == "xml" || ((t.IsString || t.Name is "varbinary" or "binary") && (t.Size < 0 || t.Size > (t.IsUnicode ? 4000 : 8000)));
+	static bool IsPlp(SqlT t) => t.Name == "xml" || (t.IsString && (t.Size < 0 || t.Size > (t.IsUnicode ? 4000 : 8000)));
 
 	/// <summary>Writes a value (already converted to the type by Values.Convert) in the format of WriteType.</summary>
 	public static void WriteValue(BinaryWriter w, SqlT t, object v)
@@ -238,13 +171,13 @@ static class Tds
 		if (IsPlp(t))
 		{
 			if (v == null) { w.Write(ulong.MaxValue); return; }
-			var b = v is byte[] bb ? bb : t.IsUnicode ? Encoding.Unicode.GetBytes((string)v) : Ansi.GetBytes((string)v);
+			var b = t.IsUnicode ? Encoding.Unicode.GetBytes((string)v) : Ansi.GetBytes((string)v);
 			w.Write((ulong)b.Length); if (b.Length > 0) { w.Write(b.Length); w.Write(b); } w.Write(0); return;
 		}
-		if (t.IsString || t.Name is "varbinary" or "binary")
+		if (t.IsString)
 		{
 			if (v == null) { w.Write((ushort)0xFFFF); return; }
-			var b = v is byte[] bb ? bb : t.IsUnicode ? Encoding.Unicode.GetBytes((string)v) : Ansi.GetBytes((string)v);
+			var b = t.IsUnicode ? Encoding.Unicode.GetBytes((string)v) : Ansi.GetBytes((string)v);
 			w.Write((ushort)b.Length); w.Write(b); return;
 		}
 		if (v == null) { w.Write((byte)0); return; }
@@ -263,25 +196,15 @@ static class Tds
 					var bytes = new byte[16]; mag.TryWriteBytes(bytes, out _, isUnsigned: true);
 					w.Write((byte)17); w.Write((byte)(d < 0 ? 0 : 1)); w.Write(bytes); break;
 				}
-			case "datetime": case "smalldatetime":
+			case "datetime":
 				{
 					var d = (DateTime)v; var day = d.Date;
 					w.Write((byte)8); w.Write((int)(day - new DateTime(1900, 1, 1)).TotalDays);
 					w.Write((uint)Math.Round((d - day).Ticks * 3m / 100000m)); break;
 				}
-			case "date": w.Write((byte)3); WriteDays(w, (DateTime)v); break;
-			case "time": { var b = TimeBytes((TimeSpan)v, t.Scale); w.Write((byte)b.Length); w.Write(b); break; }
-			case "datetime2": case "datetimeoffset":
-				{ var d = (DateTime)v; var b = TimeBytes(d.TimeOfDay, t.Scale); w.Write((byte)(b.Length + 3)); w.Write(b); WriteDays(w, d); break; }
-			case "uniqueidentifier": w.Write((byte)16); w.Write(((Guid)v).ToByteArray()); break;
+			case "date": { int n = (int)(((DateTime)v).Date - DateTime.MinValue).TotalDays; w.Write((byte)3); w.Write((byte)n); w.Write((byte)(n >> 8)); w.Write((byte)(n >> 16)); break; }
 			default: throw new NotSupportedException(t.Name);
 		}
-	}
-	static void WriteDays(BinaryWriter w, DateTime d) { int n = (int)(d.Date - DateTime.MinValue).TotalDays; w.Write((byte)n); w.Write((byte)(n >> 8)); w.Write((byte)(n >> 16)); }
-	static byte[] TimeBytes(TimeSpan ts, int scale)
-	{
-		long v = ts.Ticks; for (int i = scale; i < 7; i++) v /= 10;
-		var b = BitConverter.GetBytes(v); return b[..(scale <= 2 ? 3 : scale <= 4 ? 4 : 5)];
 	}
 	public static void WriteBStr(BinaryWriter w, string s) { s ??= ""; w.Write((byte)s.Length); w.Write(Encoding.Unicode.GetBytes(s)); }
 	public static void WriteUsStr(BinaryWriter w, string s) { s ??= ""; w.Write((ushort)s.Length); w.Write(Encoding.Unicode.GetBytes(s)); }

@@ -30,12 +30,10 @@ sealed class Translator
 	{
 		switch (q)
 		{
-			case QueryParenthesisExpression p: { var r = "SELECT * FROM (" + Query(p.QueryExpression, out cols) + ")"; return r + OrderAndLimit(q, null); }
-			case BinaryQueryExpression b:
+			case BinaryQueryExpression b: // UNION
 				{
 					var l = Query(b.FirstQueryExpression, out cols); var r = Query(b.SecondQueryExpression, out _);
-					string op = b.BinaryQueryExpressionType switch { BinaryQueryExpressionType.Union => b.All ? "UNION ALL" : "UNION", BinaryQueryExpressionType.Except => "EXCEPT", _ => "INTERSECT" };
-					return "SELECT * FROM (" + l + ") " + op + " SELECT * FROM (" + r + ")" + OrderAndLimit(q, null);
+					return "SELECT * FROM (" + l + ") UNION SELECT * FROM (" + r + ")" + OrderAndLimit(q, null);
 				}
 		}
 		var qs = (QuerySpecification)q;
@@ -58,19 +56,14 @@ sealed class Translator
 							parts.Add(sql + " AS " + Q(name.Length > 0 ? name : "c" + parts.Count)); cols.Add((name, t)); break;
 						}
 					case SelectSetVariable sv: { var (sql, t) = Expr(sv.Expression); parts.Add(sql); cols.Add((sv.Variable.Name, t)); break; }
-					case SelectStarExpression st:
-						{
-							string qual = st.Qualifier?.Identifiers.Last().Value;
-							foreach (var src in scopes[^1].Where(x => qual == null || string.Equals(x.Alias, qual, StringComparison.OrdinalIgnoreCase)))
-								foreach (var c in src.Cols) { parts.Add(Q(src.Alias) + "." + Q(c.Name) + " AS " + Q(c.Name)); cols.Add(c); }
-							break;
-						}
+					case SelectStarExpression:
+						foreach (var src in scopes[^1])
+							foreach (var c in src.Cols) { parts.Add(Q(src.Alias) + "." + Q(c.Name) + " AS " + Q(c.Name)); cols.Add(c); }
+						break;
 				}
 			}
 			sb.Append(parts.Count > 0 ? string.Join(", ", parts) : "NULL").Append(from);
 			if (qs.WhereClause != null) sb.Append(" WHERE ").Append(Bool(qs.WhereClause.SearchCondition));
-			if (qs.GroupByClause != null) sb.Append(" GROUP BY ").Append(string.Join(", ", qs.GroupByClause.GroupingSpecifications.Select(g => Expr(((ExpressionGroupingSpecification)g).Expression).Sql)));
-			if (qs.HavingClause != null) sb.Append(" HAVING ").Append(Bool(qs.HavingClause.SearchCondition));
 			sb.Append(OrderAndLimit(q, qs.TopRowFilter));
 			return sb.ToString();
 		}
@@ -101,12 +94,8 @@ sealed class Translator
 			case QualifiedJoin j:
 				{
 					string a = TableRef(j.FirstTableReference), b = TableRef(j.SecondTableReference);
-					string kind = j.QualifiedJoinType switch { QualifiedJoinType.LeftOuter => "LEFT JOIN", QualifiedJoinType.RightOuter => "RIGHT JOIN", QualifiedJoinType.FullOuter => "FULL JOIN", _ => "JOIN" };
-					return a + " " + kind + " " + b + " ON " + Bool(j.SearchCondition);
+					return a + (j.QualifiedJoinType == QualifiedJoinType.LeftOuter ? " LEFT JOIN " : " JOIN ") + b + " ON " + Bool(j.SearchCondition);
 				}
-			case UnqualifiedJoin u when u.UnqualifiedJoinType == UnqualifiedJoinType.CrossJoin:
-				return TableRef(u.FirstTableReference) + " CROSS JOIN " + TableRef(u.SecondTableReference);
-			case JoinParenthesisTableReference p: return "(" + TableRef(p.Join) + ")";
 			case QueryDerivedTable d:
 				{
 					scopes.Add(new List<Source>());
@@ -125,7 +114,7 @@ sealed class Translator
 	{
 		string db = n.DatabaseIdentifier?.Value, schema = n.SchemaIdentifier?.Value, name = n.BaseIdentifier.Value;
 		if (schema != null && (schema.Equals("sys", StringComparison.OrdinalIgnoreCase) || schema.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)))
-			return Catalog.View(S, db, schema.ToLowerInvariant() + "." + name.ToLowerInvariant(), cols);
+			return Catalog.View(schema.ToLowerInvariant() + "." + name.ToLowerInvariant(), cols);
 		string sch = S.Schema(db ?? S.CurDb);
 		var tc = S.TableCols(sch, name);
 		if (tc == null) throw new SqlError(208, $"Invalid object name '{(db != null ? db + "." : "")}{(schema != null ? schema + "." : "")}{name}'.");
@@ -145,33 +134,21 @@ sealed class Translator
 			case null: return ("NULL", null);
 			case IntegerLiteral i: return (i.Value, long.TryParse(i.Value, out var l) && l <= int.MaxValue ? SqlT.Int : SqlT.BigInt);
 			case NumericLiteral n: return (n.Value, new SqlT("decimal", 0, (byte)Math.Min(38, n.Value.Replace(".", "").Length), (byte)(n.Value.Contains('.') ? n.Value.Length - n.Value.IndexOf('.') - 1 : 0)));
-			case MoneyLiteral m: return (m.Value.TrimStart('$'), new SqlT("decimal", 0, 19, 4));
 			case StringLiteral s: return (Lit(s.Value), new SqlT(s.IsNational ? "nvarchar" : "varchar", Math.Max(1, s.Value.Length)));
 			case NullLiteral: return ("NULL", null);
-			case BinaryLiteral b: return ("X'" + b.Value[2..] + "'", SqlT.VarBinMax);
 			case VariableReference v: return (Var(v.Name), S.VarType(v.Name));
 			case GlobalVariableExpression g: return Global(g.Name);
 			case ParenthesisExpression p: { var (x, t) = Expr(p.Expression); return ("(" + x + ")", t); }
-			case UnaryExpression u:
-				{
-					var (x, t) = Expr(u.Expression);
-					return (u.UnaryExpressionType switch { UnaryExpressionType.Negative => "(-" + x + ")", UnaryExpressionType.BitwiseNot => "(~" + x + ")", _ => x }, t);
-				}
 			case BinaryExpression b: return Binary(b);
 			case ColumnReferenceExpression c: return Column(c);
-			case CastCall c: return Conv(c.Parameter, Type(c.DataType), null);
-			case TryCastCall c: return Conv(c.Parameter, Type(c.DataType), null);
-			case ConvertCall c: return Conv(c.Parameter, Type(c.DataType), c.Style);
-			case TryConvertCall c: return Conv(c.Parameter, Type(c.DataType), c.Style);
+			case CastCall c: { var t = Type(c.DataType); return ("__conv('" + t + "', " + Expr(c.Parameter).Sql + ", 0)", t); }
 			case ScalarSubquery sq:
 				{
-					scopes.Add(new List<Source>(scopes.Count > 0 ? Enumerable.Empty<Source>() : Enumerable.Empty<Source>()));
+					scopes.Add(new List<Source>());
 					try { var sql = Query(sq.QueryExpression, out var cols); return ("(" + sql + ")", cols.Count > 0 ? cols[0].Type : null); }
 					finally { scopes.RemoveAt(scopes.Count - 1); }
 				}
-			case CoalesceExpression co: { var xs = co.Expressions.Select(Expr).ToList(); return ("coalesce(" + string.Join(", ", xs.Select(x => x.Sql)) + ")", xs.Select(x => x.Type).FirstOrDefault(t => t != null)); }
 			case NullIfExpression ni: { var a = Expr(ni.FirstExpression); return ("nullif(" + a.Sql + ", " + Expr(ni.SecondExpression).Sql + ")", a.Type); }
-			case IIfCall ii: { var a = Expr(ii.ThenExpression); return ("CASE WHEN " + Bool(ii.Predicate) + " THEN " + a.Sql + " ELSE " + Expr(ii.ElseExpression).Sql + " END", a.Type); }
 			case SearchedCaseExpression sc:
 				{
 					var sb = new StringBuilder("CASE"); SqlT t = null;
@@ -186,9 +163,6 @@ sealed class Translator
 					if (sc.ElseExpression != null) { var r = Expr(sc.ElseExpression); t ??= r.Type; sb.Append(" ELSE ").Append(r.Sql); }
 					return (sb.Append(" END").ToString(), t);
 				}
-			case LeftFunctionCall lf: { var a = Expr(lf.Parameters[0]); return ("substr(" + a.Sql + ", 1, " + Expr(lf.Parameters[1]).Sql + ")", a.Type); }
-			case RightFunctionCall rf: { var a = Expr(rf.Parameters[0]); return ("__right(" + a.Sql + ", " + Expr(rf.Parameters[1]).Sql + ")", a.Type); }
-			case ParameterlessCall pc: return pc.ParameterlessCallType == ParameterlessCallType.CurrentTimestamp ? ("__now()", SqlT.DateTime) : ("'dbo'", new SqlT("nvarchar", 128));
 			case FunctionCall f: return Function(f);
 		}
 		throw new SqlError(102, $"Not supported here: {e.GetType().Name}");
@@ -196,28 +170,17 @@ sealed class Translator
 
 	public static SqlT Type(DataTypeReference d)
 	{
-		if (d is SqlDataTypeReference s)
-		{
-			string name = s.SqlDataTypeOption.ToString().ToLowerInvariant();
-			var ps = s.Parameters.Select(p => p is MaxLiteral ? "max" : p.Value).ToList();
-			return SqlT.Parse(ps.Count > 0 ? name + "(" + string.Join(",", ps) + ")" : name);
-		}
 		if (d is XmlDataTypeReference) return new SqlT("xml", -1);
-		return SqlT.Parse(d.Name.BaseIdentifier.Value);
+		var s = (SqlDataTypeReference)d;
+		string name = s.SqlDataTypeOption.ToString().ToLowerInvariant();
+		var ps = s.Parameters.Select(p => p is MaxLiteral ? "max" : p.Value).ToList();
+		return SqlT.Parse(ps.Count > 0 ? name + "(" + string.Join(",", ps) + ")" : name);
 	}
-
-	(string, SqlT) Conv(ScalarExpression p, SqlT t, ScalarExpression style)
-		=> ("__conv('" + t + "', " + Expr(p).Sql + ", " + (style != null ? Expr(style).Sql : "0") + ")", t);
 
 	(string, SqlT) Global(string name) => name.ToUpperInvariant() switch
 	{
 		"@@ROWCOUNT" => (S.RowCount.ToString(), SqlT.Int),
-		"@@TRANCOUNT" => (S.TranCount.ToString(), SqlT.Int),
-		"@@ERROR" => (S.LastError.ToString(), SqlT.Int),
-		"@@IDENTITY" => (S.Identity?.ToString() ?? "NULL", SqlT.Ident),
-		"@@SPID" => (S.Spid.ToString(), new SqlT("smallint")),
 		"@@SERVERNAME" => (Lit(S.Server.Name), new SqlT("nvarchar", 128)),
-		"@@VERSION" => (Lit("Microsoft SQL Server stand-in (TDS 7.4) on SQLite"), new SqlT("nvarchar", 300)),
 		_ => throw new SqlError(137, $"Must declare the scalar variable \"{name}\"."),
 	};
 
@@ -230,17 +193,13 @@ sealed class Translator
 			case BinaryExpressionType.Add:
 				if ((tx == null || tx.IsString) && (ty == null || ty.IsString) && (tx != null || ty != null))
 					return ("(" + x + " || " + y + ")", new SqlT(tx?.IsUnicode == true || ty?.IsUnicode == true ? "nvarchar" : "varchar", tx?.Size < 0 || ty?.Size < 0 ? -1 : (tx?.Size ?? 0) + (ty?.Size ?? 0)));
-				if (t?.Rank == 9) return ("__dateadd('day', " + (tx?.Rank == 9 ? y : x) + ", " + (tx?.Rank == 9 ? x : y) + ")", t);
 				return ("(" + x + " + " + y + ")", t);
 			case BinaryExpressionType.Subtract: return ("(" + x + " - " + y + ")", t);
 			case BinaryExpressionType.Multiply: return ("(" + x + " * " + y + ")", t);
 			case BinaryExpressionType.Divide:
 				if (t != null && !t.IsInteger) x = "CAST(" + x + " AS REAL)";
 				return ("(" + x + " / __nz(" + y + "))", t);
-			case BinaryExpressionType.Modulo: return ("(" + x + " % __nz(" + y + "))", t);
-			case BinaryExpressionType.BitwiseAnd: return ("(" + x + " & " + y + ")", t);
-			case BinaryExpressionType.BitwiseOr: return ("(" + x + " | " + y + ")", t);
-			default: return ("((" + x + " | " + y + ") - (" + x + " & " + y + "))", t);
+			default: return ("(" + x + " % __nz(" + y + "))", t); // Modulo
 		}
 	}
 
@@ -260,43 +219,27 @@ sealed class Translator
 	(string, SqlT) Function(FunctionCall f)
 	{
 		string n = f.FunctionName.Value.ToUpperInvariant();
-		bool datePart = n is "DATEADD" or "DATEDIFF" or "DATEPART" or "DATENAME";
-		var a = f.Parameters.Select((p, i) => datePart && i == 0 ? ("", null) : Expr(p)).ToList();
+		var a = f.Parameters.Select(p => p is IdentifierLiteral ? ("", null) : Expr(p)).ToList(); // the date part is no expression
 		string A(int i) => a[i].Sql;
-		string Part() => Lit(f.Parameters[0] is IdentifierLiteral il ? il.Value : ((ColumnReferenceExpression)f.Parameters[0]).MultiPartIdentifier.Identifiers[0].Value);
+		string Part() => Lit(((IdentifierLiteral)f.Parameters[0]).Value);
 		switch (n)
 		{
 			case "ISNULL": return ("ifnull(" + A(0) + ", " + A(1) + ")", a[0].Type ?? a[1].Type);
-			case "COUNT": return ("count(" + (f.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "") + A(0) + ")", SqlT.Int);
-			case "SUM": case "MIN": case "MAX": case "AVG": return (n.ToLowerInvariant() + "(" + (f.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "") + A(0) + ")", a[0].Type);
+			case "MIN": case "MAX": case "REPLACE": return (n.ToLowerInvariant() + "(" + string.Join(", ", a.Select(x => x.Sql)) + ")", a[0].Type);
 			case "LEN": return ("__len(" + A(0) + ")", SqlT.Int);
-			case "DATALENGTH": return ("length(CAST(" + A(0) + " AS BLOB))", SqlT.Int);
-			case "UPPER": case "LOWER": case "LTRIM": case "RTRIM": case "TRIM": case "REPLACE": case "ABS": case "ROUND":
-				return (n.ToLowerInvariant() + "(" + string.Join(", ", a.Select(x => x.Sql)) + ")", a[0].Type);
 			case "SUBSTRING": return ("substr(" + A(0) + ", " + A(1) + ", " + A(2) + ")", a[0].Type);
-			case "CHARINDEX": return ("__charindex(" + A(0) + ", " + A(1) + ", " + (a.Count > 2 ? A(2) : "1") + ")", SqlT.Int);
-			case "NCHAR": case "CHAR": return ("__nchar(" + A(0) + ")", new SqlT(n == "NCHAR" ? "nchar" : "char", 1));
-			case "UNICODE": case "ASCII": return ("__unicode(" + A(0) + ")", SqlT.Int);
-			case "CONCAT": return ("__concat(" + string.Join(", ", a.Select(x => x.Sql)) + ")", SqlT.NVarMax);
-			case "GETDATE": case "SYSDATETIME": return ("__now()", SqlT.DateTime);
-			case "GETUTCDATE": case "SYSUTCDATETIME": return ("__utcnow()", SqlT.DateTime);
-			case "NEWID": return ("__newid()", SqlT.Guid);
+			case "CHARINDEX": return ("__charindex(" + A(0) + ", " + A(1) + ")", SqlT.Int);
+			case "NCHAR": return ("__nchar(" + A(0) + ")", new SqlT("nchar", 1));
+			case "UNICODE": return ("__unicode(" + A(0) + ")", SqlT.Int);
+			case "GETDATE": return ("__now()", SqlT.DateTime);
 			case "DATEADD": return ("__dateadd(" + Part() + ", " + A(1) + ", " + A(2) + ")", a[2].Type?.Rank == 9 ? a[2].Type : SqlT.DateTime);
 			case "DATEDIFF": return ("__datediff(" + Part() + ", " + A(1) + ", " + A(2) + ")", SqlT.Int);
 			case "DATEPART": return ("__datepart(" + Part() + ", " + A(1) + ")", SqlT.Int);
-			case "YEAR": case "MONTH": case "DAY": return ("__datepart('" + n + "', " + A(0) + ")", SqlT.Int);
+			case "MONTH": case "DAY": return ("__datepart('" + n + "', " + A(0) + ")", SqlT.Int);
 			case "SCOPE_IDENTITY": return (S.Frame.ScopeIdentity?.ToString() ?? "NULL", SqlT.Ident);
 			case "OBJECT_ID" when f.Parameters.All(x => x is StringLiteral): return (S.ObjectId(((StringLiteral)f.Parameters[0]).Value, a.Count > 1 ? ((StringLiteral)f.Parameters[1]).Value : null)?.ToString() ?? "NULL", SqlT.Int);
-			case "OBJECT_ID": return ("__object_id(" + A(0) + ", " + (a.Count > 1 ? A(1) : "NULL") + ")", SqlT.Int);
-			case "DB_ID": return ("__db_id(" + (a.Count > 0 ? A(0) : Lit(S.CurDb)) + ")", new SqlT("smallint"));
-			case "DB_NAME": return (a.Count > 0 ? "__db_name(" + A(0) + ")" : Lit(S.CurDb), new SqlT("nvarchar", 128));
-			case "SERVERPROPERTY": return ("(CASE " + A(0) + " WHEN 'ServerName' THEN " + Lit(S.Server.Name) + " WHEN 'MachineName' THEN " + Lit(S.Server.Name) + " ELSE NULL END)", new SqlT("nvarchar", 128));
-			case "ERROR_MESSAGE": return (S.Caught == null ? "NULL" : Lit(S.Caught.Message), new SqlT("nvarchar", 4000));
-			case "ERROR_NUMBER": return (S.Caught?.Number.ToString() ?? "NULL", SqlT.Int);
-			case "ERROR_SEVERITY": return (S.Caught?.Class.ToString() ?? "NULL", SqlT.Int);
-			case "ERROR_STATE": return (S.Caught?.State.ToString() ?? "NULL", SqlT.Int);
-			case "ERROR_LINE": return (S.Caught?.Line.ToString() ?? "NULL", SqlT.Int);
-			case "ERROR_PROCEDURE": return (S.Caught?.Proc == null ? "NULL" : Lit(S.Caught.Proc), new SqlT("nvarchar", 128));
+			case "OBJECT_ID": return ("__object_id(" + A(0) + ")", SqlT.Int);
+			case "DB_ID": return ("__db_id(" + A(0) + ")", new SqlT("smallint"));
 		}
 		throw new SqlError(195, $"'{f.FunctionName.Value}' is not a recognized built-in function name.");
 	}
@@ -313,9 +256,8 @@ sealed class Translator
 				{
 					string op = c.ComparisonType switch
 					{
-						BooleanComparisonType.Equals => "=", BooleanComparisonType.NotEqualToBrackets or BooleanComparisonType.NotEqualToExclamation => "<>",
-						BooleanComparisonType.GreaterThan => ">", BooleanComparisonType.LessThan => "<", BooleanComparisonType.GreaterThanOrEqualTo or BooleanComparisonType.NotLessThan => ">=",
-						_ => "<=",
+						BooleanComparisonType.Equals => "=", BooleanComparisonType.NotEqualToBrackets => "<>", BooleanComparisonType.GreaterThan => ">",
+						BooleanComparisonType.LessThan => "<", BooleanComparisonType.GreaterThanOrEqualTo => ">=", _ => "<=",
 					};
 					return "(" + Expr(c.FirstExpression).Sql + " " + op + " " + Expr(c.SecondExpression).Sql + " COLLATE TSQL)";
 				}
@@ -323,17 +265,12 @@ sealed class Translator
 			case BooleanNotExpression nb: return "(NOT " + Bool(nb.Expression) + ")";
 			case BooleanParenthesisExpression p: return "(" + Bool(p.Expression) + ")";
 			case BooleanIsNullExpression i: return "(" + Expr(i.Expression).Sql + (i.IsNot ? " IS NOT NULL)" : " IS NULL)");
-			case InPredicate ip:
+			case InPredicate ip: // with a subquery
 				{
 					string x = Expr(ip.Expression).Sql + " COLLATE TSQL" + (ip.NotDefined ? " NOT IN (" : " IN (");
-					if (ip.Subquery != null) { scopes.Add(new List<Source>()); try { return "(" + x + Query(ip.Subquery.QueryExpression, out _) + "))"; } finally { scopes.RemoveAt(scopes.Count - 1); } }
-					return "(" + x + string.Join(", ", ip.Values.Select(v => Expr(v).Sql)) + "))";
+					scopes.Add(new List<Source>()); try { return "(" + x + Query(ip.Subquery.QueryExpression, out _) + "))"; } finally { scopes.RemoveAt(scopes.Count - 1); }
 				}
-			case LikePredicate lp:
-				return "(" + Expr(lp.FirstExpression).Sql + (lp.NotDefined ? " NOT LIKE " : " LIKE ") + Expr(lp.SecondExpression).Sql + (lp.EscapeExpression != null ? " ESCAPE " + Expr(lp.EscapeExpression).Sql : "") + ")";
 			case ExistsPredicate ep: { scopes.Add(new List<Source>()); try { return "EXISTS (" + Query(ep.Subquery.QueryExpression, out _) + ")"; } finally { scopes.RemoveAt(scopes.Count - 1); } }
-			case BooleanTernaryExpression t:
-				return "(" + Expr(t.FirstExpression).Sql + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ") + Expr(t.SecondExpression).Sql + " AND " + Expr(t.ThirdExpression).Sql + ")";
 		}
 		throw new SqlError(102, $"Not supported here: {b.GetType().Name}");
 	}
@@ -342,6 +279,5 @@ sealed class Translator
 
 	/// <summary>Registers a table as the scope of an UPDATE/DELETE without FROM, so that its columns get types.</summary>
 	public void PushTable(string alias, List<(string, SqlT)> cols) { scopes.Add(new List<Source> { new Source { Alias = alias, Cols = cols } }); }
-	public void PushFrom(FromClause from, out string sql) { scopes.Add(new List<Source>()); sql = string.Join(", ", from.TableReferences.Select(TableRef)); }
 	public void Pop() => scopes.RemoveAt(scopes.Count - 1);
 }

@@ -20,7 +20,7 @@ static class Values
 	public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
 
 	/// <summary>Converts a value to the CLR form of a T-SQL type (T-SQL implicit/explicit conversion). assign: errors on truncation.</summary>
-	public static object Convert(object v, SqlT t, int style = 0, bool assign = false)
+	public static object Convert(object v, SqlT t, bool assign = false)
 	{
 		if (v == null || v is DBNull) return null;
 		try
@@ -44,25 +44,20 @@ static class Values
 						return Math.Round(d, t.Scale, MidpointRounding.AwayFromZero);
 					}
 				case "float": return v is string s1 ? double.Parse(s1.Trim(), NumberStyles.Float, Inv) : v is DateTime dt1 ? (dt1 - new DateTime(1900, 1, 1)).TotalDays : System.Convert.ToDouble(v is bool b1 ? (b1 ? 1 : 0) : v, Inv);
-				case "datetime": case "smalldatetime": case "datetime2": case "datetimeoffset": case "date":
+				case "datetime": case "date":
 					{
 						DateTime d = v switch
 						{
 							DateTime x => x,
 							string s => ParseDate(s),
-							TimeSpan ts => new DateTime(1900, 1, 1) + ts,
 							_ => new DateTime(1900, 1, 1).AddDays(System.Convert.ToDouble(v, Inv)),
 						};
 						if (t.Name == "date") return d.Date;
-						if (t.Name == "datetime") return new DateTime(d.Ticks - d.Ticks % 10000); // milliseconds
-						return d;
+						return new DateTime(d.Ticks - d.Ticks % 10000); // milliseconds
 					}
-				case "time": return v switch { TimeSpan x => x, DateTime d => d.TimeOfDay, string s => ParseDate(s.Contains(':') && !s.Contains('-') ? "1900-01-01 " + s : s).TimeOfDay, _ => throw new InvalidCastException() };
-				case "uniqueidentifier": return v is Guid g ? g : Guid.Parse(v is byte[] gb ? new Guid(gb).ToString() : v.ToString());
-				case "varbinary": case "binary": return v is byte[] bb ? bb : v is string sb ? System.Text.Encoding.Unicode.GetBytes(sb) : BitConverter.GetBytes(System.Convert.ToInt64(v));
 				default:
 					{
-						string s = ToStr(v, style);
+						string s = ToStr(v);
 						if (t.Name is "char" or "nchar" && t.Size > 0 && s.Length < t.Size) s = s.PadRight(t.Size);
 						if (t.Size > 0 && s.Length > t.Size)
 						{
@@ -76,7 +71,7 @@ static class Values
 		catch (SqlError) { throw; }
 		catch (Exception)
 		{
-			string src = v is string ? "varchar" : v is DateTime ? "datetime" : v is byte[] ? "varbinary" : "numeric";
+			string src = v is string ? "varchar" : v is DateTime ? "datetime" : "numeric";
 			throw new SqlError(src == "varchar" ? 245 : 529, src == "varchar" ? $"Conversion failed when converting the varchar value '{v}' to data type {t.Name}." : $"Explicit conversion from data type {src} to {t.Name} is not allowed.");
 		}
 	}
@@ -90,27 +85,15 @@ static class Values
 		return DateTime.Parse(s, Inv);
 	}
 
-	/// <summary>The text of a value as T-SQL converts it to (n)varchar; style as in CONVERT.</summary>
-	public static string ToStr(object v, int style = 0) => v switch
+	/// <summary>The text of a value as T-SQL converts it to (n)varchar.</summary>
+	public static string ToStr(object v) => v switch
 	{
 		string s => s,
 		bool b => b ? "1" : "0",
 		long or int or short or byte => System.Convert.ToString(v, Inv),
 		decimal d => d.ToString(Inv),
 		double d => d.ToString("0.##############", Inv),
-		DateTime d => style switch
-		{
-			120 or 20 => d.ToString("yyyy-MM-dd HH:mm:ss", Inv),
-			121 or 21 or 126 => d.ToString(style == 126 ? "yyyy-MM-ddTHH:mm:ss.fff" : DateFormat, Inv),
-			112 => d.ToString("yyyyMMdd", Inv),
-			104 => d.ToString("dd.MM.yyyy", Inv),
-			23 => d.ToString("yyyy-MM-dd", Inv),
-			108 or 8 => d.ToString("HH:mm:ss", Inv),
-			_ => d.ToString("MMM dd yyyy  h:mmtt", Inv).Replace(" 0", "  "),
-		},
-		TimeSpan ts => ts.ToString(@"hh\:mm\:ss\.fffffff", Inv),
-		Guid g => g.ToString().ToUpperInvariant(),
-		byte[] bb => "0x" + System.Convert.ToHexString(bb),
+		DateTime d => d.ToString("MMM dd yyyy  h:mmtt", Inv).Replace(" 0", "  "),
 		_ => System.Convert.ToString(v, Inv),
 	};
 
@@ -120,9 +103,7 @@ static class Values
 		null => DBNull.Value,
 		bool b => b ? 1L : 0L,
 		DateTime d => d.ToString(DateFormat, Inv),
-		TimeSpan ts => ts.ToString(@"hh\:mm\:ss\.fffffff", Inv),
 		decimal d => d == decimal.Truncate(d) && Math.Abs(d) < long.MaxValue ? (object)(long)d : (double)d,
-		Guid g => g.ToString().ToUpperInvariant(),
 		_ => v,
 	};
 
@@ -131,36 +112,29 @@ static class Values
 	{
 		long l => l is >= int.MinValue and <= int.MaxValue ? SqlT.Int : SqlT.BigInt,
 		double => SqlT.Float,
-		byte[] => SqlT.VarBinMax,
 		_ => SqlT.NVarMax,
 	};
 
 	static int Cmp(string a, string b) => string.Compare(a?.TrimEnd(' '), b?.TrimEnd(' '), StringComparison.OrdinalIgnoreCase);
 
 	static DateTime D(object v) => (DateTime)Convert(v, SqlT.DateTime);
-	static string P(string part) => part.ToLowerInvariant() switch { "yy" or "yyyy" => "year", "mm" or "m" => "month", "dd" or "d" => "day", "hh" => "hour", "mi" or "n" => "minute", "ss" or "s" => "second", "ms" => "millisecond", "wk" or "ww" => "week", "dw" or "w" => "weekday", "qq" or "q" => "quarter", "dy" or "y" => "dayofyear", var x => x };
+	static string P(string part) => part.ToLowerInvariant();
 
 	/// <summary>Registers the collation and the T-SQL built-ins on a connection.</summary>
 	public static void Register(SqliteConnection c, Session s)
 	{
 		c.CreateCollation("TSQL", Cmp);
-		c.CreateFunction("__conv", (string type, object v, long style) => ToDb(Convert(v, SqlT.Parse(type), (int)style, style == -1)), isDeterministic: true);
+		c.CreateFunction("__conv", (string type, object v, long assign) => ToDb(Convert(v, SqlT.Parse(type), assign == 1)), isDeterministic: true);
 		c.CreateFunction("__now", () => DateTime.Now.ToString(DateFormat, Inv));
-		c.CreateFunction("__utcnow", () => DateTime.UtcNow.ToString(DateFormat, Inv));
-		c.CreateFunction("__newid", () => Guid.NewGuid().ToString().ToUpperInvariant());
-		c.CreateFunction("upper", (string v) => v?.ToUpperInvariant(), isDeterministic: true);
-		c.CreateFunction("lower", (string v) => v?.ToLowerInvariant(), isDeterministic: true);
 		c.CreateFunction("__len", (object v) => v == null ? null : (object)(long)ToStr(v).TrimEnd(' ').Length, isDeterministic: true);
-		c.CreateFunction("__right", (object v, long n) => v == null ? null : ToStr(v) is var t && t.Length > n ? t[^(int)Math.Max(0, n)..] : ToStr(v), isDeterministic: true);
-		c.CreateFunction("__charindex", (string f, string v, long start) => f == null || v == null ? null : (object)(long)(v.IndexOf(f, (int)Math.Max(0, start - 1), StringComparison.OrdinalIgnoreCase) + 1), isDeterministic: true);
+		c.CreateFunction("__charindex", (string f, string v) => f == null || v == null ? null : (object)(long)(v.IndexOf(f, StringComparison.OrdinalIgnoreCase) + 1), isDeterministic: true);
 		c.CreateFunction("__nz", (object v) => v is long l && l == 0 || v is double d && d == 0 ? throw new SqlError(8134, "Divide by zero error encountered.") : v, isDeterministic: true);
 		c.CreateFunction("__nchar", (object n) => n == null ? null : ((char)System.Convert.ToInt32(n)).ToString(), isDeterministic: true);
 		c.CreateFunction("__unicode", (string v) => string.IsNullOrEmpty(v) ? null : (object)(long)v[0], isDeterministic: true);
-		c.CreateFunction("__concat", (object[] a) => string.Concat(a.Select(x => x == null || x is DBNull ? "" : ToStr(x))), isDeterministic: true);
 		c.CreateFunction("__dateadd", (string part, long n, object d) =>
 		{
 			if (d == null) return null; var x = D(d);
-			x = P(part) switch { "year" => x.AddYears((int)n), "quarter" => x.AddMonths(3 * (int)n), "month" => x.AddMonths((int)n), "day" or "dayofyear" or "weekday" => x.AddDays(n), "week" => x.AddDays(7 * n), "hour" => x.AddHours(n), "minute" => x.AddMinutes(n), "second" => x.AddSeconds(n), "millisecond" => x.AddMilliseconds(n), _ => throw new SqlError(155, $"'{part}' is not a recognized dateadd option.") };
+			x = P(part) switch { "day" => x.AddDays(n), "minute" => x.AddMinutes(n), _ => throw new SqlError(155, $"'{part}' is not a recognized dateadd option.") };
 			return x.ToString(DateFormat, Inv);
 		}, isDeterministic: true);
 		c.CreateFunction("__datediff", (string part, object a, object b) =>
@@ -168,21 +142,16 @@ static class Values
 			if (a == null || b == null) return null; var x = D(a); var y = D(b);
 			return (object)(P(part) switch
 			{
-				"year" => (long)(y.Year - x.Year), "quarter" => (long)((y.Year * 4 + (y.Month - 1) / 3) - (x.Year * 4 + (x.Month - 1) / 3)), "month" => (long)(y.Year * 12 + y.Month - x.Year * 12 - x.Month),
-				"day" or "dayofyear" => (long)(y.Date - x.Date).TotalDays, "week" => (long)((y.Date.AddDays(-(int)y.DayOfWeek) - x.Date.AddDays(-(int)x.DayOfWeek)).TotalDays / 7),
-				"hour" => (long)((y.Ticks / TimeSpan.TicksPerHour) - (x.Ticks / TimeSpan.TicksPerHour)), "minute" => (y.Ticks / TimeSpan.TicksPerMinute) - (x.Ticks / TimeSpan.TicksPerMinute),
-				"second" => (y.Ticks / TimeSpan.TicksPerSecond) - (x.Ticks / TimeSpan.TicksPerSecond), "millisecond" => (y.Ticks / 10000) - (x.Ticks / 10000),
+				"day" => (long)(y.Date - x.Date).TotalDays,
 				_ => throw new SqlError(155, $"'{part}' is not a recognized datediff option."),
 			});
 		}, isDeterministic: true);
 		c.CreateFunction("__datepart", (string part, object d) =>
 		{
 			if (d == null) return null; var x = D(d);
-			return (object)(long)(P(part) switch { "year" => x.Year, "quarter" => (x.Month - 1) / 3 + 1, "month" => x.Month, "day" => x.Day, "dayofyear" => x.DayOfYear, "weekday" => (int)x.DayOfWeek + 1, "hour" => x.Hour, "minute" => x.Minute, "second" => x.Second, "millisecond" => x.Millisecond, "week" => CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(x, CalendarWeekRule.FirstDay, DayOfWeek.Sunday), _ => throw new SqlError(155, $"'{part}' is not a recognized datepart option.") });
+			return (object)(long)(P(part) switch { "month" => x.Month, "day" => x.Day, "hour" => x.Hour, "minute" => x.Minute, _ => throw new SqlError(155, $"'{part}' is not a recognized datepart option.") });
 		}, isDeterministic: true);
-		c.CreateFunction("__object_id", (string name, string type) => s.ObjectId(name, type, false));
+		c.CreateFunction("__object_id", (string name) => s.ObjectId(name, null, false));
 		c.CreateFunction("__db_id", (string name) => s.DbId(name));
-		c.CreateFunction("__db_name", (object id) => s.DbName(id));
-		c.CreateFunction("__raise", (string msg) => { throw new SqlError(50000, msg); return 0L; });
 	}
 }
