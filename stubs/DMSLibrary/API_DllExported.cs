@@ -26,15 +26,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.API
             string contextObjectDescription, string contextObjectDateDateTimeTxt, string contextObjectTypeSignature, int contextObjectCorrection,
             int contextObjectEFacture, int contextObjectImageFacture)
         {
-            var builder = new SqlConnectionStringBuilder { DataSource = connectionStringServerName, InitialCatalog = connectionStringDatabaseName, ApplicationName = "e-Dokumenty" };
-            if (string.IsNullOrEmpty(connectionStringUserID))
-                builder.IntegratedSecurity = true;
-            else
-            {
-                builder.UserID = connectionStringUserID;
-                builder.Password = connectionStringPassword ?? string.Empty;
-            }
-            connectionString = builder.ConnectionString;
+            connectionString = TableXml.ConnectionString(connectionStringServerName, connectionStringDatabaseName, "e-Dokumenty", connectionStringUserID, connectionStringPassword);
             using (Open())
                 return true;
         }

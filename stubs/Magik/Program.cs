@@ -62,16 +62,7 @@ namespace Magik
 
         static SqlConnection Open(string server, string database)
         {
-            var builder = new SqlConnectionStringBuilder { DataSource = server, InitialCatalog = database, ApplicationName = "Magik" };
-            string user = ConfigurationManager.AppSettings["UserID"];
-            if (string.IsNullOrEmpty(user))
-                builder.IntegratedSecurity = true;
-            else
-            {
-                builder.UserID = user;
-                builder.Password = ConfigurationManager.AppSettings["Password"] ?? string.Empty;
-            }
-            var connection = new SqlConnection(builder.ConnectionString);
+            var connection = new SqlConnection(TableXml.ConnectionString(server, database, "Magik", ConfigurationManager.AppSettings["UserID"], ConfigurationManager.AppSettings["Password"]));
             connection.Open();
             return connection;
         }

@@ -1,5 +1,6 @@
 // Part of the stand-ins stubs/NetHelper, stubs/Magik and stubs/DMSLibrary (each compiles this file): moves the rows of
-// a client-database table between SQL Server (System.Data.SqlClient) and an XML file written by DataTable.WriteXml.
+// a client-database table between SQL Server (System.Data.SqlClient) and an XML file written by DataTable.WriteXml,
+// over a connection string made by ConnectionString.
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -9,6 +10,20 @@ namespace StandIns
 {
     internal static class TableXml
     {
+        /// <summary>Connection string to the client database with the SQL login; an empty login means Windows authentication.</summary>
+        internal static string ConnectionString(string serverName, string databaseName, string applicationName, string userID, string password)
+        {
+            var builder = new SqlConnectionStringBuilder { DataSource = serverName, InitialCatalog = databaseName, ApplicationName = applicationName };
+            if (string.IsNullOrEmpty(userID))
+                builder.IntegratedSecurity = true;
+            else
+            {
+                builder.UserID = userID;
+                builder.Password = password ?? string.Empty;
+            }
+            return builder.ConnectionString;
+        }
+
         /// <summary>Writes the rows the query returns, with their schema, to the file; returns their count.</summary>
         internal static int Export(SqlConnection connection, string tableName, string query, string file, params SqlParameter[] parameters)
         {
