@@ -170,9 +170,9 @@ namespace Rebex.Net
             {
                 to.Write(buffer, 0, read);
                 done += read;
-                TransferProgress?.Invoke(this, new SftpTransferProgressEventArgs(done, false));
+                TransferProgress?.Invoke(this, new SftpTransferProgressEventArgs(false));
             }
-            TransferProgress?.Invoke(this, new SftpTransferProgressEventArgs(done, true));
+            TransferProgress?.Invoke(this, new SftpTransferProgressEventArgs(true));
             return done;
         }
 

@@ -18,13 +18,11 @@ namespace Rebex.Net
     /// <summary>Progress of a file transfer; <see cref="Finished"/> on the last report.</summary>
     public class SftpTransferProgressEventArgs : EventArgs
     {
-        public SftpTransferProgressEventArgs(long bytesTransferred, bool finished)
+        public SftpTransferProgressEventArgs(bool finished)
         {
-            BytesTransferred = bytesTransferred;
             Finished = finished;
         }
 
-        public long BytesTransferred { get; }
         public bool Finished { get; }
     }
 
