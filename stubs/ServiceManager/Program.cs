@@ -17,17 +17,15 @@ static class Program
     static readonly string Dir = Environment.GetEnvironmentVariable("SC_STUB_DIR") ?? "/var/lib/sc-stub";
     static readonly Dictionary<string, string> StartTypes = new Dictionary<string, string>
     {
-        ["boot"] = "0   BOOT_START", ["system"] = "1   SYSTEM_START", ["auto"] = "2   AUTO_START",
-        ["delayed-auto"] = "2   AUTO_START  (DELAYED)", ["demand"] = "3   DEMAND_START", ["disabled"] = "4   DISABLED",
+        ["auto"] = "2   AUTO_START", ["demand"] = "3   DEMAND_START", ["disabled"] = "4   DISABLED",
     };
 
     static int Main(string[] argv)
     {
         var args = argv.ToList();
-        if (args.Count > 0 && args[0].StartsWith(@"\\")) args.RemoveAt(0); // \\server: this machine only
         if (args.Count < 2)
         {
-            Console.WriteLine("Usage: sc <create|config|description|delete|start|stop|query|queryex|qc> <service> [option= value ...]");
+            Console.WriteLine("Usage: sc <create|description|delete|start|stop|query|qc> <service> [option= value ...]");
             return 1639;
         }
         Directory.CreateDirectory(Dir);
@@ -40,16 +38,15 @@ static class Program
             service = new Dictionary<string, string> { ["name"] = name, ["start"] = "demand", ["displayname"] = name, ["description"] = "" };
         }
         else if (service == null)
-            return Fail(verb.StartsWith("query") ? "EnumQueryServicesStatus:OpenService" : "OpenService", 1060, "The specified service does not exist as an installed service.");
+            return Fail(verb == "query" ? "EnumQueryServicesStatus:OpenService" : "OpenService", 1060, "The specified service does not exist as an installed service.");
         switch (verb)
         {
             case "create":
-            case "config":
                 if (options.TryGetValue("start", out string start) && !StartTypes.ContainsKey(start))
-                    return Fail(verb == "create" ? "CreateService" : "ChangeServiceConfig", 87, "The parameter is incorrect.");
+                    return Fail("CreateService", 87, "The parameter is incorrect.");
                 foreach (var option in options) service[option.Key] = option.Value;
                 Save(service);
-                return Ok(verb == "create" ? "CreateService" : "ChangeServiceConfig");
+                return Ok("CreateService");
             case "description":
                 service["description"] = string.Join(" ", args.Skip(2));
                 Save(service);
@@ -65,8 +62,7 @@ static class Program
                     service["name"], StartTypes[service["start"]], service["binpath"], service["displayname"]);
                 return 0;
             case "query":
-            case "queryex":
-                Print(service, State(name), verb == "queryex");
+                Print(service, State(name), false);
                 return 0;
             case "start":
                 if (State(name) != 1) return Fail("StartService", 1056, "An instance of the service is already running.");
