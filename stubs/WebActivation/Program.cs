@@ -15,7 +15,6 @@ using System.Xml.Linq;
 static class Program
 {
     static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
-    static readonly XNamespace Soap12 = "http://www.w3.org/2003/05/soap-envelope";
     static readonly XNamespace Wa = "https://activation.example/webactivation";
 
     static int Main(string[] args)
@@ -53,7 +52,7 @@ static class Program
     /// <summary>Reads checkProgVer(_daneXML) from the request envelope and builds the response envelope.</summary>
     static string Answer(XDocument request, string dataFile)
     {
-        XElement body = request.Root.Element(Soap + "Body") ?? request.Root.Element(Soap12 + "Body");
+        XElement body = request.Root.Element(Soap + "Body");
         XElement call = body?.Element(Wa + "checkProgVer") ?? throw new InvalidOperationException("Nieznana operacja (oczekiwano checkProgVer).");
         XElement message = XElement.Parse((string)call.Element(Wa + "_daneXML") ?? throw new InvalidOperationException("Brak parametru _daneXML."));
         string result = Result(message, dataFile).ToString(SaveOptions.DisableFormatting);
