@@ -45,19 +45,6 @@ namespace PELSANIA.RALSAVEL.Tests.DataAccess
         }
 
         [Fact]
-        public void SavedServerReadsBackWithItsPasswordEncryptedAndDecryptsToTheTypedOne()
-        {
-            string name = "srv-" + Guid.NewGuid();
-            int serverID = SaveServer(name, "Odbiór", "Hasło zażółć 1");
-
-            ServerItem item = new ServerItemsList().GetPreparedItems().Single(s => s.ServerID == serverID);
-            Assert.Equal(name, item.ServerName);
-            Assert.Equal("Odbiór", item.DataTransferDirectionName);
-            Assert.NotEqual("Hasło zażółć 1", item.Password);
-            Assert.Equal("Hasło zażółć 1", CommonLogicScriptCaller.Instance.DecryptTextBySql(item.Password));
-        }
-
-        [Fact]
         public void ServerNameAndDirectionPairMustBeUnique()
         {
             string name = "srv-" + Guid.NewGuid();

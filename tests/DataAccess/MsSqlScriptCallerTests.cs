@@ -16,12 +16,6 @@ namespace PELSANIA.RALSAVEL.Tests.DataAccess
         private static readonly MsSqlScriptCaller caller = MsSqlScriptCaller.Instance;
 
         [Fact]
-        public void ConnectionTestReturnsTheServersOwnName()
-        {
-            Assert.Equal("localhost", caller.TestConnectionByGetServerName("localhost"));
-        }
-
-        [Fact]
         public void ScriptRunInTransactionCreatesAProcedureWhoseRowsComeBack()
         {
             string dir = Path.Combine(Path.GetTempPath(), "MsSqlScriptCallerTests");

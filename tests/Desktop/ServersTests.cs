@@ -88,6 +88,8 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             }).Value;
             view.RefreshDataSource();
             Focus(serverID);
+            // Stored encrypted; the form shows it decrypted.
+            Assert.NotEqual("Hasło zażółć 1", view.GetFocusedItem().Password);
             string password = null;
             bool nameReadOnly = false;
 
