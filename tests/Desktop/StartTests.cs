@@ -175,15 +175,18 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var startInfo = new ProcessStartInfo("dotnet", string.Format("\"{0}\" --port {1} --data \"{2}\"", Path.Combine(Bin, "..", "stubs", "SqlServer", "bin", "SqlServerStandIn.dll"), port, Path.Combine(folder, "sql")))
+            var startInfo = new ProcessStartInfo("dotnet", "\"" + Path.Combine(Bin, "..", "stubs", "SqlServer", "bin", "SqlServerStandIn.dll") + "\"")
             {
                 UseShellExecute = false, RedirectStandardOutput = true
             };
+            startInfo.EnvironmentVariables["SQLSTANDIN_PORT"] = port.ToString();
+            startInfo.EnvironmentVariables["SQLSTANDIN_DATA"] = Path.Combine(folder, "sql");
             using (Process sqlServer = Process.Start(startInfo))
             {
                 try
                 {
-                    sqlServer.StandardOutput.ReadLine();
+                    // Its first line says it listens (a stand-in that could not start would leave the program waiting).
+                    Assert.NotNull(sqlServer.StandardOutput.ReadLine());
                     string[] cancelled = RunProgram<ProgramRun>(folder, run => run.Run(null));
                     Assert.Single(cancelled);
                     Assert.False(File.Exists(Path.Combine(folder, "SerwerSQLKonfiguracji.xml")));
