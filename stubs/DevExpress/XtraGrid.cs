@@ -406,7 +406,8 @@ namespace DevExpress.XtraGrid.Views.Base
             g.SelectionChanged += Grid_SelectionChanged;
             g.CellFormatting += Grid_CellFormatting;
             g.CellValueChanged += Grid_CellValueChanged;
-            g.CurrentCellDirtyStateChanged += Grid_CurrentCellDirtyStateChanged;
+            g.CurrentCellDirtyStateChanged += Grid_CommitTick;
+            g.CellContentClick += Grid_CommitTick;
             g.CellPainting += Grid_CellPainting;
             g.MouseDown += Grid_MouseDown;
             g.MouseUp += Grid_MouseUp;
@@ -423,7 +424,8 @@ namespace DevExpress.XtraGrid.Views.Base
             g.SelectionChanged -= Grid_SelectionChanged;
             g.CellFormatting -= Grid_CellFormatting;
             g.CellValueChanged -= Grid_CellValueChanged;
-            g.CurrentCellDirtyStateChanged -= Grid_CurrentCellDirtyStateChanged;
+            g.CurrentCellDirtyStateChanged -= Grid_CommitTick;
+            g.CellContentClick -= Grid_CommitTick;
             g.CellPainting -= Grid_CellPainting;
             g.MouseDown -= Grid_MouseDown;
             g.MouseUp -= Grid_MouseUp;
@@ -448,7 +450,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     var p = Prop(c.FieldName);
                     var type = p == null ? typeof(object) : Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
-                    DataGridViewColumn dc = type == typeof(bool) || c.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
+                    DataGridViewColumn dc = type == typeof(bool) || c.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn()
+                        : typeof(Image).IsAssignableFrom(type) ? new DataGridViewImageColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                     dc.HeaderText = c.Caption;
                     dc.Width = Math.Max(c.Width, 20);
                     if (c.OptionsColumn.FixedWidth) dc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
@@ -541,9 +544,10 @@ namespace DevExpress.XtraGrid.Views.Base
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        private void Grid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        /// <summary>A tick reaches the row at once (Mono's check box cell marks no dirty state; its content click is the tick).</summary>
+        private void Grid_CommitTick(object sender, EventArgs e)
         {
-            if (Grid.IsCurrentCellDirty && Grid.CurrentCell is DataGridViewCheckBoxCell) Grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            if (Grid.CurrentCell is DataGridViewCheckBoxCell) Grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 
         private void Grid_CellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -554,7 +558,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.ColumnIndex >= shown.Count || Grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.ColumnIndex >= shown.Count || !(Grid.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn)) return;
             e.Value = FormatValue(shown[e.ColumnIndex], e.Value);
             e.FormattingApplied = true;
         }

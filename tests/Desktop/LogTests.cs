@@ -40,6 +40,7 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
 
                 var grid = (GridView)Dialogs.All<GridControl>(view).Single().MainView;
                 Assert.Equal("Status", grid.Columns["STATUS"].Caption);
+                Assert.IsType<System.Windows.Forms.DataGridViewImageColumn>(Dialogs.All<System.Windows.Forms.DataGridView>(view).Single().Columns[grid.Columns["STATUS"].VisibleIndex]);
                 Assert.Null(grid.Columns["KOD_STATUSU_WYKONANIA_ZADANIA"]);
                 var rows = Enumerable.Range(0, grid.RowCount).Select(i => ((DataRowView)grid.GetRow(i)).Row).ToArray();
                 Assert.Equal(new[] { "Zadanie 1", "Zadanie 2" }, rows.Select(r => (string)r["NAZWA_ZADANIA"]));
