@@ -31,6 +31,8 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         public ScheduleTests()
         {
             ConfigurationDatabaseTests.PrepareConfigurationDatabase();
+            // The sample client database with the program's procedures, as reading its firms leaves it.
+            FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsForFirmsOnline(ClientDatabaseTests.PrepareSampleDatabase(), 3);
             int? serverID = ServerLogicScriptCaller.Instance.ZapiszSerwerBazyDanych(new ServerItem { ServerName = "localhost", UseCommonAuthentication = true, DataTransferDirectionName = "Wysyłka" });
             int? sftpFirmID = SaveSampleFirmConfiguration(serverID);
             context = new MainControlsContext { ServerID = serverID, ServerName = "localhost", DataTransferDirectionName = "Wysyłka", SftpFirmID = sftpFirmID,

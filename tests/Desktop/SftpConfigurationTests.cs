@@ -28,7 +28,11 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
         public SftpConfigurationTests()
         {
             ConfigurationDatabaseTests.PrepareConfigurationDatabase();
+            // The sample client database with the program's procedures, as reading its firms leaves it.
+            FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsForFirmsOnline(ClientDatabaseTests.PrepareSampleDatabase(), 1);
             Assert.True(ParameterLogicScriptCaller.Instance.SaveParameter(new Parameter { Code = "WebActivationUrl", Name = "Adres usługi sieciowej aktywacji", Value = "http://127.0.0.1:8077/" }, false));
+            // Read as the program reads it at start.
+            ParametersSettings.Refresh();
             // The office last saved is the installation's one: branch 1, the branch of the stand-in's configurations.
             var office = new OfficeConfiguration { Name = "Biuro", Nip = DateTime.Now.Ticks.ToString(), OfficeBranchNumber = 1 };
             Assert.True(FirmSFTPLogicScriptCaller.Instance.SaveOfficeConfigurationInAllDatabases("localhost", "RALSAVEL_DEMO", office));
