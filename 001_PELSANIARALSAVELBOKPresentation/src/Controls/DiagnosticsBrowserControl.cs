@@ -393,6 +393,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 // FindLast(_ => true) always returns the most recently added connection, so the
                 // last entry in connectio is the one in use.
                 result = CommonLogicScriptCaller.Instance.UpdateConfigDatabase(connectio.FindLast(_ => true).SqlConnectionProp, change, connectio.FindLast(_ => true).SqlTransactionProp);
+                isDatabaseAktualizationFailed = !result;
                 #endregion
 
                 #region anulowanie procesu aktualizacji
@@ -467,7 +468,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                             // happens later, for all connections together.
                             database.Diagnostyka = Convert.ToByte(2);
                             database.DiagnostykaInfo = "{Aktualizacja bazy danych przebiegła pomyślnie}";
-                            gridView.RefreshData();
+                            gridControl.Invoke((MethodInvoker)(() => gridView.RefreshData()));
                         }
 
                         #region anulowanie procesu aktualizacji
