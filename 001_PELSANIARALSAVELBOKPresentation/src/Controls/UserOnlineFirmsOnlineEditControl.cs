@@ -63,13 +63,12 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             {
                 if (userOnlineDetailsControl.ValidateChildren())
                 {
-                    userOnlineDetailsControl.DoSave();
                     // This path keeps the user's existing assignment list, taken from UserOnline
                     // rather than from the grid.
-                    if (assignedFirmsOnlineLlist != null)
-                        FirmAndUserOnlineLogicScriptCaller.Instance.UpdateUserOnline(UserOnline, UserOnline.GetUserOnlineAssignedFirmsOnlineList());
-                    // This reports success even though UpdateUserOnline's result is not checked.
-                    result = true;
+                    // This reports success unless the save or UpdateUserOnline reports a failure.
+                    result = userOnlineDetailsControl.DoSave();
+                    if (result && assignedFirmsOnlineLlist != null)
+                        result = FirmAndUserOnlineLogicScriptCaller.Instance.UpdateUserOnline(UserOnline, UserOnline.GetUserOnlineAssignedFirmsOnlineList());
                 }
             }
             return result;
