@@ -538,13 +538,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms {
                     case StatusOkna.Modyfikacja:
                         closeForm = ValidateBeforeSave();
                         if (closeForm) {
-                            // When validation passes, closeForm stays true whatever this save
-                            // returns.
+                            // When validation passes, closeForm then follows the results of the
+                            // saves below.
                             var office = new OfficeConfiguration(null, officeDetailsControl.Office);
                             string databaseName = DatabaseName;
                             // The office is saved first. ZapiszFirmeSFTP receives
                             // office.OfficeConfigurationID, which is read after this call returns.
-                            if (FirmSFTPLogicScriptCaller.Instance.SaveOfficeConfigurationInAllDatabases(ServerName, databaseName, office)) {
+                            closeForm = FirmSFTPLogicScriptCaller.Instance.SaveOfficeConfigurationInAllDatabases(ServerName, databaseName, office);
+                            if (closeForm) {
                                 // In Modyfikacja only the office configuration is written. The
                                 // connection row itself is not saved again here.
                                 if (statusOkna == StatusOkna.Zapis) {
@@ -570,6 +571,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms {
                                         (short)NullablePrgkod, /*programKod*/
                                         Convert.ToInt32(lookUpEdit_zrodloDanych.EditValue)//mkDatasourceID
                                     );
+                                    closeForm = SftpFirmID.HasValue;
                                 }
                             }
                         }
