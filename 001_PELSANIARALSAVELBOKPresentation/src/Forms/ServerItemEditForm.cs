@@ -68,8 +68,8 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // not fire during construction. Visibility is applied once here.
             useCommonAuthenticationEditControl.Checked = true;
             SetAuthorizationControlsVisible();
-            // The handler only toggles read-only on login and password. Layout visibility is set
-            // by SetAuthorizationControlsVisible.
+            // The handler toggles read-only on login and password and reapplies layout visibility
+            // through SetAuthorizationControlsVisible.
             useCommonAuthenticationEditControl.CheckedChanged += useCommonAuthenticationEditControl_CheckedChanged;
 
             FillControls();
@@ -340,6 +340,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
         private void useCommonAuthenticationEditControl_CheckedChanged(object sender, EventArgs e)
         {
             SetLoginAndPasswordEnabled(!useCommonAuthenticationEditControl.Checked);
+            SetAuthorizationControlsVisible();
         }
 
         /// <summary>
