@@ -336,7 +336,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
         {
             //jeżeli nie ma prawa do zamknięcia okna
             //okno zostaje załączone w trayu
-            if (!canCloseAndExit)
+            if (!canCloseAndExit && e.CloseReason != CloseReason.WindowsShutDown)
             {
                 // Hide before cancelling so that Close(), the Escape shortcut and the window's X
                 // button all send the window to the tray instead of ending the program.
