@@ -98,8 +98,9 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                     // whose update fails is skipped without diagnostic rows, and the loop goes on
                     // to the next one.
                     success = CommonLogicScriptCaller.Instance.UpdateRalsavelDiagnosticObject(configuration);
-                    if (success)
-                        foreach (DataRow row1 in GetDBStateFromRalsavelDataBase(configuration, min_dbFakir, min_dbKaper).Rows)
+                    DataTable dbState = success ? GetDBStateFromRalsavelDataBase(configuration, min_dbFakir, min_dbKaper) : null;
+                    if (dbState != null)
+                        foreach (DataRow row1 in dbState.Rows)
                             InsertDataToDiagnostics(new DiagnosticsOnlineDataBase(row1));
                 }
 
