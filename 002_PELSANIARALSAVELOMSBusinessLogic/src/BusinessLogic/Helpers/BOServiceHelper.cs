@@ -53,7 +53,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
                     string args = BOServiceCommandLineArgumentsHolder.GetArgumentsString(applicationStarupContext);
                     // The executable path and the startup arguments are joined by a single space
                     // to form the service command line.
-                    serviceBinPath = string.Format("{0} {1}", PathHelper.CombineEx(Application.StartupPath, "BOSerwis.exe"), args);
+                    serviceBinPath = string.Format("\"{0}\" {1}", PathHelper.CombineEx(Application.StartupPath, "BOSerwis.exe"), args);
                 }
                 return serviceBinPath;
             }
