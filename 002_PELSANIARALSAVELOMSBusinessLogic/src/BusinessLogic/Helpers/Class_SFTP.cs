@@ -204,6 +204,9 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
                         }
                         break;
                     case 3:
+                        // port specification
+                        if (!int.TryParse(tokens[1], out port))
+                            port = 22; // default SFTP port
                         // private key path specification
                         _privateKeyPath = tokens[2];
                         break;
