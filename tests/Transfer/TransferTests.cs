@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -81,9 +82,13 @@ namespace PELSANIA.RALSAVEL.Tests.Transfer
             return result;
         }
 
-        [Fact]
-        public void SentInvoiceWithItsRegisterAndArchiveFileArrivesInTheReceivingFirmAsOneTransaction()
+        [Theory]
+        [InlineData("pl-PL")]
+        // Under a service host the agents take the culture of the service manager's thread, whose dates may hold slashes.
+        [InlineData("en-US")]
+        public void SentInvoiceWithItsRegisterAndArchiveFileArrivesInTheReceivingFirmAsOneTransaction(string culture)
         {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo(culture);
             string folder = NewRemoteFolder();
             SFTPServiceAgentTask send = Task(taskID, folder, Password, 1m, 2), receive = Task(taskID + 1, folder, Password, 2m, 1);
             TransferDanych.WysylkaDanych(send);

@@ -142,9 +142,9 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
             string connectionData = string.Format(ci, "{0} {1}", task.SftpAddressHost, task.SftpPort);
             var nazwaKatalogProcesu = task.SFTPDataExchangeDirectoryPath + StructureOfDirectoriesForExtractAndImport.zipDirectory;
             var nazwaKatalogRoboczegoProcesu = task.SFTPDataExchangeDirectoryPath + StructureOfDirectoriesForExtractAndImport.sourceDirectory;
-            var nazwaPlikuBOKXML = nazwaKatalogRoboczegoProcesu + StructureOfNamesMaskForExport.bokPrefixFiles + System.DateTime.Now.ToString().Replace(' ', '_').Replace(':', '.') + StructureOfNamesMaskForExport.XMLExtensionFiles;
-            var nazwaPlikuKUPXML = nazwaKatalogRoboczegoProcesu + StructureOfNamesMaskForExport.kosztyUzyskaniaPrzychoduXMLPrefixFiles + System.DateTime.Now.ToString().Replace(' ', '_').Replace(':', '.') + StructureOfNamesMaskForExport.XMLExtensionFiles;
-            var nazwaPlikuZIP = nazwaKatalogProcesu + StructureOfNamesMaskForExport.bokPrefixFiles + System.DateTime.Now.ToString().Replace(' ', '_').Replace(':', '.') + StructureOfNamesMaskForExport.ZIPExtensionFiles;
+            var nazwaPlikuBOKXML = nazwaKatalogRoboczegoProcesu + StructureOfNamesMaskForExport.bokPrefixFiles + System.DateTime.Now.ToString().Replace(' ', '_').Replace(':', '.').Replace('/', '-') + StructureOfNamesMaskForExport.XMLExtensionFiles;
+            var nazwaPlikuKUPXML = nazwaKatalogRoboczegoProcesu + StructureOfNamesMaskForExport.kosztyUzyskaniaPrzychoduXMLPrefixFiles + System.DateTime.Now.ToString().Replace(' ', '_').Replace(':', '.').Replace('/', '-') + StructureOfNamesMaskForExport.XMLExtensionFiles;
+            var nazwaPlikuZIP = nazwaKatalogProcesu + StructureOfNamesMaskForExport.bokPrefixFiles + System.DateTime.Now.ToString().Replace(' ', '_').Replace(':', '.').Replace('/', '-') + StructureOfNamesMaskForExport.ZIPExtensionFiles;
             PathHelper.EnsureDirectory(nazwaKatalogRoboczegoProcesu);
             PathHelper.EnsureDirectory(nazwaKatalogProcesu);
             #region Operacja wysyłania do archiwum programu docelowego
