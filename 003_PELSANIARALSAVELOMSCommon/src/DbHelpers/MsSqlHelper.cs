@@ -541,7 +541,9 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 			TStruct? structValue = GetNullableStructValue<TStruct>(value);
 			// A value that is not a defined member of TEnum becomes null instead of an undefined
 			// enum value.
-			return !structValue.HasValue || !Enum.IsDefined(typeof (TEnum), structValue.Value) ? (TEnum?) null : GetStructValueAsEnumValue<TStruct, TEnum>(structValue.Value);
+			if (!structValue.HasValue) return null;
+			TEnum enumValue = GetStructValueAsEnumValue<TStruct, TEnum>(structValue.Value);
+			return Enum.IsDefined(typeof (TEnum), enumValue) ? enumValue : (TEnum?) null;
 		}
 
 		public DateTime? GetNullableUtcAsLocalTimeValue(object value)
