@@ -485,7 +485,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common
                             e.Cancel = false;
                         }
                     }
-                    else
+                    else if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown)
                     {
                         // A modeless container is never closed by the user. The close is cancelled
                         // and the form hidden, so the same instance and its children come back on
