@@ -252,6 +252,9 @@ namespace DevExpress.XtraGrid.Views.Base
         private List<GridColumn> shown = new List<GridColumn>();
 
         public ColumnView() { Columns = new GridColumnCollection(this); }
+        /// <summary>Holds row updates back until EndSort (this grid keeps rows in list order, so only the refresh waits).</summary>
+        public void BeginSort() { BeginUpdate(); }
+        public void EndSort() { EndUpdate(); }
 
         public GridColumnCollection Columns { get; }
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();

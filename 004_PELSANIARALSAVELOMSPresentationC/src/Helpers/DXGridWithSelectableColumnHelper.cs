@@ -199,17 +199,33 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 
         private void CheckAll()
         {
-            for (int i = 0; i < gridView.DataRowCount; i++)
+            gridView.BeginSort();
+            try
             {
-                gridView.SetRowCellValue(i, gridColumnSelected, true);
+                for (int i = 0; i < gridView.DataRowCount; i++)
+                {
+                    gridView.SetRowCellValue(i, gridColumnSelected, true);
+                }
+            }
+            finally
+            {
+                gridView.EndSort();
             }
         }
 
         private void UncheckAll()
         {
-            for (int i = 0; i < gridView.DataRowCount; i++)
+            gridView.BeginSort();
+            try
             {
-                gridView.SetRowCellValue(i, gridColumnSelected, false);
+                for (int i = 0; i < gridView.DataRowCount; i++)
+                {
+                    gridView.SetRowCellValue(i, gridColumnSelected, false);
+                }
+            }
+            finally
+            {
+                gridView.EndSort();
             }
         }
     }
