@@ -51,7 +51,16 @@ namespace PELSANIA.RALSAVEL.OMS.ServiceApp.BusinessLogic
             // up to about 10 s plus one step to take effect.
             while (!stopEvent.WaitOne(delayMilisecondsBetweenSteps))
             {
-                var serverIDs = GetActiveServerIDs();
+                HashSet<int> serverIDs;
+                try
+                {
+                    serverIDs = GetActiveServerIDs();
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteError(ex);
+                    continue;
+                }
                 // Both lists are built before anything changes, since StopRunningAgents removes
                 // entries from the dictionary being read.
                 var runningAgentsToStop = runningAgentsByServerID.Where(kvp => !serverIDs.Contains(kvp.Key)).Select(kvp => kvp.Value).ToList();
