@@ -164,8 +164,8 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
 
         public bool UpdateMZBDiagnosticObject()
         {
-            // The error-handling flag is fixed to false for both diagnostic-object calls.
-            bool skipErrorHandling = false;
+            // Both diagnostic-object calls keep their error handling and run outside a transaction.
+            bool inTransaction = false;
 
             // Diagnostic objects for the configuration database go through the shared
             // configuration connection, while the RALSAVEL variant below uses the connection
@@ -175,19 +175,19 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                 ScriptNames.UpdateMZBDatabaseDiagnosticObject,
                 "Błąd założenia obiektów potrzenych do wykonania diagnostyki bazy danych",
                 false,
-                skipErrorHandling);
+                inTransaction);
         }//UpdateMZBDiagnosticObject
 
         public bool UpdateRalsavelDiagnosticObject(IDatabaseConnectionConfiguration connectionConfiguration)
         {
-            bool skipErrorHandling = false;
+            bool inTransaction = false;
 
             return this.ExecuteScriptFile(connectionConfiguration,
                 null,
                 ScriptNames.UpdateRalsavelDatabaseDiagnosticObject,
                 "Błąd założenia obiektów potrzenych do wykonania diagnostyki bazy danych",
                 false,
-                skipErrorHandling);
+                inTransaction);
         }//UpdateRalsavelDiagnosticObject
 		
         public bool UpdateConfigDatabase()

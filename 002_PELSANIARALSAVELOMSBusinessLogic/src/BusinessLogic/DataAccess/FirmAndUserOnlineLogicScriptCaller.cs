@@ -75,16 +75,16 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             string serverName;
             string databaseName;
 
-            DataTable firmOnline = Instance.SelectOnlineDataBases();
+            DataTable onlineDataBases = Instance.SelectOnlineDataBases();
             {
-                if (firmOnline != null)
+                if (onlineDataBases != null)
                     success = true;
             }
             // An empty list of databases leaves success true and writes no rows.
             if (success)
             {
                 IDatabaseConnectionConfiguration configuration;
-                foreach (DataRow row in firmOnline.Rows)
+                foreach (DataRow row in onlineDataBases.Rows)
                 {
                     configuration = null;
                     serverName = null;
@@ -418,14 +418,14 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
 
             var dataBaseConnection = new DataBaseConnection(connectionConfiguration);
             var saveConfiguration = true;
-            // The updates run without exclusive access, inside the transaction held by
+            // The updates keep their error handling and run inside the transaction held by
             // dataBaseConnection.
-            bool exclusiveAccess = false;
+            bool skipErrorHandling = false;
 
             //aktualizacja bazy wspólnej
             saveConfiguration = CommonLogicScriptCaller.Instance.UpdateRalsavelDatabase(
                 dataBaseConnection.SqlConnectionProp,
-                exclusiveAccess,
+                skipErrorHandling,
                 dataBaseConnection.SqlTransactionProp);
 
             if (saveConfiguration)
@@ -434,21 +434,21 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                 switch (nullablePrgkod)
                 {
                     //0 - BIZNES,
-                    case (short)0:
+                    case 0:
                         break;
                     //1 - FAKIR
-                    case (short)1:
+                    case 1:
                         saveConfiguration = CommonLogicScriptCaller.Instance.UpdateFakirDatabase(
                                 dataBaseConnection.SqlConnectionProp,
-                                exclusiveAccess,
+                                skipErrorHandling,
                                 dataBaseConnection.SqlTransactionProp);
                         break;
                     //aktaulizacja bazy Kapera
                     //2 - KAPER
-                    case (short)2:
+                    case 2:
                         saveConfiguration = CommonLogicScriptCaller.Instance.UpdateKaperDatabase(
                                 dataBaseConnection.SqlConnectionProp,
-                                exclusiveAccess,
+                                skipErrorHandling,
                                 dataBaseConnection.SqlTransactionProp);
                         break;
                 }
