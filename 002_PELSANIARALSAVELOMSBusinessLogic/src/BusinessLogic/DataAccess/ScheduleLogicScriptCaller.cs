@@ -118,7 +118,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             return GetDataTableBySpu(serverName, dataBaseName, ScriptNames.BR_ModyfikujInformacjeDodatkowe,
                 command =>
                 {
-                    SqlParameter AdditionalInfoParameter = AddParameter(command, "@Info_dodatkowe", SqlDbType.VarChar, AdditionalInfo);
+                    AddParameter(command, "@Info_dodatkowe", SqlDbType.VarChar, AdditionalInfo);
                 },
                 "Błąd pobrania typów dokumentów magazynowego");
         }
@@ -748,7 +748,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             return GetDataTableBySpu(serverName, dataBaseName, ScriptNames.BR_PobierzTypyDokumentuFinansowego,
                 command =>
                 {
-                    SqlParameter id_firmyParam = AddParameter(command, "@ID_FIRMY", SqlDbType.Int, id_firmy);
+                    AddParameter(command, "@ID_FIRMY", SqlDbType.Int, id_firmy);
                 },
                 "Błąd pobrania typów dokumentów finansowych");
         }
@@ -760,8 +760,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
         /// </summary>
         public void DokumentyDoAutoKsiegowania(string serverName, string dataBaseName, decimal? id_firmy, string sygnatury_dok_mag, string sygantury_dok_handl, string sygnatury_dok_fin)
         {
-            IDatabaseConnectionConfiguration ccf = CreateConnectionConfiguration(serverName, dataBaseName);
-            using (SqlConnection connection = ccf.CreateConnection())
+            using (SqlConnection connection = CreateConnectionConfiguration(serverName, dataBaseName).CreateConnection())
             {
                 SqlCommand scriptCommand = new SqlCommand();
 
@@ -811,8 +810,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
         public XmlDocument ParametryExprotuXML(string serverName, string dataBaseName, decimal? id_firmy)
         {
             XmlDocument result;
-            IDatabaseConnectionConfiguration ccf = CreateConnectionConfiguration(serverName, dataBaseName);
-            using (SqlConnection connection = ccf.CreateConnection())
+            using (SqlConnection connection = CreateConnectionConfiguration(serverName, dataBaseName).CreateConnection())
             {
                 SqlCommand scriptCommand = new SqlCommand();
 
@@ -863,7 +861,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             return GetDataTableBySpu(CommonDatabaseConnectionConfiguration.Instance, ScriptNames.BR_PobierzListeTypowDokumentowFinansowychTransferowanych,
                  command =>
                  {
-                     SqlParameter id_zadaniaParam = AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
+                     AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
                  },
                 "Błąd pobrania typów dokumentów finansowych");
         }
@@ -890,10 +888,10 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                                 connection,
                                 command =>
                                 {
-                                    SqlParameter id_zadaniaParam = AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
-                                    SqlParameter sygnaturaParam = AddParameter(command, "@SYGNATURA", SqlDbType.VarChar, dokument.Sygnatura);
-                                    SqlParameter nazwaParam = AddParameter(command, "@NAZWA", SqlDbType.VarChar, dokument.Nazwa);
-                                    SqlParameter statusTransferuParam = AddParameter(command, "@STATUS_TRANSFERU", SqlDbType.Int, statusTransferu);
+                                    AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
+                                    AddParameter(command, "@SYGNATURA", SqlDbType.VarChar, dokument.Sygnatura);
+                                    AddParameter(command, "@NAZWA", SqlDbType.VarChar, dokument.Nazwa);
+                                    AddParameter(command, "@STATUS_TRANSFERU", SqlDbType.Int, statusTransferu);
 
                                     ExecuteNonQuery(command);
                                     // Set only after the procedure ran, so a failure leaves the
@@ -920,7 +918,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             return GetDataTableBySpu(serverName, dataBaseName, ScriptNames.BR_PobierzTypyDokumentuHandlowego,
                 command =>
                 {
-                    SqlParameter id_firmyParam = AddParameter(command, "@ID_FIRMY", SqlDbType.Int, id_firmy);
+                    AddParameter(command, "@ID_FIRMY", SqlDbType.Int, id_firmy);
                 },
                 "Błąd pobrania typów dokumentów handlowego");
         }
@@ -932,8 +930,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
         public decimal PobierzNajnowszaTransakcjeDlaZrodlaDanych(string serverName, string dataBaseName, int? id_mk_zrdanych)
         {
             decimal result = 0;
-            IDatabaseConnectionConfiguration ccf = CreateConnectionConfiguration(serverName, dataBaseName);
-            using (SqlConnection connection = ccf.CreateConnection())
+            using (SqlConnection connection = CreateConnectionConfiguration(serverName, dataBaseName).CreateConnection())
             {
                 SqlCommand scriptCommand = new SqlCommand();
 
@@ -962,7 +959,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                 // Convert.ToInt32 rounds half to even, so 12.5 becomes 12 and 13.5 becomes 14. A
                 // value outside the Int32 range throws OverflowException. A DBNull output, when
                 // the procedure sets nothing, throws InvalidCastException.
-                result = (decimal)Convert.ToInt32(transactionNumber.Value);
+                result = Convert.ToInt32(transactionNumber.Value);
             }
             return result;
         }
@@ -975,7 +972,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             return GetDataTableBySpu(CommonDatabaseConnectionConfiguration.Instance, ScriptNames.BR_PobierzListeTypowDokumentowHandlowychTransferowanych,
                  command =>
                  {
-                     SqlParameter id_zadaniaParam = AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
+                     AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
                  },
                 "Błąd pobrania typów dokumentów handlowych");
         }
@@ -999,10 +996,10 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                                 connection,
                                 command =>
                                 {
-                                    SqlParameter id_zadaniaParam = AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
-                                    SqlParameter sygnaturaParam = AddParameter(command, "@SYGNATURA", SqlDbType.VarChar, dokument.Sygnatura);
-                                    SqlParameter nazwaParam = AddParameter(command, "@NAZWA", SqlDbType.VarChar, dokument.Nazwa);
-                                    SqlParameter statusTransferuParam = AddParameter(command, "@STATUS_TRANSFERU", SqlDbType.Int, statusTransferu);
+                                    AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
+                                    AddParameter(command, "@SYGNATURA", SqlDbType.VarChar, dokument.Sygnatura);
+                                    AddParameter(command, "@NAZWA", SqlDbType.VarChar, dokument.Nazwa);
+                                    AddParameter(command, "@STATUS_TRANSFERU", SqlDbType.Int, statusTransferu);
 
                                     ExecuteNonQuery(command);
                                     successful = true;
@@ -1026,7 +1023,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             return GetDataTableBySpu(serverName, dataBaseName, ScriptNames.BR_PobierzTypyDokumentuMagazynowego,
                 command =>
                 {
-                    SqlParameter id_firmyParam = AddParameter(command, "@ID_FIRMY", SqlDbType.Int, id_firmy);
+                    AddParameter(command, "@ID_FIRMY", SqlDbType.Int, id_firmy);
                 },
                 "Błąd pobrania typów dokumentów magazynowego");
         }
@@ -1039,7 +1036,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
             return GetDataTableBySpu(CommonDatabaseConnectionConfiguration.Instance, ScriptNames.BR_PobierzListeTypowDokumentowMagazynowychTransferowanych,
                  command =>
                  {
-                     SqlParameter id_zadaniaParam = AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
+                     AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
                  },
                 "Błąd pobrania typów dokumentów magazynowego");
         }
@@ -1063,10 +1060,10 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                                 connection,
                                 command =>
                                 {
-                                    SqlParameter id_zadaniaParam = AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
-                                    SqlParameter sygnaturaParam = AddParameter(command, "@SYGNATURA", SqlDbType.VarChar, dokument.Sygnatura);
-                                    SqlParameter nazwaParam = AddParameter(command, "@NAZWA", SqlDbType.VarChar, dokument.Nazwa);
-                                    SqlParameter statusTransferuParam = AddParameter(command, "@STATUS_TRANSFERU", SqlDbType.Int, statusTransferu);
+                                    AddParameter(command, "@ID_ZADANIA", SqlDbType.Int, scheduleItemID);
+                                    AddParameter(command, "@SYGNATURA", SqlDbType.VarChar, dokument.Sygnatura);
+                                    AddParameter(command, "@NAZWA", SqlDbType.VarChar, dokument.Nazwa);
+                                    AddParameter(command, "@STATUS_TRANSFERU", SqlDbType.Int, statusTransferu);
 
                                     ExecuteNonQuery(command);
                                     successful = true;

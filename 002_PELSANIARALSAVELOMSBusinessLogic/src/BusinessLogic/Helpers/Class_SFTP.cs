@@ -242,8 +242,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
         {
             if (ftp.State == SftpState.Disconnected)
             {
-                BokSFTPException ex = new BokSFTPException(-3, "Błąd połączenia z serwerem sftp.");
-                throw ex;
+                throw new BokSFTPException(-3, "Błąd połączenia z serwerem sftp.");
             }
 
             try
@@ -252,8 +251,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
             }
             catch (Rebex.Net.SftpException)
             {
-                BokSFTPException ex = new BokSFTPException(-3, "Błąd ścieżki katalogowej na serwerze sftp.");
-                throw ex;
+                throw new BokSFTPException(-3, "Błąd ścieżki katalogowej na serwerze sftp.");
             }
 
         }
@@ -362,9 +360,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
         /// </summary>
         SftpItemCollection GetListOfFilesOnSFTPInCurrentDirectory(string serverPathWithSourceFiles)
         {
-            SftpItemCollection collection = ftp.GetList();
-
-            return collection;
+            return ftp.GetList();
         }
 
         void Dir()
@@ -409,7 +405,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
             }
 
             lastReport = DateTime.Now;
-            SftpItemCollection collection = ftp.GetList();
+            ftp.GetList();
         }
 
         /// <summary>
@@ -457,14 +453,12 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
         {
             if (ftp.State == SftpState.Disconnected)
             {
-                BokSFTPException ex = new BokSFTPException(-3, "Błąd połączenia z serwerem sftp.");
-                throw ex;
+                throw new BokSFTPException(-3, "Błąd połączenia z serwerem sftp.");
             }
 
             if (remotePath == null || remotePath.Length == 0)
             {
-                BokSFTPException ex = new BokSFTPException(-4, "Błąd przekazania ścieżki katalogowej na serwerze sftp.");
-                throw ex;
+                throw new BokSFTPException(-4, "Błąd przekazania ścieżki katalogowej na serwerze sftp.");
             }
 
             FileStream output = null;
@@ -792,8 +786,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
         {
             if (ftp.State == SftpState.Disconnected)
             {
-                BokSFTPException ex = new BokSFTPException(-3, "Błąd połączenia z serwerem sftp.");
-                throw ex;
+                throw new BokSFTPException(-3, "Błąd połączenia z serwerem sftp.");
             }
 
             if (localPath == null || localPath.Length == 0) { return; }
@@ -876,8 +869,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
             PutResume(localPathWithFileName);
             string fileName = Path.GetFileName(localPathWithFileName);
             long remoteFileLength = CheckSizeOfFileOnSFTP(fileName);
-            FileInfo info = new FileInfo(localPathWithFileName);
-            long localFileLength = info.Length;
+            long localFileLength = new FileInfo(localPathWithFileName).Length;
             // The local file is deleted only after equal sizes confirm the upload; on a mismatch
             // it is kept so a later call can resume.
             if (localFileLength == remoteFileLength)
@@ -903,8 +895,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
             }
             catch (SftpException)
             {
-                BokSFTPException ex = new BokSFTPException(-2, "Błąd logowania do serwera sftp.");
-                throw ex;
+                throw new BokSFTPException(-2, "Błąd logowania do serwera sftp.");
             }
             string currentdirectory = ftp.GetCurrentDirectory();
 
@@ -925,8 +916,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
                     // name in the current directory.
                     GetResume(currentdirectory + serverPathWithSourceFiles + "/" + item.Name, localPathOfDirectory);
                     long remoteFileLength = CheckSizeOfFileOnSFTP(item.Name);
-                    FileInfo info = new FileInfo(localPathOfDirectory + item.Name);
-                    long localFileLength = info.Length;
+                    long localFileLength = new FileInfo(localPathOfDirectory + item.Name).Length;
 
                     // The remote file is deleted only after the local copy matches its size; a
                     // mismatch throws, stopping the loop and leaving later files in place.
@@ -938,8 +928,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
                     else
                     {
                         flaga_sftp = -1;
-                        BokSFTPException ex = new BokSFTPException(-1, "Błąd pobrania pliku z serwera sftp.");
-                        throw ex;
+                        throw new BokSFTPException(-1, "Błąd pobrania pliku z serwera sftp.");
                     }
                 }
             }

@@ -24,8 +24,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
         /// <param name="task">task</param>
         public static void OdbiorDanych(SFTPServiceAgentTask task)
         {
-            CultureInfo ci = CultureInfo.InvariantCulture;
-            string connectionData = string.Format(ci, "{0} {1}", task.SftpAddressHost, task.SftpPort);
+            string connectionData = string.Format(CultureInfo.InvariantCulture, "{0} {1}", task.SftpAddressHost, task.SftpPort);
             var nazwaKatalogProcesu = task.SFTPDataExchangeDirectoryPath + StructureOfDirectoriesForExtractAndImport.zipDirectory;
             var nazwaKatalogRoboczegoProcesu = task.SFTPDataExchangeDirectoryPath + StructureOfDirectoriesForExtractAndImport.sourceDirectory;
             PathHelper.EnsureDirectory(nazwaKatalogRoboczegoProcesu);
@@ -81,17 +80,15 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
                         task.DatabaseName, 
                         task.MagikDatasourceID);
                     LogEx.Instance.LogStatus("Stop pobranie id_transakcji={0}", ostatnie_id_transakcji);
-                    EnumWFProgram enumProgram = EnumWFProgram.FKPRoGA;
                     if (!DMSLibraryImporter.Instance.SetRestrictedContextProperties(
                         task.ServerName,
                         task.DatabaseName,
                         Common.DataAccess.CommonDatabaseConnectionConfiguration.Instance.UserID,
                         Common.DataAccess.CommonDatabaseConnectionConfiguration.Instance.Password,
                         databaseContextUserID, 
-                        enumProgram))
+                        EnumWFProgram.FKPRoGA))
                     {
-                        var exception = new Exception("Błąd przy ustawieniu kontekstu do exportu dokumentów z archiwum.");
-                        throw exception;
+                        throw new Exception("Błąd przy ustawieniu kontekstu do exportu dokumentów z archiwum.");
                     }
 
                     LogEx.Instance.LogStatus("Start przetwarzania danych w archiwum dokumentów.");
@@ -112,8 +109,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
                             LogEx.Instance.LogStatus("ImportXmlPrimitiveDocuments: {0}", wynik);
                             if (wynik == null)
                             {
-                                var exception = new Exception("Błąd importu do archiwum dokumentów.");
-                                throw exception;
+                                throw new Exception("Błąd importu do archiwum dokumentów.");
                             }
                             LogEx.Instance.LogStatus("Stop przetwarzania danych w archiwum dokumentów dla pliku " + plikArchiwalny);
                         }
@@ -138,8 +134,7 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
         /// <param name="task">task</param>
         public static void WysylkaDanych(SFTPServiceAgentTask task)
         {
-            CultureInfo ci = CultureInfo.InvariantCulture;
-            string connectionData = string.Format(ci, "{0} {1}", task.SftpAddressHost, task.SftpPort);
+            string connectionData = string.Format(CultureInfo.InvariantCulture, "{0} {1}", task.SftpAddressHost, task.SftpPort);
             var nazwaKatalogProcesu = task.SFTPDataExchangeDirectoryPath + StructureOfDirectoriesForExtractAndImport.zipDirectory;
             var nazwaKatalogRoboczegoProcesu = task.SFTPDataExchangeDirectoryPath + StructureOfDirectoriesForExtractAndImport.sourceDirectory;
             var nazwaPlikuBOKXML = nazwaKatalogRoboczegoProcesu + StructureOfNamesMaskForExport.bokPrefixFiles + System.DateTime.Now.ToString().Replace(' ', '_').Replace(':', '.').Replace('/', '-') + StructureOfNamesMaskForExport.XMLExtensionFiles;
@@ -173,26 +168,22 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
             parametrEksporuArchiwumXML.Save(nazwaPlikuParametryConfigExport);
             LogEx.Instance.LogStatus("Stop przygotowania parametru exportu z archiwum w postaci xml.");
 
-            var enumProgram = EnumWFProgram.FKPRoGA;
             if (!DMSLibraryImporter.Instance.SetRestrictedContextProperties(
                 task.ServerName,
                 task.DatabaseName,
                 Common.DataAccess.CommonDatabaseConnectionConfiguration.Instance.UserID,
                 Common.DataAccess.CommonDatabaseConnectionConfiguration.Instance.Password,
                 databaseContextUserID, 
-                enumProgram))
+                EnumWFProgram.FKPRoGA))
             {
-                var exception = new Exception("Błąd przy ustawieniu kontekstu do exportu dokumentów z archiwum.");
-                throw exception;
+                throw new Exception("Błąd przy ustawieniu kontekstu do exportu dokumentów z archiwum.");
             }
             LogEx.Instance.LogStatus("Start eksportu z archiwum.");
-            var kierunekExport = nazwaKatalogRoboczegoProcesu;
-            var wynik = DMSLibraryImporter.Instance.ExportXmlPrimitiveDocuments(nazwaPlikuParametryConfigExport, kierunekExport);
+            var wynik = DMSLibraryImporter.Instance.ExportXmlPrimitiveDocuments(nazwaPlikuParametryConfigExport, nazwaKatalogRoboczegoProcesu);
             LogEx.Instance.LogStatus("ExportXmlPrimitiveDocuments: {0}", wynik);
             if (wynik == null)
             {
-                var exception = new Exception("Błąd exportu z archiwum dokumentów.");
-                throw exception;
+                throw new Exception("Błąd exportu z archiwum dokumentów.");
             }
             LogEx.Instance.LogStatus("Stop eksportu z archiwum.");
             var oFileParametryConfigExport = new FileInfo(nazwaPlikuParametryConfigExport);
