@@ -104,18 +104,18 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess
                         {
                             if (ServiceAction.DoAction(task))
                             {
-                                ZapiszStatusWykonaniaPotwierdzeniaRealizacjiZadania(task.TaskConfirmationID.Value, "SWZ_WYKONANE_SUKCES", true, "Poprawnie zakończone.");
+                                ZapiszStatusWykonaniaPotwierdzeniaRealizacjiZadania(task.TaskConfirmationID.Value, TaskConfirmationStatusCodes.SWZ_WYKONANE_SUKCES, true, "Poprawnie zakończone.");
                             }
                             else
                             {
-                                ZapiszStatusWykonaniaPotwierdzeniaRealizacjiZadania(task.TaskConfirmationID.Value, "SWZ_WYKONANE_BLAD", true, task.ErrorMessage);
+                                ZapiszStatusWykonaniaPotwierdzeniaRealizacjiZadania(task.TaskConfirmationID.Value, TaskConfirmationStatusCodes.SWZ_WYKONANE_BLAD, true, task.ErrorMessage);
                             }
                         }
                         else
                         {
                             // The task still gets a final error status, so it is not left open
                             // without a schedule item or firm.
-                            ZapiszStatusWykonaniaPotwierdzeniaRealizacjiZadania(task.TaskConfirmationID.Value, "SWZ_WYKONANE_BLAD", true, "Błąd pobrania numeru zadania.");
+                            ZapiszStatusWykonaniaPotwierdzeniaRealizacjiZadania(task.TaskConfirmationID.Value, TaskConfirmationStatusCodes.SWZ_WYKONANE_BLAD, true, "Błąd pobrania numeru zadania.");
                         }
                     }
                     else

@@ -35,10 +35,10 @@ namespace PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.Helpers
             BaseSFTPServiceAgentTaskExecutor executor = null;
             switch (task.DataTransferDirectionID)
             {
-                case 1:
+                case (int)EnumDataTransferDirection.ToPrimaries:
                     executor = new SendSFTPServiceAgentTaskExecutor(task);
                     break;
-                case 2:
+                case (int)EnumDataTransferDirection.ToSecondaries:
                     executor = new RecvSFTPServiceAgentTaskExecutor(task);
                     break;
                 default:
