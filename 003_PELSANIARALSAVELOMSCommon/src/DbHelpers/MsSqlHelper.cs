@@ -243,10 +243,10 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 			int index = serverName.LastIndexOfAny(":,".ToCharArray());
 			if (0 < index && index < (serverName.Length - 1))
 			{
-				string tmp = serverName.Substring(index + 1).Trim();
-				if (!String.IsNullOrEmpty(tmp))
+				string portText = serverName.Substring(index + 1).Trim();
+				if (!String.IsNullOrEmpty(portText))
 				{
-					tcpPort = StrHelpers.GetNullableInt32(tmp);
+					tcpPort = StrHelpers.GetNullableInt32(portText);
 					if (tcpPort.HasValue) serverName = serverName.Substring(0, index).Trim();
 				}
 			}
@@ -465,8 +465,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 					tempOpenedConnection = true;
 				}
 
-				Int32 result = command.ExecuteNonQuery();
-				return result;
+				return command.ExecuteNonQuery();
 			}
 			finally
 			{
@@ -548,8 +547,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 
 		public DateTime? GetNullableUtcAsLocalTimeValue(object value)
 		{
-			DateTime? utcValue = GetNullableStructValue<DateTime>(value);
-			return StrHelpers.GetNullableUtcAsLocalTimeValue(utcValue);
+			return StrHelpers.GetNullableUtcAsLocalTimeValue(GetNullableStructValue<DateTime>(value));
 		}
 
 		/// <summary>
@@ -557,8 +555,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.DbHelpers
 		/// </summary>
 		public TEnum GetStructAsEnumValue<TStruct, TEnum>(object value) where TStruct : struct where TEnum : struct
 		{
-			TStruct structValue = GetStructValue<TStruct>(value);
-			return GetStructValueAsEnumValue<TStruct, TEnum>(structValue);
+			return GetStructValueAsEnumValue<TStruct, TEnum>(GetStructValue<TStruct>(value));
 		}
 
 		/// <summary>

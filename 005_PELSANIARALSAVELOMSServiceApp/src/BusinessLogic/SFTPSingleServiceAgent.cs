@@ -78,11 +78,10 @@ namespace PELSANIA.RALSAVEL.OMS.ServiceApp.BusinessLogic
 
         private HashSet<int> GetActiveServerIDs()
         {
-            var serverItemsList = new ServerItemsList();
-            var preparedAgentsInfos = serverItemsList.GetPreparedItems();
+            var preparedServerItems = new ServerItemsList().GetPreparedItems();
             // A null result is treated as no active servers, which stops every worker.
             // ServerID.Value throws when an active item has no ID.
-            return new HashSet<int>(preparedAgentsInfos == null ? new List<int>() : preparedAgentsInfos.Where(item => item.ActiveTransfer).Select(item => item.ServerID.Value).ToList());
+            return new HashSet<int>(preparedServerItems == null ? new List<int>() : preparedServerItems.Where(item => item.ActiveTransfer).Select(item => item.ServerID.Value).ToList());
         }
 
         private void StopRunningAgents(IList<ServerAgent> runningAgentsToStop)

@@ -107,8 +107,8 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.DMSLibraryHelpers
                 // Invoked as a static method, so the target argument is null. The argument order
                 // and CLR types must match the exported signature exactly, because a wrong type
                 // makes Invoke throw and the call returns false.
-                MethodInfo getListOfPrimitiveDocumentKindsMethod = apiDllExportedType.GetMethod("SetRestrictedContextPropertiesEx");
-                result = (bool)getListOfPrimitiveDocumentKindsMethod.Invoke(
+                MethodInfo setRestrictedContextPropertiesExMethod = apiDllExportedType.GetMethod("SetRestrictedContextPropertiesEx");
+                result = (bool)setRestrictedContextPropertiesExMethod.Invoke(
                     null
                     , new object[] 
                                 {
@@ -159,8 +159,8 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.DMSLibraryHelpers
             {
                 Type apiDllExportedType = GetDMSLibraryAPIDllExportedType();
 
-                MethodInfo getListOfPrimitiveDocumentKindsMethod = apiDllExportedType.GetMethod("ExportXmlPrimitiveDocuments");
-                result = (string)getListOfPrimitiveDocumentKindsMethod.Invoke(
+                MethodInfo exportXmlPrimitiveDocumentsMethod = apiDllExportedType.GetMethod("ExportXmlPrimitiveDocuments");
+                result = (string)exportXmlPrimitiveDocumentsMethod.Invoke(
                     null
                     , new object[] 
                                 {
@@ -190,8 +190,8 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.DMSLibraryHelpers
             {
                 Type apiDllExportedType = GetDMSLibraryAPIDllExportedType();
 
-                MethodInfo getListOfPrimitiveDocumentKindsMethod = apiDllExportedType.GetMethod("ImportXmlPrimitiveDocuments");
-                result = (string)getListOfPrimitiveDocumentKindsMethod.Invoke(
+                MethodInfo importXmlPrimitiveDocumentsMethod = apiDllExportedType.GetMethod("ImportXmlPrimitiveDocuments");
+                result = (string)importXmlPrimitiveDocumentsMethod.Invoke(
                     null
                     , new object[] 
                                 {

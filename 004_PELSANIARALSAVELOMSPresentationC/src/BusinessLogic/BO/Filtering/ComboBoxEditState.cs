@@ -4,7 +4,7 @@ using System.Collections;
 namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.BO.Filtering
 {
     /// <summary>
-    /// Typ wyliczeniowy mówiący o prezentowaniu kontrolki typu CboBoxEdit
+    /// Typ wyliczeniowy mówiący o prezentowaniu kontrolki typu ComboBoxEdit
     /// (lista rozwijana + pole tekstowe) - jako czysty selektor
     /// lub czyste pole tekstowe.
     /// </summary>
@@ -26,7 +26,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.BO.Filtering
     }
     
     /// <summary>
-    /// Interfejs agregujący informacje o stanie edycyjnym kontrolki typu CboBoxEdit.
+    /// Interfejs agregujący informacje o stanie edycyjnym kontrolki typu ComboBoxEdit.
     /// </summary>
     public interface IComboBoxEditState
     {
@@ -99,7 +99,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.BO.Filtering
     }
     
     /// <summary>
-    /// Interfejs agregujący informacje o stanie edycyjnym kontrolki typu CboBoxEdit
+    /// Interfejs agregujący informacje o stanie edycyjnym kontrolki typu ComboBoxEdit
     /// statycznie typizowany.
     /// </summary>
     /// <typeparam name="TValue">Typ wartości elementów listy</typeparam>
