@@ -262,7 +262,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
                 {
                     Tag = menuOperationItem,
                     Caption = menuOperationItem.OperationName,
-                    ImageIndex = menuOperationItem.ImageIndex ?? -1
+                    ImageIndex = menuOperationItem.ImageIndex ?? (int)ImageIndexesOfImageCollectionsForRibbon.Empty_Common
                 };
             // The large image uses the same index, so large and small images must share positions
             // in their collections. An index of -1 shows no image in either size.
@@ -338,8 +338,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
         {
             // Returns the same instance when the style already matches. A caller that gets its old
             // font back must not dispose it.
-            Font newFont = (oldFont.Style != newFontStyle) ? new Font(oldFont, newFontStyle) : oldFont;
-            return newFont;
+            return (oldFont.Style != newFontStyle) ? new Font(oldFont, newFontStyle) : oldFont;
         }
 
         public static void SetSplitterControlMinSizes(this NavBarControl navBarControl, SplitterControl splitterControlVerticalMain)
@@ -943,7 +942,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 
         public static void ClearBarItemMessageByInvoke(this ISynchronizeInvoke invokeControl, BarItem barItemMessage)
         {
-            invokeControl.SetBarItemMessageByInvoke(barItemMessage, StatusMessageType.Clear, -1, null);
+            invokeControl.SetBarItemMessageByInvoke(barItemMessage, StatusMessageType.Clear, (int)ImageIndexesOfImageCollectionsForRibbon.Empty_Common, null);
         }
 
         public static void SetBarItemMessageByInvoke(this ISynchronizeInvoke invokeControl, BarItem barItemMessage, StatusMessageType statusMessageType, int imageIndex, string messageFormat, params object[] args)

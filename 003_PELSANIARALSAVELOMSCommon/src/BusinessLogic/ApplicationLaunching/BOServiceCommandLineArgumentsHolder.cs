@@ -41,8 +41,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
             {
                 if (useCommandLineAruments)
                 {
-                    BOServiceCommandLineArgumentsHolder serviceCommandLineArgumentsHolderOut = new BOServiceCommandLineArgumentsHolder();
-                    result = serviceCommandLineArgumentsHolderOut.FillArgumentsBagFromArgumentsArray(serviceStarupContext, args, silent, out errorMessage);
+                    result = new BOServiceCommandLineArgumentsHolder().FillArgumentsBagFromArgumentsArray(serviceStarupContext, args, silent, out errorMessage);
                 }
                 else
                 {
@@ -87,16 +86,16 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
                 configurationAppSettings = NameValueCollectionExtensions.ConfigurationAppSettings;
             }
 
-            ArgumentsBag.Add("mode", configurationAppSettings.GetString("AppStartAdvancedOption.ServiceStartupMode", null));
-            ArgumentsBag.Add("by", configurationAppSettings.GetString("AppStartAdvancedOption.CreatedBy", null));
+            ArgumentsBag.Add(PrefixSwitches.SwitchServiceStartupMode, configurationAppSettings.GetString("AppStartAdvancedOption.ServiceStartupMode", null));
+            ArgumentsBag.Add(PrefixSwitches.SwitchCreatedBy, configurationAppSettings.GetString("AppStartAdvancedOption.CreatedBy", null));
         }
 
         private void FillArgumentsBagFromContext(BOServiceStarupContext serviceStarupContext)
         {
             ArgumentsBag.Clear();
 
-            ArgumentsBag.Add("mode", serviceStarupContext.ServiceStartupMode);
-            ArgumentsBag.Add("by", serviceStarupContext.CreatedBy);
+            ArgumentsBag.Add(PrefixSwitches.SwitchServiceStartupMode, serviceStarupContext.ServiceStartupMode);
+            ArgumentsBag.Add(PrefixSwitches.SwitchCreatedBy, serviceStarupContext.CreatedBy);
         }
 
         private bool FillArgumentsBagFromArgumentsArray(BOServiceStarupContext serviceStarupContext, string[] args, bool silent, out string errorMessage)
@@ -144,7 +143,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
 
                     // Switches absent from the bag, or whose values format to an empty string,
                     // reach the context as null, and IsValid decides whether that is acceptable.
-                    serviceStarupContext.SetProperties(GetNonEmptyValueStringOrNull("mode"), GetNonEmptyValueStringOrNull("by"));
+                    serviceStarupContext.SetProperties(GetNonEmptyValueStringOrNull(PrefixSwitches.SwitchServiceStartupMode), GetNonEmptyValueStringOrNull(PrefixSwitches.SwitchCreatedBy));
 
                     result = serviceStarupContext.IsValid();
                     if (!result)

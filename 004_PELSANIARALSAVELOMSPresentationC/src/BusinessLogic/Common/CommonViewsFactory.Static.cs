@@ -8,6 +8,7 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.DataAccess;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList.Columns;
 using PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching;
@@ -176,11 +177,11 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common
             // their copy. A code not listed here is simply absent, and the indexer throws for it.
             return new Dictionary<string, Image>(StringComparer.InvariantCultureIgnoreCase)
                        {
-                           {"SWZ_ZAPLANOWANE", Resources.zaplanowane_16x16},
-                           {"SWZ_WYKONYWANE", Resources.wykonywane_16x16},
-                           {"SWZ_WYKONANE_SUKCES", Resources.zakonczone_16x16},
-                           {"SWZ_WYKONANE_OSTRZEZENIE", Resources.ostrzezenie_16x16},
-                           {"SWZ_WYKONANE_BLAD", Resources.blad_16x16}
+                           {TaskConfirmationStatusCodes.SWZ_ZAPLANOWANE, Resources.zaplanowane_16x16},
+                           {TaskConfirmationStatusCodes.SWZ_WYKONYWANE, Resources.wykonywane_16x16},
+                           {TaskConfirmationStatusCodes.SWZ_WYKONANE_SUKCES, Resources.zakonczone_16x16},
+                           {TaskConfirmationStatusCodes.SWZ_WYKONANE_OSTRZEZENIE, Resources.ostrzezenie_16x16},
+                           {TaskConfirmationStatusCodes.SWZ_WYKONANE_BLAD, Resources.blad_16x16}
                        };
         }
 
