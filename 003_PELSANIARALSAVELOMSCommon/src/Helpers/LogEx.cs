@@ -302,15 +302,13 @@ namespace PELSANIA.RALSAVEL.OMS.Common.Helpers
         {
             // Unlike ShowMessage, this honours the configuration. When OutputType lacks
             // ShowMessage, nothing is shown and DialogResult.None is returned.
-            var result = ShowMessage(OutputType, messageText, messageCaption, MessageBoxButtons.OK, icon);
-            return result;
+            return ShowMessage(OutputType, messageText, messageCaption, MessageBoxButtons.OK, icon);
         }
 
         public DialogResult ShowMessage(string messageText, string messageCaption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             // Always shows the message, ignoring OutputType.
-            var result = ShowMessage(LogExOutputType.ShowMessage, messageText, messageCaption, buttons, icon);
-            return result;
+            return ShowMessage(LogExOutputType.ShowMessage, messageText, messageCaption, buttons, icon);
         }
 
         public DialogResult ShowMessage(string messageText)

@@ -63,9 +63,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Controls
         {
             // The grid is set non-editable, so there is nothing to write back and saving always
             // reports success.
-            var bRet = true;
-
-            return bRet;
+            return true;
         }
 
         #endregion

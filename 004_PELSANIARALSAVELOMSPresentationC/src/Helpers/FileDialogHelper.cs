@@ -97,8 +97,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 
 		public FileInfo GetFileInfo(string fileDialogFilter)
 		{
-			string filePath = this.GetFilePath(fileDialogFilter);
-			return this.GetFileInfoFromFilePath(filePath);
+			return this.GetFileInfoFromFilePath(this.GetFilePath(fileDialogFilter));
 		}
 
 		public string GetFilePath(string fileDialogFilter)
@@ -125,8 +124,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 					ofd.Multiselect = true;
 				}
 				ofd.Filter = this.GetFileDialogFilter(fileDialogFilter, false);
-				DialogResult dr = ofd.ShowDialog();
-				if (dr == DialogResult.OK)
+				if (ofd.ShowDialog() == DialogResult.OK)
 				{
 					if (ofd.Multiselect)
 					{
@@ -252,8 +250,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 		/// </summary>
 		private string GetFileDialogFilter(string fileDialogFilter, bool isSaveFileDialog)
 		{
-			string[] filesterFormats = (!isSaveFileDialog) ? new string[] { defaultOpenFileDialogFilter, fileDialogFilter } : new string[] { fileDialogFilter, defaultSaveFileDialogFilter };
-			return PELSANIA.RALSAVEL.OMS.Common.Helpers.Strings.Join("|", filesterFormats);   
+			return PELSANIA.RALSAVEL.OMS.Common.Helpers.Strings.Join("|", (!isSaveFileDialog) ? new string[] { defaultOpenFileDialogFilter, fileDialogFilter } : new string[] { fileDialogFilter, defaultSaveFileDialogFilter });   
 		}
 
 		private string SaveFile_WindowsForms(bool writeBytes, byte[] bytes, string defaultFileName, string fileDialogFilter)
@@ -292,8 +289,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
 					saveFileDialog.Filter = this.GetFileDialogFilter(fileDialogFilter, true);
 					// An extension is added only when the caller supplied a filter.
 					saveFileDialog.AddExtension = !string.IsNullOrEmpty(fileDialogFilter);
-					DialogResult dr = saveFileDialog.ShowDialog();
-					if (dr == DialogResult.OK)
+					if (saveFileDialog.ShowDialog() == DialogResult.OK)
 					{
 						resultFilePath = saveFileDialog.FileName;
 						// With writeBytes false, only the chosen path is returned and the caller

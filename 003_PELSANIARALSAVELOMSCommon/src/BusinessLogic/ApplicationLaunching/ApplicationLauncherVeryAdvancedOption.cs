@@ -33,8 +33,7 @@ namespace PELSANIA.RALSAVEL.OMS.Common.BusinessLogic.ApplicationLaunching
         /// </summary>
         static string GetDefaultSkinName(bool targetLookFlag)
         {
-            string skinName = targetLookFlag ? "Office 2013" : "Office 2010 Silver";
-            return skinName;
+            return targetLookFlag ? "Office 2013" : "Office 2010 Silver";
         }
     }
 }

@@ -86,9 +86,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.Common
                 }
             }
 
-            SuperToolTip superTip = DXCommonExtensions.GetSuperTip(tupTitle, tipText);
-
-            return superTip;
+            return DXCommonExtensions.GetSuperTip(tupTitle, tipText);
         }
     }
 }

@@ -36,9 +36,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.BusinessLogic.BO.Filtering
         /// </summary>
         bool IComboBoxEditItem.Equals(object otherValue)
         {
-            object value = ((IComboBoxEditItem)this).Value;
-
-            return object.Equals(value, otherValue);
+            return object.Equals(((IComboBoxEditItem)this).Value, otherValue);
         }
 
         #endregion        
