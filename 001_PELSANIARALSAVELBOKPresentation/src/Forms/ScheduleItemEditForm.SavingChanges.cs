@@ -11,6 +11,7 @@ using PELSANIA.RALSAVEL.OMS.Presentation.Core;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Controls;
 using PELSANIA.RALSAVEL.OMS.BusinessLogic.Core.BusinessLogic.BO;
+using PELSANIA.RALSAVEL.BOK.Presentation.Helpers;
 
 #endregion
 
@@ -127,10 +128,10 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                     return -1;
                 }
 
-                // This check applies only when context.Prgkod is 3. At least one of the three
+                // This check applies only when context.Prgkod is SECURITY_KEY_CONTROL_CENTER. At least one of the three
                 // document lists must be non-empty, or kupy must be checked. The same check is
                 // repeated in every branch before its save.
-                if (context.Prgkod == 3)
+                if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER)
                 {
                     if (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                         && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
@@ -235,7 +236,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                             return -1;
                         }
 
-                        if (context.Prgkod == 3)
+                        if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER)
                         {
                             if (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                             && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
@@ -323,7 +324,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                             return -1;
                         }
 
-                        if (context.Prgkod == 3)
+                        if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER)
                         {
                             if (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                                 && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
@@ -405,7 +406,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                         return -1;
                     }
 
-                    if (context.Prgkod == 3)
+                    if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER)
                     {
                         if (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                             && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
@@ -522,7 +523,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                         return -1;
                     }
 
-                    if (context.Prgkod == 3)
+                    if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER)
                     {
                         if (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                             && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0

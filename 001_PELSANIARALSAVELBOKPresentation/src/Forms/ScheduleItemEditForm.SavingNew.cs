@@ -63,14 +63,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             // the ones its plan uses, and the rest are sent as these zeros.
             int rodzajZadania = 0;
             DateTime dataUruchomienia, godzinaUruchomienia;
-            int rodzajWykonywaniaGeneratora = 0;
+            int frequencyType = 0;
             // This stays 1 on every path.
-            int? IloscKtorejMaBycPowtarzanaGeneracja = 1;
+            int? frequencyInterval = 1;
             int czestotliwoscWykonywania = 0;
-            DateTime inetrwalCzasuPoczatku;
-            int interwalCzasu_Iletotl = 0;
-            DateTime interwalCzasu_Kiedytotl, czasInterwaluObecny;
-            int generujWMiesiacuTylkoPierwszeGenerowanieWTygodniu = 0;
+            DateTime dailyHour;
+            int hourInterval = 0;
+            DateTime endHour, startHour;
+            int recurrenceFactor = 0;
             int poniedzialek_Schedule = 0;
             int wtorek_Schedule = 0;
             int sroda_Schedule = 0;
@@ -78,11 +78,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             int piatek_Schedule = 0;
             int sobota_Schedule = 0;
             int niedziela_Schedule = 0;
-            int poniedzialekWtorekSrodaCzwartekPiatekSobotaNiedzielaInt = 0;
-            int numerPierwszyDzienTygodnia = 0;
+            int monthInterval = 0;
+            int dayOfMonth = 0;
             DateTime dataWaznoscZadania, dataPoczatkuZadania;
             // Read once here. The same value is sent for every plan type.
-            bool checkSheduleIsActive = checkEdit_zadanieAktywne.Checked;
+            bool isActive = checkEdit_zadanieAktywne.Checked;
             int parametrDodatkowy1 = 0;
             int parametrDodatkowy2 = 0;
             int parametrDodatkowy3 = 0;
@@ -126,17 +126,17 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
             // The Kupy box also counts as a transfer choice in the document-type checks below.
             // With it ticked, a job can be saved while all three document lists are empty.
-            int kupyTylko = 0;
+            int kupy = 0;
             if (checkEdit_Kupy.Checked == true)
             {
-                kupyTylko = 1;
+                kupy = 1;
             }
 
 
             string caption = "Uwaga";
 
             // A name made only of spaces passes this check.
-            if (((BaseEdit)this.textEdit_nazwaZadania).EditValue == null || ((BaseEdit)this.textEdit_nazwaZadania).EditValue.ToString() == "")
+            if (textEdit_nazwaZadania.EditValue == null || textEdit_nazwaZadania.EditValue.ToString() == "")
             {
                 LogEx.Instance.ShowMessage("Wprowadź proszę nazwę zadania.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return -1;
@@ -144,25 +144,25 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
             // "0" is a single run. "1" is a recurring plan, and its kind comes from
             // radioGroup_Czestotliwosc. Any other value skips both branches.
-            if (((BaseEdit)this.radioGroup_rodzajHarmonogramu).EditValue.ToString() == "0")
+            if (radioGroup_rodzajHarmonogramu.EditValue.ToString() == "0")
             {
                 //JEDEN RAZ
-                if (((BaseEdit)dateEdit_DataJedenRaz).EditValue == null)
+                if (dateEdit_DataJedenRaz.EditValue == null)
                 {
                     LogEx.Instance.ShowMessage("Ustaw proszę datę dla jednokrotnego uruchomienia.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return -1;
                 }
 
-                if (((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue == null)
+                if (timeEdit_GodzinaJedenRaz.EditValue == null)
                 {
                     LogEx.Instance.ShowMessage("Ustaw proszę godzinę dla jednokrotnego uruchomienia.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return -1;
                 }
 
-                // At least one document type (or Kupy) is required only when context.Prgkod is 3.
+                // At least one document type (or Kupy) is required only when context.Prgkod is SECURITY_KEY_CONTROL_CENTER.
                 // Other program codes can save with none chosen. Every branch repeats this check
                 // after its own field checks, so the user sees the plan's missing fields first.
-                if (context.Prgkod == 3
+                if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER
                     && (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                     && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
                     && userControlTypyDokumentowDokumentyMagazynowe.GetDokumentList().Count == 0
@@ -175,31 +175,31 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
                 // Date and time come from separate editors and are sent as separate values.
                 // Neither is merged into the other here.
-                dataUruchomienia = Convert.ToDateTime(((BaseEdit)dateEdit_DataJedenRaz).EditValue);
-                godzinaUruchomienia = Convert.ToDateTime(((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue);
+                dataUruchomienia = Convert.ToDateTime(dateEdit_DataJedenRaz.EditValue);
+                godzinaUruchomienia = Convert.ToDateTime(timeEdit_GodzinaJedenRaz.EditValue);
 
                 // For a single run, both interval times carry the run time itself.
-                inetrwalCzasuPoczatku = godzinaUruchomienia;
+                dailyHour = godzinaUruchomienia;
 
-                czasInterwaluObecny = godzinaUruchomienia;
+                startHour = godzinaUruchomienia;
 
                 // This branch sends the codes 1, 4, 3. Each branch sends its own trio, and the
                 // trio is what tells ZapiszZadanie the plans apart.
                 rodzajZadania = 1;
-                rodzajWykonywaniaGeneratora = 4;
+                frequencyType = 4;
                 czestotliwoscWykonywania = 3;
 
 
                 // Convert.ToDateTime on a null EditValue returns DateTime.MinValue. An empty start
                 // editor would therefore put the fallback expiry below in year 101.
-                dataPoczatkuZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciPoczatek).EditValue);
+                dataPoczatkuZadania = Convert.ToDateTime(dateEdit_okresAktywnosciPoczatek.EditValue);
                 // An end date more than 100 years before now, such as DateTime.MinValue, counts as
                 // having no end. With no end, the job stays valid for 100 years from its start: a
                 // start on the 1st of March is valid until the 1st of March a century later. Every
                 // branch repeats this same rule.
-                if (((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue != null && Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue) > DateTime.Now.AddYears(-100))
+                if (dateEdit_okresAktywnosciKoniec.EditValue != null && Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue) > DateTime.Now.AddYears(-100))
                 {
-                    dataWaznoscZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue);
+                    dataWaznoscZadania = Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue);
                 }
                 else
                 {
@@ -209,27 +209,27 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
                 // Time fields that a plan does not use are set 100 years after the current moment.
                 // The other branches do the same.
-                interwalCzasu_Kiedytotl = DateTime.Now.AddYears(100);
+                endHour = DateTime.Now.AddYears(100);
 
 
                 // Only the daily interval plan sends a nonzero hour step.
-                interwalCzasu_Iletotl = 0;
+                hourInterval = 0;
 
                 // Returns the new job's ID. ZapiszWybraneTypyDokumentowDoTransferu needs this ID
                 // to link the chosen document types to the job.
-                ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(((BaseEdit)this.textEdit_nazwaZadania).EditValue.ToString(),
+                ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(textEdit_nazwaZadania.EditValue.ToString(),
                                                        context.SftpFirmID,
                                                        rodzajZadania,
                                                        dataUruchomienia,
                                                        godzinaUruchomienia,
-                                                       rodzajWykonywaniaGeneratora,
-                                                       IloscKtorejMaBycPowtarzanaGeneracja,
+                                                       frequencyType,
+                                                       frequencyInterval,
                                                        czestotliwoscWykonywania,
-                                                       inetrwalCzasuPoczatku,
-                                                       interwalCzasu_Iletotl,
-                                                       czasInterwaluObecny,
-                                                       interwalCzasu_Kiedytotl,
-                                                       generujWMiesiacuTylkoPierwszeGenerowanieWTygodniu,
+                                                       dailyHour,
+                                                       hourInterval,
+                                                       startHour,
+                                                       endHour,
+                                                       recurrenceFactor,
                                                        poniedzialek_Schedule,
                                                        wtorek_Schedule,
                                                        sroda_Schedule,
@@ -237,11 +237,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        piatek_Schedule,
                                                        sobota_Schedule,
                                                        niedziela_Schedule,
-                                                       poniedzialekWtorekSrodaCzwartekPiatekSobotaNiedzielaInt,
-                                                       numerPierwszyDzienTygodnia,
+                                                       monthInterval,
+                                                       dayOfMonth,
                                                        dataPoczatkuZadania,
                                                        dataWaznoscZadania,
-                                                       checkSheduleIsActive,
+                                                       isActive,
                                                        parametrDodatkowy1,
                                                        parametrDodatkowy2,
                                                        parametrDodatkowy3,
@@ -250,40 +250,40 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        trzeciTydzienMiesiaca,
                                                        czwartyTydzienMiesiaca,
                                                        ostatniTydzienMiesiaca,
-                                                       kupyTylko
+                                                       kupy
                                                        );
 
             }
-            else if (((BaseEdit)this.radioGroup_rodzajHarmonogramu).EditValue.ToString() == "1")
+            else if (radioGroup_rodzajHarmonogramu.EditValue.ToString() == "1")
             {
                 // An unset frequency is rejected first, because the ToString calls below read this
                 // EditValue.
-                if (((BaseEdit)this.radioGroup_Czestotliwosc).EditValue == null)
+                if (radioGroup_Czestotliwosc.EditValue == null)
                 {
                     LogEx.Instance.ShowMessage("Wybierz proszę częstotliwość dla której zadanie zostanie wykonane.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return -1;
                 }
 
-                if (((BaseEdit)this.radioGroup_Czestotliwosc).EditValue.ToString() == "0")
+                if (radioGroup_Czestotliwosc.EditValue.ToString() == "0")
                 {
                     //DZIENNIE
-                    if (((BaseEdit)this.radioGroup_czestotliwoscDzienna).EditValue == null)
+                    if (radioGroup_czestotliwoscDzienna.EditValue == null)
                     {
                         LogEx.Instance.ShowMessage("Wybierz proszę częstotliwość dzienną dla której zadanie zostanie wykonane.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return -1;
                     }
                     // Daily plans split into one run per day ("0") and repeated runs inside a time
                     // window ("1").
-                    if (((BaseEdit)this.radioGroup_czestotliwoscDzienna).EditValue.ToString() == "0")
+                    if (radioGroup_czestotliwoscDzienna.EditValue.ToString() == "0")
                     {
                         //DZIENNIE jeden raz
-                        if (((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue == null || ((BaseEdit)this.timeEdit_GodzinaJedenRaz).EditValue.ToString() == "")
+                        if (timeEdit_GodzinaJedenRaz.EditValue == null || timeEdit_GodzinaJedenRaz.EditValue.ToString() == "")
                         {
                             LogEx.Instance.ShowMessage("Wybierz proszę godzinę dla której zadanie zostanie wykonane.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return -1;
                         }
 
-                        if (context.Prgkod == 3
+                        if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER
                                 && (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                                 && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
                                 && userControlTypyDokumentowDokumentyMagazynowe.GetDokumentList().Count == 0
@@ -294,22 +294,22 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                             return -1;
                         }
 
-                        // In the once-a-day plan, the hour goes into inetrwalCzasuPoczatku. The
+                        // In the once-a-day plan, the hour goes into dailyHour. The
                         // weekly and monthly plans send the same editor's hour in
-                        // czasInterwaluObecny instead. Keep this mapping in step with the
+                        // startHour instead. Keep this mapping in step with the
                         // receiving side when changing either one.
-                        inetrwalCzasuPoczatku = Convert.ToDateTime(((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue);
+                        dailyHour = Convert.ToDateTime(timeEdit_GodzinaJedenRaz.EditValue);
                         // This branch sends 2, 1, 1. The interval branch differs only in
                         // czestotliwoscWykonywania.
                         rodzajZadania = 2;
-                        rodzajWykonywaniaGeneratora = 1;
+                        frequencyType = 1;
                         czestotliwoscWykonywania = 1;
 
 
-                        dataPoczatkuZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciPoczatek).EditValue);
-                        if (((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue != null && Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue) > DateTime.Now.AddYears(-100))
+                        dataPoczatkuZadania = Convert.ToDateTime(dateEdit_okresAktywnosciPoczatek.EditValue);
+                        if (dateEdit_okresAktywnosciKoniec.EditValue != null && Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue) > DateTime.Now.AddYears(-100))
                         {
-                            dataWaznoscZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue);
+                            dataWaznoscZadania = Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue);
                         }
                         else
                         {
@@ -320,27 +320,27 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                         // years ahead.
                         dataUruchomienia = DateTime.Now.AddYears(100);
                         godzinaUruchomienia = DateTime.Now.AddYears(100);
-                        czasInterwaluObecny = DateTime.Now.AddYears(100);
-                        interwalCzasu_Kiedytotl = DateTime.Now.AddYears(100);
+                        startHour = DateTime.Now.AddYears(100);
+                        endHour = DateTime.Now.AddYears(100);
 
 
-                        interwalCzasu_Iletotl = 0;
+                        hourInterval = 0;
 
 
 
-                        ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(((BaseEdit)this.textEdit_nazwaZadania).EditValue.ToString(),
+                        ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(textEdit_nazwaZadania.EditValue.ToString(),
                                                        context.SftpFirmID,
                                                        rodzajZadania,
                                                        dataUruchomienia,
                                                        godzinaUruchomienia,
-                                                       rodzajWykonywaniaGeneratora,
-                                                       IloscKtorejMaBycPowtarzanaGeneracja,
+                                                       frequencyType,
+                                                       frequencyInterval,
                                                        czestotliwoscWykonywania,
-                                                       inetrwalCzasuPoczatku,
-                                                       interwalCzasu_Iletotl,
-                                                       czasInterwaluObecny,
-                                                       interwalCzasu_Kiedytotl,
-                                                       generujWMiesiacuTylkoPierwszeGenerowanieWTygodniu,
+                                                       dailyHour,
+                                                       hourInterval,
+                                                       startHour,
+                                                       endHour,
+                                                       recurrenceFactor,
                                                        poniedzialek_Schedule,
                                                        wtorek_Schedule,
                                                        sroda_Schedule,
@@ -348,11 +348,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        piatek_Schedule,
                                                        sobota_Schedule,
                                                        niedziela_Schedule,
-                                                       poniedzialekWtorekSrodaCzwartekPiatekSobotaNiedzielaInt,
-                                                       numerPierwszyDzienTygodnia,
+                                                       monthInterval,
+                                                       dayOfMonth,
                                                        dataPoczatkuZadania,
                                                        dataWaznoscZadania,
-                                                       checkSheduleIsActive,
+                                                       isActive,
                                                        parametrDodatkowy1,
                                                        parametrDodatkowy2,
                                                        parametrDodatkowy3,
@@ -361,26 +361,26 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        trzeciTydzienMiesiaca,
                                                        czwartyTydzienMiesiaca,
                                                        ostatniTydzienMiesiaca,
-                                                       kupyTylko
+                                                       kupy
                                                        );
                     }
                     else
-                    if (((BaseEdit)this.radioGroup_czestotliwoscDzienna).EditValue.ToString() == "1")
+                    if (radioGroup_czestotliwoscDzienna.EditValue.ToString() == "1")
                     {
                         //DZIENNIE CO IKS GODZ PRZEZ DANY CZAS
-                        if (((BaseEdit)timeEdit_dzienneCoInterwalGodzinaPoczatku).EditValue == null || ((BaseEdit)this.timeEdit_dzienneCoInterwalGodzinaPoczatku).EditValue.ToString() == "")
+                        if (timeEdit_dzienneCoInterwalGodzinaPoczatku.EditValue == null || timeEdit_dzienneCoInterwalGodzinaPoczatku.EditValue.ToString() == "")
                         {
                             LogEx.Instance.ShowMessage("Wybierz proszę godzinę początku wykonywania zadanie.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return -1;
                         }
 
-                        if (((BaseEdit)timeEdit_dzienneCoInterwalGodzinaKonca).EditValue == null || ((BaseEdit)this.timeEdit_dzienneCoInterwalGodzinaKonca).EditValue.ToString() == "")
+                        if (timeEdit_dzienneCoInterwalGodzinaKonca.EditValue == null || timeEdit_dzienneCoInterwalGodzinaKonca.EditValue.ToString() == "")
                         {
                             LogEx.Instance.ShowMessage("Wybierz proszę godzinę końca wykonywania zadanie.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return -1;
                         }
 
-                        // A zero step is rejected, so interwalCzasu_Iletotl is at least 1 whenever
+                        // A zero step is rejected, so hourInterval is at least 1 whenever
                         // this check sees a whole number.
                         if (this.numericUpDown_CoTyleGodzinDziennieCoInterwal.Value.ToString() == ""
                             || this.numericUpDown_CoTyleGodzinDziennieCoInterwal.Value.ToString() == "0" )
@@ -389,7 +389,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                             return -1;
                         }
 
-                    if (context.Prgkod == 3
+                    if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER
                               && (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                               && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
                               && userControlTypyDokumentowDokumentyMagazynowe.GetDokumentList().Count == 0
@@ -399,52 +399,52 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                             LogEx.Instance.ShowMessage("Wybierz proszę rodzaje dokumentów które będą transferowane.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return -1;
                         }
-                        // The window runs from the start hour (czasInterwaluObecny) to the end
-                        // hour (interwalCzasu_Kiedytotl), with interwalCzasu_Iletotl hours between
+                        // The window runs from the start hour (startHour) to the end
+                        // hour (endHour), with hourInterval hours between
                         // runs.
-                        czasInterwaluObecny = Convert.ToDateTime(((BaseEdit)timeEdit_dzienneCoInterwalGodzinaPoczatku).EditValue);
-                        interwalCzasu_Kiedytotl = Convert.ToDateTime(((BaseEdit)timeEdit_dzienneCoInterwalGodzinaKonca).EditValue);
+                        startHour = Convert.ToDateTime(timeEdit_dzienneCoInterwalGodzinaPoczatku.EditValue);
+                        endHour = Convert.ToDateTime(timeEdit_dzienneCoInterwalGodzinaKonca.EditValue);
                         // Convert.ToInt32 rounds a fractional decimal half to even: 2.5 becomes 2
                         // and 3.5 becomes 4.
-                        interwalCzasu_Iletotl = Convert.ToInt32(this.numericUpDown_CoTyleGodzinDziennieCoInterwal.Value);
+                        hourInterval = Convert.ToInt32(this.numericUpDown_CoTyleGodzinDziennieCoInterwal.Value);
 
 
                         rodzajZadania = 2;
-                        rodzajWykonywaniaGeneratora = 1;
+                        frequencyType = 1;
                         // The codes match the once-a-day branch except for this 2, which alone
                         // tells the two daily modes apart.
                         czestotliwoscWykonywania = 2;
 
 
-                        dataPoczatkuZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciPoczatek).EditValue);
-                        if (((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue != null && Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue) > DateTime.Now.AddYears(-100))
+                        dataPoczatkuZadania = Convert.ToDateTime(dateEdit_okresAktywnosciPoczatek.EditValue);
+                        if (dateEdit_okresAktywnosciKoniec.EditValue != null && Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue) > DateTime.Now.AddYears(-100))
                         {
-                            dataWaznoscZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue);
+                            dataWaznoscZadania = Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue);
                         }
                         else
                         {
                             dataWaznoscZadania = dataPoczatkuZadania.AddYears(100);
                         }
 
-                        // The single-run date and hour fields, and inetrwalCzasuPoczatku, are not
+                        // The single-run date and hour fields, and dailyHour, are not
                         // used here. They are set 100 years ahead.
                         dataUruchomienia = DateTime.Now.AddYears(100);
-                        inetrwalCzasuPoczatku = DateTime.Now.AddYears(100);
+                        dailyHour = DateTime.Now.AddYears(100);
                         godzinaUruchomienia = DateTime.Now.AddYears(100);
 
-                        ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(((BaseEdit)this.textEdit_nazwaZadania).EditValue.ToString(),
+                        ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(textEdit_nazwaZadania.EditValue.ToString(),
                                                        context.SftpFirmID,
                                                        rodzajZadania,
                                                        dataUruchomienia,
                                                        godzinaUruchomienia,
-                                                       rodzajWykonywaniaGeneratora,
-                                                       IloscKtorejMaBycPowtarzanaGeneracja,
+                                                       frequencyType,
+                                                       frequencyInterval,
                                                        czestotliwoscWykonywania,
-                                                       inetrwalCzasuPoczatku,
-                                                       interwalCzasu_Iletotl,
-                                                       czasInterwaluObecny,
-                                                       interwalCzasu_Kiedytotl,
-                                                       generujWMiesiacuTylkoPierwszeGenerowanieWTygodniu,
+                                                       dailyHour,
+                                                       hourInterval,
+                                                       startHour,
+                                                       endHour,
+                                                       recurrenceFactor,
                                                        poniedzialek_Schedule,
                                                        wtorek_Schedule,
                                                        sroda_Schedule,
@@ -452,11 +452,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        piatek_Schedule,
                                                        sobota_Schedule,
                                                        niedziela_Schedule,
-                                                       poniedzialekWtorekSrodaCzwartekPiatekSobotaNiedzielaInt,
-                                                       numerPierwszyDzienTygodnia,
+                                                       monthInterval,
+                                                       dayOfMonth,
                                                        dataPoczatkuZadania,
                                                        dataWaznoscZadania,
-                                                       checkSheduleIsActive,
+                                                       isActive,
                                                        parametrDodatkowy1,
                                                        parametrDodatkowy2,
                                                        parametrDodatkowy3,
@@ -465,11 +465,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        trzeciTydzienMiesiaca,
                                                        czwartyTydzienMiesiaca,
                                                        ostatniTydzienMiesiaca,
-                                                       kupyTylko
+                                                       kupy
                                                        );
                     }
                 }
-                else if (((BaseEdit)this.radioGroup_Czestotliwosc).EditValue.ToString() == "1")
+                else if (radioGroup_Czestotliwosc.EditValue.ToString() == "1")
                 {
                     //TYGODNIOWO
                     if (checkEdit_Poniedzialek.Checked == false
@@ -488,14 +488,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
                     // Weekly and monthly plans take their hour from the same editor as the single
                     // run.
-                    if (((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue == null || ((BaseEdit)this.timeEdit_GodzinaJedenRaz).EditValue.ToString() == "")
+                    if (timeEdit_GodzinaJedenRaz.EditValue == null || timeEdit_GodzinaJedenRaz.EditValue.ToString() == "")
                     {
                         LogEx.Instance.ShowMessage("Wybierz proszę godzinę wykonywania zadanie.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return -1;
                     }
 
 
-                    if (context.Prgkod == 3
+                    if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER
                              && (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                              && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
                              && userControlTypyDokumentowDokumentyMagazynowe.GetDokumentList().Count == 0
@@ -507,12 +507,12 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                     }
                     // Weekly jobs send 2, 2, 3. Monthly jobs send 2, 3, 3 in both of their modes.
                     rodzajZadania = 2;
-                    rodzajWykonywaniaGeneratora = 2;
+                    frequencyType = 2;
                     czestotliwoscWykonywania = 3;
 
 
                     // Each weekday is sent as its own 0/1 flag.
-                    // poniedzialekWtorekSrodaCzwartekPiatekSobotaNiedzielaInt stays 0.
+                    // monthInterval stays 0.
                     if (checkEdit_Poniedzialek.Checked == true) { poniedzialek_Schedule = 1; } else { poniedzialek_Schedule = 0; }
                     if (checkEdit_wtorek.Checked == true) { wtorek_Schedule = 1; } else { wtorek_Schedule = 0; }
                     if (checkEdit_sroda.Checked == true) { sroda_Schedule = 1; } else { sroda_Schedule = 0; }
@@ -523,42 +523,42 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
 
                     //definicja godziny
-                    czasInterwaluObecny = Convert.ToDateTime(((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue);
+                    startHour = Convert.ToDateTime(timeEdit_GodzinaJedenRaz.EditValue);
 
-                    dataPoczatkuZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciPoczatek).EditValue);
-                    if (((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue != null && Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue) > DateTime.Now.AddYears(-100))
+                    dataPoczatkuZadania = Convert.ToDateTime(dateEdit_okresAktywnosciPoczatek.EditValue);
+                    if (dateEdit_okresAktywnosciKoniec.EditValue != null && Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue) > DateTime.Now.AddYears(-100))
                     {
-                        dataWaznoscZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue);
+                        dataWaznoscZadania = Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue);
                     }
                     else
                     {
                         dataWaznoscZadania = dataPoczatkuZadania.AddYears(100);
                     }
 
-                    interwalCzasu_Kiedytotl = DateTime.Now.AddYears(100);
+                    endHour = DateTime.Now.AddYears(100);
 
 
-                    interwalCzasu_Iletotl = 0;
+                    hourInterval = 0;
 
 
                     dataUruchomienia = DateTime.Now.AddYears(100);
-                    inetrwalCzasuPoczatku = DateTime.Now.AddYears(100);
+                    dailyHour = DateTime.Now.AddYears(100);
                     godzinaUruchomienia = DateTime.Now.AddYears(100);
 
 
-                    ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(((BaseEdit)this.textEdit_nazwaZadania).EditValue.ToString(),
+                    ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(textEdit_nazwaZadania.EditValue.ToString(),
                                                        context.SftpFirmID,
                                                        rodzajZadania,
                                                        dataUruchomienia,
                                                        godzinaUruchomienia,
-                                                       rodzajWykonywaniaGeneratora,
-                                                       IloscKtorejMaBycPowtarzanaGeneracja,
+                                                       frequencyType,
+                                                       frequencyInterval,
                                                        czestotliwoscWykonywania,
-                                                       inetrwalCzasuPoczatku,
-                                                       interwalCzasu_Iletotl,
-                                                       czasInterwaluObecny,
-                                                       interwalCzasu_Kiedytotl,
-                                                       generujWMiesiacuTylkoPierwszeGenerowanieWTygodniu,
+                                                       dailyHour,
+                                                       hourInterval,
+                                                       startHour,
+                                                       endHour,
+                                                       recurrenceFactor,
                                                        poniedzialek_Schedule,
                                                        wtorek_Schedule,
                                                        sroda_Schedule,
@@ -566,11 +566,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        piatek_Schedule,
                                                        sobota_Schedule,
                                                        niedziela_Schedule,
-                                                       poniedzialekWtorekSrodaCzwartekPiatekSobotaNiedzielaInt,
-                                                       numerPierwszyDzienTygodnia,
+                                                       monthInterval,
+                                                       dayOfMonth,
                                                        dataPoczatkuZadania,
                                                        dataWaznoscZadania,
-                                                       checkSheduleIsActive,
+                                                       isActive,
                                                        parametrDodatkowy1,
                                                        parametrDodatkowy2,
                                                        parametrDodatkowy3,
@@ -579,10 +579,10 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        trzeciTydzienMiesiaca,
                                                        czwartyTydzienMiesiaca,
                                                        ostatniTydzienMiesiaca,
-                                                       kupyTylko
+                                                       kupy
                                                        );
                 }
-                else if (((BaseEdit)this.radioGroup_Czestotliwosc).EditValue.ToString() == "2")
+                else if (radioGroup_Czestotliwosc.EditValue.ToString() == "2")
                 {
                     //MIESIECZNIE
                     if (checkEdit_pierwszyTydzien.Checked == false
@@ -590,7 +590,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                         && checkEdit_trzeciTydzien.Checked == false
                         && checkEdit_czwartyTydzien.Checked == false
                         && checkEdit_ostatniTydzien.Checked == false
-                        &&  numericUpDown_numerDniaWMiesiacu.Value == (decimal)0
+                        &&  numericUpDown_numerDniaWMiesiacu.Value == 0
                         )
                     {
                         // A monthly plan needs either a day number or at least one week. The next
@@ -615,13 +615,13 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                         return -1;
                     }
 
-                    if (((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue == null || ((BaseEdit)this.timeEdit_GodzinaJedenRaz).EditValue.ToString() == "")
+                    if (timeEdit_GodzinaJedenRaz.EditValue == null || timeEdit_GodzinaJedenRaz.EditValue.ToString() == "")
                     {
                         LogEx.Instance.ShowMessage("Wybierz proszę godzinę wykonywania zadanie.", caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return -1;
                     }
 
-                    if (context.Prgkod == 3
+                    if (context.Prgkod == (short)EnumerationApplicationType.SECURITY_KEY_CONTROL_CENTER
                               && (userControlTypyDokumentow_DokumentyHandlowe.GetDokumentList().Count == 0
                               && userControlTypyDokumentowDokumentyFinansowe.GetDokumentList().Count == 0
                               && userControlTypyDokumentowDokumentyMagazynowe.GetDokumentList().Count == 0
@@ -635,13 +635,13 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
                     // 0 means the plan is built from weeks and weekdays. Any other value is the
                     // day of the month. Both modes send the same codes, so only
-                    // numerPierwszyDzienTygodnia tells them apart: 0 in this mode, the day number
+                    // dayOfMonth tells them apart: 0 in this mode, the day number
                     // in the other.
                     if (numericUpDown_numerDniaWMiesiacu.Value == 0)
                     {
                         //naliczanie wg. dni tygodnia
                         rodzajZadania = 2;
-                        rodzajWykonywaniaGeneratora = 3;
+                        frequencyType = 3;
                         czestotliwoscWykonywania = 3;
 
 
@@ -665,12 +665,12 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
 
                         //definicja godziny
-                        czasInterwaluObecny = Convert.ToDateTime(((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue);
+                        startHour = Convert.ToDateTime(timeEdit_GodzinaJedenRaz.EditValue);
 
-                        dataPoczatkuZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciPoczatek).EditValue);
-                        if (((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue != null && Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue) > DateTime.Now.AddYears(-100))
+                        dataPoczatkuZadania = Convert.ToDateTime(dateEdit_okresAktywnosciPoczatek.EditValue);
+                        if (dateEdit_okresAktywnosciKoniec.EditValue != null && Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue) > DateTime.Now.AddYears(-100))
                         {
-                            dataWaznoscZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue);
+                            dataWaznoscZadania = Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue);
                         }
                         else
                         {
@@ -678,36 +678,36 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                         }
 
 
-                        // Only the hour in czasInterwaluObecny is used for the time of day. The
+                        // Only the hour in startHour is used for the time of day. The
                         // other time fields are set 100 years ahead.
-                        interwalCzasu_Kiedytotl = DateTime.Now.AddYears(100);
+                        endHour = DateTime.Now.AddYears(100);
 
 
-                        interwalCzasu_Iletotl = 0;
+                        hourInterval = 0;
 
 
                         dataUruchomienia = DateTime.Now.AddYears(100);
-                        inetrwalCzasuPoczatku = DateTime.Now.AddYears(100);
+                        dailyHour = DateTime.Now.AddYears(100);
                         godzinaUruchomienia = DateTime.Now.AddYears(100);
                     }
                     else
                     {
                         //naliczanie wg danego dnia miesiąca
                         rodzajZadania = 2;
-                        rodzajWykonywaniaGeneratora = 3;
+                        frequencyType = 3;
                         czestotliwoscWykonywania = 3;
 
-                        czasInterwaluObecny = Convert.ToDateTime(((BaseEdit)timeEdit_GodzinaJedenRaz).EditValue);
-                        // The day of the month is sent in numerPierwszyDzienTygodnia.
+                        startHour = Convert.ToDateTime(timeEdit_GodzinaJedenRaz.EditValue);
+                        // The day of the month is sent in dayOfMonth.
                         // Week-of-month flags read at the top of the method are still sent in this
                         // mode.
-                        numerPierwszyDzienTygodnia = Convert.ToInt32(numericUpDown_numerDniaWMiesiacu.Value);
+                        dayOfMonth = Convert.ToInt32(numericUpDown_numerDniaWMiesiacu.Value);
 
 
-                        dataPoczatkuZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciPoczatek).EditValue);
-                        if (((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue != null && Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue) > DateTime.Now.AddYears(-100))
+                        dataPoczatkuZadania = Convert.ToDateTime(dateEdit_okresAktywnosciPoczatek.EditValue);
+                        if (dateEdit_okresAktywnosciKoniec.EditValue != null && Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue) > DateTime.Now.AddYears(-100))
                         {
-                            dataWaznoscZadania = Convert.ToDateTime(((BaseEdit)dateEdit_okresAktywnosciKoniec).EditValue);
+                            dataWaznoscZadania = Convert.ToDateTime(dateEdit_okresAktywnosciKoniec.EditValue);
                         }
                         else
                         {
@@ -715,14 +715,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                         }
 
 
-                        interwalCzasu_Kiedytotl = DateTime.Now.AddYears(100);
+                        endHour = DateTime.Now.AddYears(100);
 
 
-                        interwalCzasu_Iletotl = 0;
+                        hourInterval = 0;
 
 
                         dataUruchomienia = DateTime.Now.AddYears(100);
-                        inetrwalCzasuPoczatku = DateTime.Now.AddYears(100);
+                        dailyHour = DateTime.Now.AddYears(100);
                         godzinaUruchomienia = DateTime.Now.AddYears(100);
 
                     }
@@ -730,19 +730,19 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
                     // One save call serves both monthly modes. It runs after either mode has set
                     // every parameter.
-                    ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(((BaseEdit)this.textEdit_nazwaZadania).EditValue.ToString(),
+                    ScheduleItemID = ScheduleLogicScriptCaller.Instance.ZapiszZadanie(textEdit_nazwaZadania.EditValue.ToString(),
                                                        context.SftpFirmID,
                                                        rodzajZadania,
                                                        dataUruchomienia,
                                                        godzinaUruchomienia,
-                                                       rodzajWykonywaniaGeneratora,
-                                                       IloscKtorejMaBycPowtarzanaGeneracja,
+                                                       frequencyType,
+                                                       frequencyInterval,
                                                        czestotliwoscWykonywania,
-                                                       inetrwalCzasuPoczatku,
-                                                       interwalCzasu_Iletotl,
-                                                       czasInterwaluObecny,
-                                                       interwalCzasu_Kiedytotl,
-                                                       generujWMiesiacuTylkoPierwszeGenerowanieWTygodniu,
+                                                       dailyHour,
+                                                       hourInterval,
+                                                       startHour,
+                                                       endHour,
+                                                       recurrenceFactor,
                                                        poniedzialek_Schedule,
                                                        wtorek_Schedule,
                                                        sroda_Schedule,
@@ -750,11 +750,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        piatek_Schedule,
                                                        sobota_Schedule,
                                                        niedziela_Schedule,
-                                                       poniedzialekWtorekSrodaCzwartekPiatekSobotaNiedzielaInt,
-                                                       numerPierwszyDzienTygodnia,
+                                                       monthInterval,
+                                                       dayOfMonth,
                                                        dataPoczatkuZadania,
                                                        dataWaznoscZadania,
-                                                       checkSheduleIsActive,
+                                                       isActive,
                                                        parametrDodatkowy1,
                                                        parametrDodatkowy2,
                                                        parametrDodatkowy3,
@@ -763,7 +763,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                                                        trzeciTydzienMiesiaca,
                                                        czwartyTydzienMiesiaca,
                                                        ostatniTydzienMiesiaca,
-                                                       kupyTylko
+                                                       kupy
                                                        );
                 }
             }
