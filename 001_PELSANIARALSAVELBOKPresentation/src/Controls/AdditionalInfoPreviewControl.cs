@@ -54,12 +54,12 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 editForm.SetMemoText(additionalInfoBrowserControl.GetMemoText());
                 // The reload is tied to FormClosed, so it runs however the dialog ends, including
                 // cancel; ShowDialog blocks until then.
-                editForm.FormClosed += AdditionalInfoSave_ButtonClick;
+                editForm.FormClosed += editForm_FormClosed;
                 editForm.ShowDialog();
             }
         }
 
-        void AdditionalInfoSave_ButtonClick(object sender, System.Windows.Forms.FormClosedEventArgs e)
+        void editForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
             RefreshMemoEdit();
         }

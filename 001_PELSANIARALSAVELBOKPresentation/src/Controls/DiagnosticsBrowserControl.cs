@@ -94,7 +94,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         }
         #endregion
 
-        private List<DataBaseConnection> connectio = new List<DataBaseConnection>();
+        private List<DataBaseConnection> connections = new List<DataBaseConnection>();
 
         #region constructor
         public DiagnosticsBrowserControl()
@@ -371,7 +371,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         /// <summary>
         /// Runs on the worker thread. Grid changes are marshalled through gridControl.BeginInvoke
         /// and EndInvoke, so each wait blocks until the UI thread has run the delegate. All updates
-        /// share connections in connectio, and nothing is committed until the loop ends, so one
+        /// share connections in connections, and nothing is committed until the loop ends, so one
         /// failure or a cancel leaves every earlier database uncommitted.
         /// </summary>
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -385,14 +385,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 bool change = false;
                 
                 #region aktualizacja SP
-                connectio.Add(new DataBaseConnection(CommonDatabaseConnectionConfiguration.Instance));
+                connections.Add(new DataBaseConnection(CommonDatabaseConnectionConfiguration.Instance));
 
                 waitControl.SetProgressText("Proszę czekać", string.Format("Trwa aktualizacja bazy danych {0} na serwerze {1}", CommonDatabaseConnectionConfiguration.Instance.DatabaseName, CommonDatabaseConnectionConfiguration.Instance.ServerName));
                 waitControl.SetProgressPanelAnimation(true, true);
                 // The config database is updated first, on the connection added just above.
                 // FindLast(_ => true) always returns the most recently added connection, so the
-                // last entry in connectio is the one in use.
-                result = CommonLogicScriptCaller.Instance.UpdateConfigDatabase(connectio.FindLast(_ => true).SqlConnectionProp, change, connectio.FindLast(_ => true).SqlTransactionProp);
+                // last entry in connections is the one in use.
+                result = CommonLogicScriptCaller.Instance.UpdateConfigDatabase(connections.FindLast(_ => true).SqlConnectionProp, change, connections.FindLast(_ => true).SqlTransactionProp);
                 isDatabaseAktualizationFailed = !result;
                 #endregion
 
@@ -411,11 +411,11 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                     foreach (DiagnosticsOnlineDataBase database in GetCurrentDataSource()) {
                         invoker = null;
 
-                        if (database.Diagnostyka == Convert.ToByte(1)) {
+                        if (database.Diagnostyka == 1) {
                             // Status 100 marks the row being updated now. The image combo maps 0,
                             // 1, 2 and 100 to images 0 to 3. Only rows at 1 are picked up, so a
                             // row already at 2 or 100 is skipped.
-                            database.Diagnostyka = Convert.ToByte(100); // tutaj ustawiona zostanie tymczasowa dana, aktualizacja battonem nastąpi
+                            database.Diagnostyka = 100; // tutaj ustawiona zostanie tymczasowa dana, aktualizacja battonem nastąpi
                             // gridView_FocusedRowChanged reads activeDatabase to push focus back
                             // to this row while the worker is busy, so it must be set before the
                             // grid is refocused.
@@ -442,17 +442,17 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                         
                             // Each database gets its own connection, appended so that FindLast
                             // returns it for the program, Fakir and Kaper calls below.
-                            connectio.Add(new DataBaseConnection(database.SerwerName, database.DataBaseName));
+                            connections.Add(new DataBaseConnection(database.SerwerName, database.DataBaseName));
                             waitControl.SetProgressText("Proszę czekać", string.Format("Trwa aktualizacja bazy danych {0} na serwerze {1}", database.DataBaseName, database.SerwerName));
                             waitControl.SetProgressPanelAnimation(true, true);
-                            result = CommonLogicScriptCaller.Instance.UpdateRalsavelDatabase(connectio.FindLast(_ => true).SqlConnectionProp, change, connectio.FindLast(_ => true).SqlTransactionProp);
+                            result = CommonLogicScriptCaller.Instance.UpdateRalsavelDatabase(connections.FindLast(_ => true).SqlConnectionProp, change, connections.FindLast(_ => true).SqlTransactionProp);
 
                             // A version of 0 means that product has no structures in this
                             // database, so its update is skipped. Each step runs only while result
                             // is still true, so the first failure stops the rest for this
                             // database.
-                            if (result) { if (database.FakirDbWer != 0) result = CommonLogicScriptCaller.Instance.UpdateFakirDatabase(connectio.FindLast(_ => true).SqlConnectionProp, change, connectio.FindLast(_ => true).SqlTransactionProp); }
-                            if (result) { if (database.KaperDbWer != 0) result = CommonLogicScriptCaller.Instance.UpdateKaperDatabase(connectio.FindLast(_ => true).SqlConnectionProp, change, connectio.FindLast(_ => true).SqlTransactionProp);   }
+                            if (result) { if (database.FakirDbWer != 0) result = CommonLogicScriptCaller.Instance.UpdateFakirDatabase(connections.FindLast(_ => true).SqlConnectionProp, change, connections.FindLast(_ => true).SqlTransactionProp); }
+                            if (result) { if (database.KaperDbWer != 0) result = CommonLogicScriptCaller.Instance.UpdateKaperDatabase(connections.FindLast(_ => true).SqlConnectionProp, change, connections.FindLast(_ => true).SqlTransactionProp);   }
 
                             #region jesli nastąpił problem przy aktualizwaniu Fakir-a, Kapera, lub SWM
                             if (!result)
@@ -466,7 +466,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                             #endregion
                             // Status 2 is set only after all steps succeeded. The commit itself
                             // happens later, for all connections together.
-                            database.Diagnostyka = Convert.ToByte(2);
+                            database.Diagnostyka = 2;
                             database.DiagnostykaInfo = "{Aktualizacja bazy danych przebiegła pomyślnie}";
                             gridControl.Invoke((MethodInvoker)(() => gridView.RefreshData()));
                         }
@@ -490,23 +490,23 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 // disposed without a commit.
                 if (!result)
                 {
-                    foreach (DataBaseConnection connection in connectio)
+                    foreach (DataBaseConnection connection in connections)
                         connection.Dispose();
                 }
                 else
                 {
-                    foreach (DataBaseConnection connection in connectio)
+                    foreach (DataBaseConnection connection in connections)
                         connection.Commit();
                 }
                 #endregion
 
                 // Clearing here keeps the next run from committing or disposing connections that
                 // were already handled.
-                connectio.Clear();
+                connections.Clear();
             }
             catch (Exception ex)
             {
-                // Called on the worker thread. It disposes whatever is in connectio, then reloads
+                // Called on the worker thread. It disposes whatever is in connections, then reloads
                 // the grid through Invoke.
                 OnDatabaseAktualizationFailure();
                 LogEx.Instance.ShowMessage(ex.Message);
@@ -522,10 +522,10 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             // Runs on failure, on cancel and after a failed run. Disposing uncommitted connections
             // makes them discard their changes, and Clear keeps the same objects from being
             // handled twice.
-            foreach (DataBaseConnection connection in this.connectio)
+            foreach (DataBaseConnection connection in this.connections)
                 connection.Dispose();
 
-            connectio.Clear();
+            connections.Clear();
 
             isDatabaseAktualizationFailed = true;
             gridControl.Invoke((MethodInvoker)delegate {

@@ -55,14 +55,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
 
             // Both grids share one handler, so a selection change in either refreshes all four
             // buttons.
-            this.dokumentBrowserControlDoWyboru.SelectionChangedChanged += FirmsOnlineBrowserControl_SelectionChangedChanged;
-            this.dokumentBrowserControlWybrane.SelectionChangedChanged += FirmsOnlineBrowserControl_SelectionChangedChanged;
+            this.dokumentBrowserControlDoWyboru.SelectionChangedChanged += dokumentBrowserControl_SelectionChangedChanged;
+            this.dokumentBrowserControlWybrane.SelectionChangedChanged += dokumentBrowserControl_SelectionChangedChanged;
 
             // Sets the button state before any data is bound.
             this.EnsureDragDropButtonsControlButtonsEnabled();
         }
 
-        private void FirmsOnlineBrowserControl_SelectionChangedChanged(object sender, OMS.Common.Events.GenericEventArgs<bool> e)
+        private void dokumentBrowserControl_SelectionChangedChanged(object sender, OMS.Common.Events.GenericEventArgs<bool> e)
         {
             this.EnsureDragDropButtonsControlButtonsEnabled();
         }
@@ -125,26 +125,26 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             this.dokumentBrowserControlWybrane.ScheduleItemID = this.ScheduleItemID;
             this.dokumentBrowserControlWybrane.ZrodloTypow = ZrodloTypowDokumentow.PobierzTylkoPoczatkowyPrzypisaneTypyDokumentu;
 
-            bool dataSourceDokBezTypu = false;
-            DokumentList dokumentyDoWyborureDokBezTypu = dokumentBrowserControlDoWyboru.GetDataSource(out dataSourceDokBezTypu);
+            bool doWyboruUtworzona = false;
+            DokumentList dokumentyDoWyboru = dokumentBrowserControlDoWyboru.GetDataSource(out doWyboruUtworzona);
 
-            bool dataSourcePrzypisane = false;
-            DokumentList przypisaneDataSourcePrzypisane = dokumentBrowserControlWybrane.GetDataSource(out dataSourcePrzypisane);
+            bool przypisaneUtworzona = false;
+            DokumentList dokumentyPrzypisane = dokumentBrowserControlWybrane.GetDataSource(out przypisaneUtworzona);
 
-            this.dokumentBrowserControlDoWyboru.SetGridControlDataSource(dokumentyDoWyborureDokBezTypu.GetPreparedItems(), dokumentyDoWyborureDokBezTypu, dataSourceDokBezTypu);
+            this.dokumentBrowserControlDoWyboru.SetGridControlDataSource(dokumentyDoWyboru.GetPreparedItems(), dokumentyDoWyboru, doWyboruUtworzona);
 
             // Tracking is switched off and the moved-item record cleared while the initial
             // assigned set is bound. It is turned back on only afterwards, so only the user's
             // later moves are recorded.
-            przypisaneDataSourcePrzypisane.TrackMovedItems = false;
+            dokumentyPrzypisane.TrackMovedItems = false;
 
-            przypisaneDataSourcePrzypisane.ClearMovedItems();
+            dokumentyPrzypisane.ClearMovedItems();
 
             // In the new-item path no prepared items are passed for the assigned grid, while the
-            // edit path passes dokItems.
-            this.dokumentBrowserControlWybrane.SetGridControlDataSource(null, przypisaneDataSourcePrzypisane, dataSourcePrzypisane);
+            // edit path passes itemsPrzypisane.
+            this.dokumentBrowserControlWybrane.SetGridControlDataSource(null, dokumentyPrzypisane, przypisaneUtworzona);
 
-            przypisaneDataSourcePrzypisane.TrackMovedItems = true;
+            dokumentyPrzypisane.TrackMovedItems = true;
 
             Cursor.Current = Cursors.Default;
         }
@@ -171,41 +171,39 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             this.dokumentBrowserControlWybrane.ScheduleItemID = this.ScheduleItemID;
             this.dokumentBrowserControlWybrane.ZrodloTypow = ZrodloTypowDokumentow.PobierzTylkoPoczatkowyPrzypisaneTypyDokumentu;
 
-            bool dataSourceDokBezTypu = false;
-            DokumentList dokumentyDoWyborureDokBezTypu = dokumentBrowserControlDoWyboru.GetDataSource(out dataSourceDokBezTypu);
+            bool doWyboruUtworzona = false;
+            DokumentList dokumentyDoWyboru = dokumentBrowserControlDoWyboru.GetDataSource(out doWyboruUtworzona);
 
-            bool dataSourcePrzypisane = false;
-            DokumentList przypisaneDataSourcePrzypisane = dokumentBrowserControlWybrane.GetDataSource(out dataSourcePrzypisane);
+            bool przypisaneUtworzona = false;
+            DokumentList dokumentyPrzypisane = dokumentBrowserControlWybrane.GetDataSource(out przypisaneUtworzona);
 
-            // Despite the names, przypisaneItems comes from the unassigned (DoWyboru) source and
-            // dokItems from the assigned one.
-            var przypisaneItems = dokumentyDoWyborureDokBezTypu.GetPreparedItems();
-            var dokItems = przypisaneDataSourcePrzypisane.GetPreparedItems();
-            foreach (Dokument dok in dokItems)
+            var itemsDoWyboru = dokumentyDoWyboru.GetPreparedItems();
+            var itemsPrzypisane = dokumentyPrzypisane.GetPreparedItems();
+            foreach (Dokument dok in itemsPrzypisane)
             {
                 var dokument_sygnatura = dok.Sygnatura.Trim();
                 // Types are matched by Sygnatura, trimmed and compared case-insensitively, so "ABC
                 // " and "abc" count as the same type.
-                var dokument = przypisaneItems.FirstOrDefault(x => dokument_sygnatura.Equals(x.Sygnatura.Trim(), System.StringComparison.InvariantCultureIgnoreCase));
+                var dokument = itemsDoWyboru.FirstOrDefault(x => dokument_sygnatura.Equals(x.Sygnatura.Trim(), System.StringComparison.InvariantCultureIgnoreCase));
                 // Only the first match is removed for each assigned type, so a duplicate Sygnatura
                 // in the unassigned list stays visible. The cast needs GetPreparedItems to return
                 // a List<Dokument>.
                 if (dokument != null)
                 {
-                    ((List<Dokument>)przypisaneItems).Remove(dokument);
+                    ((List<Dokument>)itemsDoWyboru).Remove(dokument);
                 }
             }
-            this.dokumentBrowserControlDoWyboru.SetGridControlDataSource(przypisaneItems, dokumentyDoWyborureDokBezTypu, dataSourceDokBezTypu);
+            this.dokumentBrowserControlDoWyboru.SetGridControlDataSource(itemsDoWyboru, dokumentyDoWyboru, doWyboruUtworzona);
 
             // Same order as in the new-item path: stop tracking, clear, bind, then resume
             // tracking.
-            przypisaneDataSourcePrzypisane.TrackMovedItems = false;
+            dokumentyPrzypisane.TrackMovedItems = false;
 
-            przypisaneDataSourcePrzypisane.ClearMovedItems();
+            dokumentyPrzypisane.ClearMovedItems();
 
-            this.dokumentBrowserControlWybrane.SetGridControlDataSource(dokItems, przypisaneDataSourcePrzypisane, dataSourcePrzypisane);
+            this.dokumentBrowserControlWybrane.SetGridControlDataSource(itemsPrzypisane, dokumentyPrzypisane, przypisaneUtworzona);
 
-            przypisaneDataSourcePrzypisane.TrackMovedItems = true;
+            dokumentyPrzypisane.TrackMovedItems = true;
 
             Cursor.Current = Cursors.Default;
         }
@@ -218,10 +216,10 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         {
             bool saved = false;
 
-            DokumentList przypisaneDataSourcePrzypisane = dokumentBrowserControlWybrane.GetCurrentDataSource();
+            DokumentList dokumentyPrzypisane = dokumentBrowserControlWybrane.GetCurrentDataSource();
 
             Cursor.Current = Cursors.WaitCursor;
-            saved = ScheduleLogicScriptCaller.Instance.SaveDokumenty(przypisaneDataSourcePrzypisane, this.ScheduleItemID, this.RodzajTypowDokumentowPrezentowanych);
+            saved = ScheduleLogicScriptCaller.Instance.SaveDokumenty(dokumentyPrzypisane, this.ScheduleItemID, this.RodzajTypowDokumentowPrezentowanych);
             Cursor.Current = Cursors.Default;
             return saved;
         }
@@ -231,8 +229,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         /// </summary>
         public DokumentList GetDokumentList()
         {
-            DokumentList przypisaneDataSourcePrzypisane = dokumentBrowserControlWybrane.GetCurrentDataSource();
-            return przypisaneDataSourcePrzypisane;
+            return dokumentBrowserControlWybrane.GetCurrentDataSource();
         }
 
         protected override void Dispose(bool disposing)

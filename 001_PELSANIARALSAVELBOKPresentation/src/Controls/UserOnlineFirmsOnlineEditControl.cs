@@ -44,10 +44,10 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         public override bool DoSave()
         {
             bool result = false;
-            FirmsOnlineList assignedFirmsOnlineLlist = assignedFirmsOnlineBrowserControl.GetCurrentDataSource();
+            FirmsOnlineList assignedFirmsOnlineList = assignedFirmsOnlineBrowserControl.GetCurrentDataSource();
             // The assignment is written only when the assigned list holds inserted or removed
             // items. With no moves, only the user details are saved.
-            if (assignedFirmsOnlineLlist.InsertedItems.Any() || assignedFirmsOnlineLlist.RemovedItems.Any())
+            if (assignedFirmsOnlineList.InsertedItems.Any() || assignedFirmsOnlineList.RemovedItems.Any())
             {
                 Cursor.Current = Cursors.WaitCursor;
                 // When the detail fields fail validation, nothing is saved and the result stays
@@ -55,7 +55,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 if (userOnlineDetailsControl.ValidateChildren())
                 {
                     userOnlineDetailsControl.DoSave();
-                    result = FirmAndUserOnlineLogicScriptCaller.Instance.SaveUserOnlineFirmsOnline(UserOnline, assignedFirmsOnlineLlist);
+                    result = FirmAndUserOnlineLogicScriptCaller.Instance.SaveUserOnlineFirmsOnline(UserOnline, assignedFirmsOnlineList);
                 }
                 Cursor.Current = Cursors.Default;
             }
@@ -67,7 +67,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                     // rather than from the grid.
                     // This reports success unless the save or UpdateUserOnline reports a failure.
                     result = userOnlineDetailsControl.DoSave();
-                    if (result && assignedFirmsOnlineLlist != null)
+                    if (result && assignedFirmsOnlineList != null)
                         result = FirmAndUserOnlineLogicScriptCaller.Instance.UpdateUserOnline(UserOnline, UserOnline.GetUserOnlineAssignedFirmsOnlineList());
                 }
             }
@@ -140,30 +140,30 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         {
             Cursor.Current = Cursors.WaitCursor;
 
-            bool userOnlineChanged = false;
+            bool unassignedListCreated = false;
             // The list taken from the unassigned control is also the one split by
-            // GetPreparedItems. Its userOnlineChanged flag is passed only to the unassigned grid.
-            FirmsOnlineList assignedFirmsOnlineList = unassignedFirmsOnlineBrowserControl.GetDataSource(out userOnlineChanged);
+            // GetPreparedItems. Its created flag is passed only to the unassigned grid.
+            FirmsOnlineList unassignedFirmsOnlineList = unassignedFirmsOnlineBrowserControl.GetDataSource(out unassignedListCreated);
 
-            bool unusedParameter = false;
-            FirmsOnlineList selectedAssignedFirmsOnlineList = assignedFirmsOnlineBrowserControl.GetDataSource(out unusedParameter);
+            bool assignedListCreated = false;
+            FirmsOnlineList assignedFirmsOnlineList = assignedFirmsOnlineBrowserControl.GetDataSource(out assignedListCreated);
 
-            IEnumerable<FirmOnline> assignedFirmsOnlineWithoutPrevertedWidgetsWidgetsToAssign;
+            IEnumerable<FirmOnline> assignedFirmsOnline;
             // The firms are split in two. The returned sequence fills the unassigned grid, and the
             // out sequence fills the assigned grid.
-            IEnumerable<FirmOnline> firmsOnlineWithPreparedWidgetsWidgetsToAssign = assignedFirmsOnlineList.GetPreparedItems(userOnline, out assignedFirmsOnlineWithoutPrevertedWidgetsWidgetsToAssign, false);
+            IEnumerable<FirmOnline> unassignedFirmsOnline = unassignedFirmsOnlineList.GetPreparedItems(userOnline, out assignedFirmsOnline, false);
 
-            unassignedFirmsOnlineBrowserControl.SetGridControlDataSource(firmsOnlineWithPreparedWidgetsWidgetsToAssign, assignedFirmsOnlineList, userOnlineChanged);
+            unassignedFirmsOnlineBrowserControl.SetGridControlDataSource(unassignedFirmsOnline, unassignedFirmsOnlineList, unassignedListCreated);
 
             // Tracking is off while the assigned list is loaded, so loading the user's current
             // firms is not recorded as inserted items. Otherwise DoSave would treat every open as
             // a change.
-            selectedAssignedFirmsOnlineList.TrackMovedItems = false;
-            selectedAssignedFirmsOnlineList.ClearMovedItems();
-            assignedFirmsOnlineBrowserControl.SetGridControlDataSource(assignedFirmsOnlineWithoutPrevertedWidgetsWidgetsToAssign, selectedAssignedFirmsOnlineList, unusedParameter);
+            assignedFirmsOnlineList.TrackMovedItems = false;
+            assignedFirmsOnlineList.ClearMovedItems();
+            assignedFirmsOnlineBrowserControl.SetGridControlDataSource(assignedFirmsOnline, assignedFirmsOnlineList, assignedListCreated);
             // Tracking is switched back on only after loading, so later moves between the lists
             // count as changes.
-            selectedAssignedFirmsOnlineList.TrackMovedItems = true;
+            assignedFirmsOnlineList.TrackMovedItems = true;
 
             Cursor.Current = Cursors.Default;
         }

@@ -383,7 +383,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
         private void radioGroup_rodzajHarmonogramu_EditValueChanged(object sender, EventArgs e)
         {
-            WysterujFormluarzPoWynraniuRodzajuHarmonogramu(sender);
+            WysterujFormularzPoWybraniuRodzajuHarmonogramu(sender);
         }
 
         /// <summary>
@@ -391,7 +391,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
         /// from a previous choice survives a switch. The sender must be a RadioGroup, otherwise
         /// control is null and SelectedIndex throws.
         /// </summary>
-        private void WysterujFormluarzPoWynraniuRodzajuHarmonogramu(object sender)
+        private void WysterujFormularzPoWybraniuRodzajuHarmonogramu(object sender)
         {
             RadioGroup control = sender as RadioGroup;
 
@@ -452,14 +452,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
         private void radioGroup_Czestotliwosc_EditValueChanged(object sender, EventArgs e)
         {
-            WysterujFormluarzPoWynraniuCzestotliwosc(sender);
+            WysterujFormularzPoWybraniuCzestotliwosci(sender);
         }
 
         /// <summary>
         /// Sets the enabled groups first, then clears all dependent inputs, including the one-time
         /// date and time. After a frequency change, the run time must always be entered again.
         /// </summary>
-        private void WysterujFormluarzPoWynraniuCzestotliwosc(object sender)
+        private void WysterujFormularzPoWybraniuCzestotliwosci(object sender)
         {
             RadioGroup control = sender as RadioGroup;
 
@@ -530,14 +530,14 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
         
         private void radioGroup_czestotliwoscDzienna_EditValueChanged(object sender, EventArgs e)
         {
-            WysterujFormluarzPoWynraniuCzestotliwoscDziennej(sender);
+            WysterujFormularzPoWybraniuCzestotliwosciDziennej(sender);
         }
 
         /// <summary>
         /// Index 0 is a single run per day at a set time, and index 1 is repeated runs at an hourly
         /// interval between a start and stop time.
         /// </summary>
-        private void WysterujFormluarzPoWynraniuCzestotliwoscDziennej(object sender)
+        private void WysterujFormularzPoWybraniuCzestotliwosciDziennej(object sender)
         {
             RadioGroup control = sender as RadioGroup;
 

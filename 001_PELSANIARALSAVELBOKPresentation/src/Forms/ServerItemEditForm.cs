@@ -121,10 +121,10 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
         /// </summary>
         private void SetAuthorizationControlsVisible()
         {
-            var layoutTani = useCommonAuthenticationEditControl.Checked ? DevExpress.XtraLayout.Utils.LayoutVisibility.Never : DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
-            this.layoutControlItemUseRalsavelLogin.Visibility = layoutTani;
-            this.layoutControlItemLogin.Visibility = layoutTani;
-            this.layoutControlItemPassword.Visibility = layoutTani;
+            var loginRowsVisibility = useCommonAuthenticationEditControl.Checked ? DevExpress.XtraLayout.Utils.LayoutVisibility.Never : DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
+            this.layoutControlItemUseRalsavelLogin.Visibility = loginRowsVisibility;
+            this.layoutControlItemLogin.Visibility = loginRowsVisibility;
+            this.layoutControlItemPassword.Visibility = loginRowsVisibility;
         }
 
         private void FillControls()
@@ -144,7 +144,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
                 // The Where keeps only rows whose KOD matches the chosen code, ignoring case.
                 // Normally this gives one item. If no row matches, the list is empty.
-                var kryteriumStatus = new GenericComboBoxEditState<string>(
+                var dataTransferDirectionState = new GenericComboBoxEditState<string>(
                                             nameof(dataTransferDirectionEditControl),
                                             "Kierunek transferu",
                                             dataTransferDirections.Rows
@@ -156,21 +156,21 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
                 // With an empty list nothing is selected, so the direction text stays empty and
                 // saving a new server is refused with a message.
-                if (kryteriumStatus.Items.Any())
+                if (dataTransferDirectionState.Items.Any())
                 {
                     //pierwsza pozycja
-                    kryteriumStatus.SelectedItemValue =
-                        kryteriumStatus.Items
+                    dataTransferDirectionState.SelectedItemValue =
+                        dataTransferDirectionState.Items
                             .First()
                             .Value;
                 }
 
-                this.dataTransferDirectionEditControl.Tag = kryteriumStatus;
+                this.dataTransferDirectionEditControl.Tag = dataTransferDirectionState;
 
-                this.dataTransferDirectionEditControl.ExFillComboBoxEdit(kryteriumStatus);
+                this.dataTransferDirectionEditControl.ExFillComboBoxEdit(dataTransferDirectionState);
 
                 // A single possible direction is locked so the user cannot clear or change it.
-                if (kryteriumStatus.Items.Count == 1)
+                if (dataTransferDirectionState.Items.Count == 1)
                     this.dataTransferDirectionEditControl.Properties.ReadOnly = true;
             }
 

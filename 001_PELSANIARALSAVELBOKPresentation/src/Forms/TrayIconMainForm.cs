@@ -204,7 +204,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             RibbonControlsHolder ribbonControlHolder = new RibbonControlsHolder(ribbon, ribbonStatusBar, applicationMenu);
             // Each mode maps to exactly one nav bar item. Adding a view needs both a new enum
             // value and a matching NavBarItem here.
-            var controlsInAppMode = new Dictionary<EnumMainControlsHolderMode, NavBarItem>()
+            var navBarItemsByMode = new Dictionary<EnumMainControlsHolderMode, NavBarItem>()
             {
                 {EnumMainControlsHolderMode.ServersListPreview, navBarItem_SQLServer},
                 {EnumMainControlsHolderMode.SFTPListPreview, navBarItem_SFTPSyvafenRALSAVEL},
@@ -228,7 +228,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                     var navBarItem = new NavBarItem(modeAndCaption.Value);
                     navBarControl.Items.Add(navBarItem);
                     onlineNavBarGroup.ItemLinks.Add(navBarItem);
-                    controlsInAppMode.Add(modeAndCaption.Key, navBarItem);
+                    navBarItemsByMode.Add(modeAndCaption.Key, navBarItem);
                 }
             }
 
@@ -237,7 +237,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
             MainControls = new MainControlsHolder(
                 ribbonControlHolder,
                 panelControlMainSubContainer,
-                navBarControl, controlsInAppMode );
+                navBarControl, navBarItemsByMode );
         }
 
 
