@@ -31,7 +31,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             EventHandler<GenericEventArgs<UserOnline>> eventHandler = FocusedItemChanged;
             if (eventHandler != null)
             {
-                eventHandler((object)this, new GenericEventArgs<UserOnline>(focusedItem));
+                eventHandler(this, new GenericEventArgs<UserOnline>(focusedItem));
             }
         }
 

@@ -38,8 +38,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         /// </summary>
         public override bool DoCancel()
         {
-            bool result = canRunCreateConfigDatabase || isDatabaseCreationFailed;
-            return result;
+            return canRunCreateConfigDatabase || isDatabaseCreationFailed;
         }
 
         /// <summary>

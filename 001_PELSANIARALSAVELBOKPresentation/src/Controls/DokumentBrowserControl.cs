@@ -79,7 +79,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             // The post-increment puts Sygnatura at visible index 0 and the type name at 1.
             var sygnaturaColumn = new GridColumn { Caption = "Sygnatura", FieldName = "Sygnatura", Visible = true, VisibleIndex = index++ };
             var nazwaTypColumn = new GridColumn { Caption = "Nazwa typu", FieldName = "Nazwa", Visible = true, VisibleIndex = index++ };
-            ((ColumnView)gridView).Columns.AddRange(
+            gridView.Columns.AddRange(
                 new GridColumn[] { sygnaturaColumn, nazwaTypColumn });
         }
     }

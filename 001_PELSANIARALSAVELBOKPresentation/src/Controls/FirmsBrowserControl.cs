@@ -134,7 +134,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             {
                 // The grid control is passed as the ISynchronizeInvoke, so the list is tied to the
                 // grid's UI thread.
-                currentDataSource = new FirmsList((ISynchronizeInvoke)this.gridControl);
+                currentDataSource = new FirmsList(this.gridControl);
             }
 
             return currentDataSource;
@@ -306,7 +306,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
 
         protected override FirmsOnlineList CreateDataSourceList()
         {
-            return new FirmsOnlineList((ISynchronizeInvoke)this.gridControl);
+            return new FirmsOnlineList(this.gridControl);
         }
 
         protected override void InitializeColumns()
@@ -319,63 +319,63 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         /// </summary>
         public static void InitializeColumns(GridView gridView)
         {
-            int num = 0;
-            GridColumn gridColumn1 = new GridColumn();
-            gridColumn1.Caption = "ID firmy on-line";
-            gridColumn1.FieldName = "FirmOnlineID";
-            gridColumn1.Visible = true;
-            gridColumn1.VisibleIndex = num++;
-            GridColumn gridColumn2 = new GridColumn();
-            gridColumn2.Caption = "Serwer";
-            gridColumn2.FieldName = "ServerName";
-            gridColumn2.Visible = true;
-            gridColumn2.VisibleIndex = num++;
-            GridColumn gridColumn3 = new GridColumn();
-            gridColumn3.Caption = "Baza danych";
-            gridColumn3.FieldName = "DatabaseName";
-            gridColumn3.Visible = true;
-            gridColumn3.VisibleIndex = num++;
-            GridColumn gridColumn4 = new GridColumn();
-            gridColumn4.Caption = "ID firmy";
-            gridColumn4.FieldName = "FirmID";
-            gridColumn4.Visible = true;
-            gridColumn4.VisibleIndex = num++;
-            GridColumn gridColumn5 = new GridColumn();
-            gridColumn5.Caption = "Firma";
-            gridColumn5.FieldName = "Name";
-            gridColumn5.Visible = true;
-            gridColumn5.VisibleIndex = num++;
-            GridColumn gridColumn6 = new GridColumn();
-            gridColumn6.Caption = "FaKir";
-            gridColumn6.FieldName = "Fakir";
-            gridColumn6.Visible = true;
-            gridColumn6.VisibleIndex = num++;
-            GridColumn gridColumn7 = new GridColumn();
-            gridColumn7.Caption = "KaPeR";
-            gridColumn7.FieldName = "Kaper";
-            gridColumn7.Visible = true;
-            gridColumn7.VisibleIndex = num++;
-            GridColumn gridColumn8 = new GridColumn();
-            gridColumn8.Caption = "Mag";
-            gridColumn8.FieldName = "Mag";
-            gridColumn8.Visible = true;
-            gridColumn8.VisibleIndex = num++;
+            int visibleIndex = 0;
+            GridColumn firmOnlineIDGridColumn = new GridColumn();
+            firmOnlineIDGridColumn.Caption = "ID firmy on-line";
+            firmOnlineIDGridColumn.FieldName = "FirmOnlineID";
+            firmOnlineIDGridColumn.Visible = true;
+            firmOnlineIDGridColumn.VisibleIndex = visibleIndex++;
+            GridColumn serverNameGridColumn = new GridColumn();
+            serverNameGridColumn.Caption = "Serwer";
+            serverNameGridColumn.FieldName = "ServerName";
+            serverNameGridColumn.Visible = true;
+            serverNameGridColumn.VisibleIndex = visibleIndex++;
+            GridColumn databaseNameGridColumn = new GridColumn();
+            databaseNameGridColumn.Caption = "Baza danych";
+            databaseNameGridColumn.FieldName = "DatabaseName";
+            databaseNameGridColumn.Visible = true;
+            databaseNameGridColumn.VisibleIndex = visibleIndex++;
+            GridColumn firmIDGridColumn = new GridColumn();
+            firmIDGridColumn.Caption = "ID firmy";
+            firmIDGridColumn.FieldName = "FirmID";
+            firmIDGridColumn.Visible = true;
+            firmIDGridColumn.VisibleIndex = visibleIndex++;
+            GridColumn nameGridColumn = new GridColumn();
+            nameGridColumn.Caption = "Firma";
+            nameGridColumn.FieldName = "Name";
+            nameGridColumn.Visible = true;
+            nameGridColumn.VisibleIndex = visibleIndex++;
+            GridColumn fakirGridColumn = new GridColumn();
+            fakirGridColumn.Caption = "FaKir";
+            fakirGridColumn.FieldName = "Fakir";
+            fakirGridColumn.Visible = true;
+            fakirGridColumn.VisibleIndex = visibleIndex++;
+            GridColumn kaperGridColumn = new GridColumn();
+            kaperGridColumn.Caption = "KaPeR";
+            kaperGridColumn.FieldName = "Kaper";
+            kaperGridColumn.Visible = true;
+            kaperGridColumn.VisibleIndex = visibleIndex++;
+            GridColumn magGridColumn = new GridColumn();
+            magGridColumn.Caption = "Mag";
+            magGridColumn.FieldName = "Mag";
+            magGridColumn.Visible = true;
+            magGridColumn.VisibleIndex = visibleIndex++;
             gridView.Columns.AddRange(new GridColumn[8]
             {
-        gridColumn1,
-        gridColumn2,
-        gridColumn3,
-        gridColumn4,
-        gridColumn5,
-        gridColumn6,
-        gridColumn7,
-        gridColumn8
+        firmOnlineIDGridColumn,
+        serverNameGridColumn,
+        databaseNameGridColumn,
+        firmIDGridColumn,
+        nameGridColumn,
+        fakirGridColumn,
+        kaperGridColumn,
+        magGridColumn
             });
             // The ID columns are hidden only after the columns are added to the view. They still
             // hold their fields but are not shown. VisibleIndex was assigned before hiding, so the
             // remaining six columns are numbered 1, 2, 4 to 7 rather than from 0.
-            gridColumn1.Visible = false;
-            gridColumn4.Visible = false;
+            firmOnlineIDGridColumn.Visible = false;
+            firmIDGridColumn.Visible = false;
         }
 
         public FirmsOnlineBrowserControl()

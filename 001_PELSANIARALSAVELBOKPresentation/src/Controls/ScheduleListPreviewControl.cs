@@ -183,9 +183,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
             // only after OK.
             using (ScheduleItemEditForm form = new ScheduleItemEditForm(null, context))
             {
-                var result = form.ShowDialog();
-
-                if (result == System.Windows.Forms.DialogResult.OK)
+                if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     newInsertedScheduleRecordID = form.ScheduleItemID;
                 }
@@ -233,9 +231,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                     // Cleared before the dialog opens so that cancelling it leaves the ID null and
                     // skips the reload below.
                     updatedItemID = null;
-                    var result = form.ShowDialog();
-
-                    if (result == System.Windows.Forms.DialogResult.OK)
+                    if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         updatedItemID = form.ScheduleItemID;
                     }
@@ -281,9 +277,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
 
                     // The list is reloaded only when the delete reports success; on failure the
                     // grid is left showing the old rows.
-                    bool DeleteOperationResult = ScheduleLogicScriptCaller.Instance.UsunZadanie(itemID);
-
-                    if (DeleteOperationResult == true)
+                    if (ScheduleLogicScriptCaller.Instance.UsunZadanie(itemID))
                     {
                         RefreshDataSource();
                     }

@@ -148,7 +148,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 }
                 finally
                 {
-                    if (form != null) ((IDisposable)form).Dispose();
+                    if (form != null) form.Dispose();
                 }
             }
         }
@@ -163,8 +163,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
                 // unchanged.
                 if (LogEx.Instance.ShowMessage(String.Format("Czy usunąć serwer bazy danych \"{0}\" z konfiguracji?", focusedItem.ServerName), "Pytanie", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    int serverID = focusedItem.ServerID.Value;
-                    OMS.BusinessLogic.Core.BusinessLogic.DataAccess.ServerLogicScriptCaller.Instance.UsunSerwerBazyDanych(serverID);
+                    OMS.BusinessLogic.Core.BusinessLogic.DataAccess.ServerLogicScriptCaller.Instance.UsunSerwerBazyDanych(focusedItem.ServerID.Value);
                     RefreshDataSource();
                 }
             }

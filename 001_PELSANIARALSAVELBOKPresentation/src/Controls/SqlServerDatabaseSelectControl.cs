@@ -174,8 +174,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         {
             // This searches the network for servers and runs each time the box asks for its items,
             // so how long it takes depends on the network.
-            var items = MsSqlHelper.Instance.GetAvailbleSqlServerNames();
-            e.Value.ItemsSource.AddRange(items);
+            e.Value.ItemsSource.AddRange(MsSqlHelper.Instance.GetAvailbleSqlServerNames());
         }
 
         /// <summary>

@@ -35,9 +35,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Controls
         {
             // The && short-circuits, so nothing reaches the database unless every validation rule
             // passes. Returns false either way, with no sign of which step failed.
-            bool result = this.ValidateChildren() && FirmAndUserOnlineLogicScriptCaller.Instance.SaveUserOnline(UserOnline);
-            
-            return result;
+            return this.ValidateChildren() && FirmAndUserOnlineLogicScriptCaller.Instance.SaveUserOnline(UserOnline);
         }
 
         public override void SetParentFormProperties()

@@ -307,8 +307,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms {
             if (prgkod.HasValue && !string.IsNullOrEmpty(databaseName)) {
                 IDatabaseConnectionConfiguration docelConnectionConfiguration = CommonLogicScriptCaller.Instance.CreateConnectionConfiguration(ServerName, databaseName);
 
-                short prgkodValue = prgkod.Value;
-                var dataTable = FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsForFirmsOnline(docelConnectionConfiguration, prgkodValue);
+                var dataTable = FirmAndUserOnlineLogicScriptCaller.Instance.SelectFirmsForFirmsOnline(docelConnectionConfiguration, prgkod.Value);
 
                 // An empty firm list only shows a message. The previous firm list and its
                 // read-only state are left as they were.
@@ -349,8 +348,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms {
         private void HandleSFTPProgramPropertiesEditValueChanged() {
             short? prgkod = NullablePrgkod;
             if (prgkod.HasValue) {
-                short prgkodValue = prgkod.Value;
-                DataTable dataTable = CommonLogicScriptCaller.Instance.SelectRalsavelDatabases(ServerName, prgkodValue);
+                DataTable dataTable = CommonLogicScriptCaller.Instance.SelectRalsavelDatabases(ServerName, prgkod.Value);
 
                 // An empty database list only shows a message, and the downstream lookups keep
                 // their state.

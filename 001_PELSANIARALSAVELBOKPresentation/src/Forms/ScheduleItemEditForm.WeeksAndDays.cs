@@ -104,7 +104,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
 
         private void numericUpDown_numerDniaWMiesiacu_ValueChanged(object sender, EventArgs e)
         {
-            string message = "Uwaga";
+            string caption = "Uwaga";
 
             if (this.numericUpDown_numerDniaWMiesiacu.Value != 0)
             {
@@ -112,7 +112,7 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                 if ((this.numericUpDown_numerDniaWMiesiacu.Value < 1) ||
                    (this.numericUpDown_numerDniaWMiesiacu.Value > 31))
                 {
-                    LogEx.Instance.ShowMessage("Numer dnia nie może przekraczać zakresu wartości od 1 do 31.", message,
+                    LogEx.Instance.ShowMessage("Numer dnia nie może przekraczać zakresu wartości od 1 do 31.", caption,
                           System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     // Assigning 0 raises ValueChanged again. The nested call takes the 0 path, and
                     // the outer call then sets the week controls once more at the end.
