@@ -98,7 +98,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
                 return;
             }
 
-            // Rysuj na pocztku pusty nag贸wek.
+            // Rysuj na początku pusty nagłówek.
             e.Info.InnerElements.Clear();
             // Inner elements are cleared first so that the caption and sort glyph are not painted.
             // The checkbox is then drawn over the empty background.
@@ -132,7 +132,7 @@ namespace PELSANIA.RALSAVEL.OMS.Presentation.Core.Helpers
         
         private void gridView_MouseDown(object sender, MouseEventArgs e)
         {
-            // gridView dostaraio w 'e' elementy zwizane z nim, naley przeliczy pozycj na jego kontlatke.
+            // gridView dostaraio w 'e' elementy związane z nim, należy przeliczyć pozycję na jego kontlatke.
             if (e.Clicks != 1 || e.Button != MouseButtons.Left)
             {
                 return;
