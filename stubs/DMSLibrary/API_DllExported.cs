@@ -1,5 +1,5 @@
 // Stand-in for the document-archive library PELSANIA.RALSAVEL.DMS.Library (e-Dokumenty), loaded by reflection by
-// 003 DMSLibraryImporter for the transfers (002 TransferDanych). The archive is the table ARCHIWUM_DOKUMENTOW of the
+// DMSLibraryImporter for the transfers (TransferDanych). The archive is the table ARCHIWUM_DOKUMENTOW of the
 // client database: files attached to the firm's documents (by document number).
 using System;
 using System.Collections.Generic;

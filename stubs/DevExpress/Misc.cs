@@ -1,5 +1,5 @@
 // Stand-in for smaller DevExpress WinForms parts (XtraTab, XtraSplashScreen, XtraWaitForm, XtraRichEdit,
-// XtraVerticalGrid, XtraTreeList) used by 004 Presentation.Core and 001 BOK.Presentation; written from their
+// XtraVerticalGrid, XtraTreeList) used by Presentation.Core and BOK.Presentation; written from their
 // callers, each on the matching Windows Forms control.
 using System;
 using System.Collections.Generic;

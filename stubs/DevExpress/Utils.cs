@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms (DevExpress.Utils, .Data, .Skins, .LookAndFeel, .XtraPrinting) used by
-// 004 Presentation.Core and 001 BOK.Presentation; written from their callers, on plain Windows Forms.
+// Presentation.Core and BOK.Presentation; written from their callers, on plain Windows Forms.
 // Appearances, skins and tooltips are stored only.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress bars and ribbon (DevExpress.XtraBars and its sub-namespaces) used by
-// 004 Presentation.Core and 001 BOK.Presentation; written from their callers, on Windows Forms tool strips.
+// Presentation.Core and BOK.Presentation; written from their callers, on Windows Forms tool strips.
 // The ribbon shows its application menu, the item links of its visible pages and its page-header links in a
 // tool strip, and runs an item's click when its shortcut is pressed on the form.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms editors (DevExpress.XtraEditors and its sub-namespaces) used by
-// 004 Presentation.Core and 001 BOK.Presentation; written from their callers, on plain Windows Forms.
+// Presentation.Core and BOK.Presentation; written from their callers, on plain Windows Forms.
 // Each editor hosts one Windows Forms control and keeps EditValue, Text and their change events.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress grid (DevExpress.XtraGrid and its sub-namespaces) used by 004 Presentation.Core
-// and 001 BOK.Presentation; written from their callers, on a Windows Forms DataGridView.
+// Stand-in for the DevExpress grid (DevExpress.XtraGrid and its sub-namespaces) used by Presentation.Core
+// and BOK.Presentation; written from their callers, on a Windows Forms DataGridView.
 // Row handles are the indexes of the rows in the data source's list (no grouping, no sorting, no filtering).
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress layout control (DevExpress.XtraLayout) used by 004 Presentation.Core and
-// 001 BOK.Presentation; written from their callers, on a Windows Forms panel. The hosted controls keep the
+// Stand-in for the DevExpress layout control (DevExpress.XtraLayout) used by Presentation.Core and
+// BOK.Presentation; written from their callers, on a Windows Forms panel. The hosted controls keep the
 // places the designer gave them; each item shows its caption in a label beside its control, hides both
 // when it is hidden, and a group passes Enabled and visibility on to every control inside it.
 using System;

@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress navigation bar (DevExpress.XtraNavBar) used by 004 Presentation.Core and
-// 001 BOK.Presentation; written from their callers, on a Windows Forms panel with one button per group and
+// Stand-in for the DevExpress navigation bar (DevExpress.XtraNavBar) used by Presentation.Core and
+// BOK.Presentation; written from their callers, on a Windows Forms panel with one button per group and
 // per item link. Selecting a link (by click or from code) raises SelectedLinkChanged; activating a group
 // raises ActiveGroupChanged.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the converter program Magik (vendor exe), started by 002 Class_Magik for the transfers (TransferDanych).
+// Stand-in for the converter program Magik (vendor exe), started by Class_Magik for the transfers (TransferDanych).
 // Arguments: <server> <database> <userID> <firmID> <mode> <dataSourceID> 0 1 "<xml file>".
 // Mode 9 writes the firm's documents marked for sending (DOKUMENTY.DO_EKSPORTU = 1) from the client database to the file;
 // mode 8 reads such a file into the firm as one new transaction of the data source (ID_MK_ZRDANYCH, ID_TRANSAKCJI).

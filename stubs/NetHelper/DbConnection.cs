@@ -1,4 +1,4 @@
-// Stand-in for NetHelper.DbConnection (purchase/sales register library), used by 002 TransferDanych.
+// Stand-in for NetHelper.DbConnection (purchase/sales register library), used by TransferDanych.
 using StandIns;
 
 namespace NetHelper

@@ -1,4 +1,4 @@
-// Stand-in for NetHelper.NetHelper (purchase/sales register library), used by 002 TransferDanych for the KUP files:
+// Stand-in for NetHelper.NetHelper (purchase/sales register library), used by TransferDanych for the KUP files:
 // exports the firm's register entries from the client database to an XML file and imports such a file into a firm.
 // The register is the table REJESTR_VAT of the client database (RODZAJ Z purchase, S sale).
 using System;

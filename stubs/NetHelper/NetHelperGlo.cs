@@ -1,4 +1,4 @@
-// Stand-in for NetHelper.NetHelperGlo (purchase/sales register library), used by 002 TransferDanych.
+// Stand-in for NetHelper.NetHelperGlo (purchase/sales register library), used by TransferDanych.
 namespace NetHelper
 {
     /// <summary>Settings shared by the library's calls.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for Rebex.Net.Sftp (Rebex SFTP, paid licence), used by 002 Class_SFTP.
+// Stand-in for Rebex.Net.Sftp (Rebex SFTP, paid licence), used by Class_SFTP.
 // Keeps Rebex's separate Connect and Login and hands every call on to SSH.NET's SftpClient.
 using System;
 using System.IO;

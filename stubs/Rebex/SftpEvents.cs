@@ -1,4 +1,4 @@
-// Stand-in for the Rebex.Net session state, event-argument and delegate types (Rebex SFTP), used by 002 Class_SFTP.
+// Stand-in for the Rebex.Net session state, event-argument and delegate types (Rebex SFTP), used by Class_SFTP.
 using System;
 using System.Collections.Generic;
 

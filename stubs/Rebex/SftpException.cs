@@ -1,4 +1,4 @@
-// Stand-in for Rebex.Net.SftpException and SftpExceptionStatus (Rebex SFTP), used by 002 Class_SFTP.
+// Stand-in for Rebex.Net.SftpException and SftpExceptionStatus (Rebex SFTP), used by Class_SFTP.
 using System;
 
 namespace Rebex.Net

@@ -1,4 +1,4 @@
-// Stand-in for Rebex.Net.SftpItem, SftpItemCollection, SftpAttributes and SftpPermissions (Rebex SFTP), used by 002 Class_SFTP.
+// Stand-in for Rebex.Net.SftpItem, SftpItemCollection, SftpAttributes and SftpPermissions (Rebex SFTP), used by Class_SFTP.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

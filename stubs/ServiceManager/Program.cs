@@ -1,5 +1,5 @@
 // Stand-in for the Windows service manager's command-line client sc.exe, used by the product's ServiceHelper and
-// ServiceState (002, behind BOServiceHelper and the "Usługa" dialog of 001) to register, start, stop, query and remove
+// ServiceState (BusinessLogic.Core, behind BOServiceHelper and the "Usługa" dialog of BOK.Presentation) to register, start, stop, query and remove
 // BOSerwis.exe as a service. Run with mono (`sc` beside this file, or sc.exe on the PATH).
 // The registered services are kept in a folder ($SC_STUB_DIR, default /var/lib/sc-stub): NAME.service (settings),
 // NAME.pid (the hosting process), NAME.stop (stop asked), NAME.lock and NAME.log (of the host). A started service is hosted

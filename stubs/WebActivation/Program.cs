@@ -1,5 +1,5 @@
 // Stand-in for the maker's activation web service (SOAP 1.1 operation checkProgVer at the parameter
-// WebActivationUrl), used by 002 LicenseStatusWebServiceHandler: the licence check before each transfer
+// WebActivationUrl), used by LicenseStatusWebServiceHandler: the licence check before each transfer
 // (LicenseStatusMessages), the test-licence button and the SFTP configuration read "from the web service"
 // (SFTPConfigurationMessages), which send the same request. Every answer is a KOMUNIKAT that ALWAYS refuses the
 // licence (STATUS 0 with OPIS) and carries the KONFIGURACJA elements of the NIP asked, taken from the data file
