@@ -108,7 +108,11 @@ namespace PELSANIA.RALSAVEL.Tests.Desktop
                 Get<RadioGroup>(form, "radioGroup_Czestotliwosc").EditValue = 2;
                 Dialogs.Press(form, Keys.F10);
                 Assert.Equal("Wybierz proszę tydzień miesiąca wykonywania zadanie lub numer dnia w miesiącu.", log.Messages.Last());
+                // A day number replaces a chosen week and weekday; its run time stays editable.
+                Get<CheckEdit>(form, "checkEdit_pierwszyTydzien").Checked = true;
+                Get<CheckEdit>(form, "checkEdit_Poniedzialek").Checked = true;
                 Get<NumericUpDown>(form, "numericUpDown_numerDniaWMiesiacu").Value = 15;
+                Assert.True(Get<TimeEdit>(form, "timeEdit_GodzinaJedenRaz").Enabled);
                 Dialogs.Press(form, Keys.F10);
                 Assert.Equal(new[] { 2, 3, 3, 15 }, Values(Saved(form), Codes.Concat(new[] { "NUMER_DNIA_W_MIESIACU" }).ToArray()));
             }

@@ -106,6 +106,10 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
         {
             string caption = "Uwaga";
 
+            // The week controls are set first: clearing a chosen week clears its weekdays, whose
+            // handler switches the one-time group off, so a fixed day enables it only afterwards.
+            WysterujKontrolkiTygodniMiesiaca();
+
             if (this.numericUpDown_numerDniaWMiesiacu.Value != 0)
             {
                 // Values outside 1 to 31, e.g. 32 or -1, are reported and reset to 0.
@@ -114,8 +118,8 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                 {
                     LogEx.Instance.ShowMessage("Numer dnia nie może przekraczać zakresu wartości od 1 do 31.", caption,
                           System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
-                    // Assigning 0 raises ValueChanged again. The nested call takes the 0 path, and
-                    // the outer call then sets the week controls once more at the end.
+                    // Assigning 0 raises ValueChanged again. The nested call takes the 0 path and
+                    // sets the week controls once more.
                     this.numericUpDown_numerDniaWMiesiacu.Value = 0;
                 }
                 else
@@ -128,7 +132,6 @@ namespace PELSANIA.RALSAVEL.BOK.Presentation.Forms
                     this.timeEdit_GodzinaJedenRaz.EditValue = DateTime.Now;
                 }
             }
-            WysterujKontrolkiTygodniMiesiaca();
         }
 
         private void WysterujKontrolkiDniTygodnia()
